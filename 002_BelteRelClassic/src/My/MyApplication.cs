@@ -1,0 +1,14 @@
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using Microsoft.VisualBasic.ApplicationServices;
+
+namespace BelteRel.Classic.My
+{
+    [GeneratedCode("MyTemplate", "8.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
+    internal class MyApplication : ApplicationBase
+    {
+        public MyApplication()
+        {
+        }
+    }
+}

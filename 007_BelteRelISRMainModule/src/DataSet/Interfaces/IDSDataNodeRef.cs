@@ -1,0 +1,7 @@
+namespace BelteRel.ISR.MainModule.DataSet.Interfaces
+{
+    public interface IDSDataNodeRef
+    {
+        DSDataNode DataNode { get; }
+    }
+}

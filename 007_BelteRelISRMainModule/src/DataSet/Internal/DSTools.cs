@@ -1,0 +1,47 @@
+using BelteRel.Common.ComponentModel;
+using BelteRel.Common.ComponentModel.Base;
+using BelteRel.Common.Data;
+using BelteRel.Common.Misc;
+using BelteRel.Common.Nodes;
+using BelteRel.Common.Nodes.Interfaces;
+using BelteRel.ISR.Engine.Helper;
+using BelteRel.ISR.MainModule.DataSet.Contacts;
+using BelteRel.ISR.MainModule.DataSet.Interfaces;
+using BelteRel.ISR.MainModule.EstateListExport;
+using BelteRel.ISR.MainModule.Export;
+using BelteRel.ISR.MainModule.frmOptions;
+using BelteRel.ISR.MainModule.Print;
+using BelteRel.ISR.MainModule.ToolBar;
+using System;
+using System.Data.SqlClient;
+
+namespace BelteRel.ISR.MainModule.DataSet.Internal
+{
+    /// <summary>
+    /// Holds no members; it exists so IDSTools can be resolved through the registry.
+    /// </summary>
+    internal class DSTools : IDSTools, IRepoItem
+    {
+    }
+
+    /// <summary>
+    /// Lazily creates one DSTools and hands out that same instance on every request.
+    /// </summary>
+    internal class DSToolsRegInfo : IRegInfo
+    {
+        private IDSTools _repoItem;
+
+        IRepoItem IRegInfo.GetRepoItem()
+        {
+            if (_repoItem == null)
+                _repoItem = new DSTools();
+
+            return _repoItem;
+        }
+
+        Type IRegInfo.RepoItemType
+        {
+            get { return typeof(IDSTools); }
+        }
+    }
+}

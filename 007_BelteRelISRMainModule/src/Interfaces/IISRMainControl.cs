@@ -1,0 +1,14 @@
+using BelteRel.ISR.Common.Enums;
+using BelteRel.ISR.MainModule.DataSet;
+
+namespace BelteRel.ISR.MainModule.Interfaces
+{
+    /// <summary>
+    /// Main control that owns the root node and hands out sub-areas by type.
+    /// </summary>
+    public interface IISRMainControl
+    {
+        ISRRootNode Root { get; }
+        IISRSubArea GetArea(ISRAreaControlType areaType);
+    }
+}
