@@ -53,7 +53,7 @@ namespace BelteRel.Solution.Classic.Common.Database
 
             if (!isArchiv)
             {
-                if (Core.oDev.BelteRel_InitType == DevApplication.enumInitType.Full)
+                if (Core.oDev.BelteRel_InitType == DevApplication.enumInitType.INITTYPE_APPLICATION)
                 {
                     if ((bool)Core.oFF.Commands("FCMDUSEARCHIV").Checked)
                     {

@@ -98,7 +98,7 @@ namespace BelteRel.Solution.Classic.Library.Tools
             string strPicPath;
             string ExistingPath = "";
 
-            if (BelteRel.Solution.Classic.Common.Core.oDev.BelteRel_InitType == DevApplication.enumInitType.None)
+            if (BelteRel.Solution.Classic.Common.Core.oDev.BelteRel_InitType == DevApplication.enumInitType.INITTYPE_NONE)
             {
                 throw new Exception("Es besteht keine Verbindung zu Belterel. Bitte Connector oder Application initilisieren.");
             }

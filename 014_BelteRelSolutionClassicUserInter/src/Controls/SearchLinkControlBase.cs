@@ -258,7 +258,7 @@ namespace BelteRel.Solution.Classic.UserInterface.Controls
             /// </summary>
             internal void LinkSetCurrent_Click(object sender, EventArgs e)
             {
-                if (oDev.BelteRel_InitType == DevApplication.enumInitType.eitRuntime)
+                if (oDev.BelteRel_InitType == DevApplication.enumInitType.INITTYPE_APPLICATION)
                 {
                     string sDSN = oFF.Panes(Pane.ToString()).Dsn();
                     if (sDSN != null && sDSN != "") { SetDSN(sDSN); }
@@ -276,7 +276,7 @@ namespace BelteRel.Solution.Classic.UserInterface.Controls
             /// </summary>
             internal void LinkNavigateTo_Click(object sender, EventArgs e)
             {
-                if (oDev.BelteRel_InitType == BelteRel.Solution.Classic.Interop.DevApplication.enumInitType.eitRuntime)
+                if (oDev.BelteRel_InitType == BelteRel.Solution.Classic.Interop.DevApplication.enumInitType.INITTYPE_APPLICATION)
                 {
                     if (DSN == null || DSN == "")
                     {

@@ -413,7 +413,7 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno
                 // the next run.
                 if (fieldArtDSN == string.Empty)
                 {
-                    fieldArtDSN = Core.oDev.FldArt_Create(fieldArtName, DevApplication.ENUM_FLDARTTYP.cMulti, fieldArtType, "", "", "automatisch angelegte Feldart bei Ixbeno Import", "OBJ,ANF", "", "Import");
+                    fieldArtDSN = Core.oDev.FldArt_Create(fieldArtName, DevApplication.ENUM_FLDARTTYP.FLDARTTYP_OPTION, fieldArtType, "", "", "automatisch angelegte Feldart bei Ixbeno Import", "OBJ,ANF", "", "Import");
                 }
                 if (!Core.oDev.EMSK_ContainsFldArt(DSNEMSK, fieldArtDSN))
                 {
@@ -450,7 +450,7 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno
 
                 if (fieldArtDSN == string.Empty)
                 {
-                    fieldArtDSN = Core.oDev.FldArt_Create(fieldArtName, DevApplication.ENUM_FLDARTTYP.cMulti, fieldArtType, "", "", "automatisch angelegte Feldart bei Ixbeno Import", "OBJ,ANF", "", "Import");
+                    fieldArtDSN = Core.oDev.FldArt_Create(fieldArtName, DevApplication.ENUM_FLDARTTYP.FLDARTTYP_OPTION, fieldArtType, "", "", "automatisch angelegte Feldart bei Ixbeno Import", "OBJ,ANF", "", "Import");
                 }
                 if (!Core.oDev.EMSK_ContainsFldArt(DSNEMSK, fieldArtDSN))
                 {
@@ -483,7 +483,7 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno
 
                 if (fieldArtDSN == string.Empty)
                 {
-                    fieldArtDSN = Core.oDev.FldArt_Create(fieldArtName, DevApplication.ENUM_FLDARTTYP.cMulti, fieldArtType, "", "", "automatisch angelegte Feldart bei Ixbeno Import", "OBJ,ANF", "", "Import");
+                    fieldArtDSN = Core.oDev.FldArt_Create(fieldArtName, DevApplication.ENUM_FLDARTTYP.FLDARTTYP_OPTION, fieldArtType, "", "", "automatisch angelegte Feldart bei Ixbeno Import", "OBJ,ANF", "", "Import");
                 }
                 if (!Core.oDev.EMSK_ContainsFldArt(DSNEMSK, fieldArtDSN))
                 {
@@ -515,7 +515,7 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno
 
                 if (fieldArtDSN == string.Empty)
                 {
-                    fieldArtDSN = Core.oDev.FldArt_Create(fieldArtName, DevApplication.ENUM_FLDARTTYP.cMulti, fieldArtType, "", "", "automatisch angelegte Feldart bei Ixbeno Import", "OBJ,ANF", "", "Import");
+                    fieldArtDSN = Core.oDev.FldArt_Create(fieldArtName, DevApplication.ENUM_FLDARTTYP.FLDARTTYP_OPTION, fieldArtType, "", "", "automatisch angelegte Feldart bei Ixbeno Import", "OBJ,ANF", "", "Import");
                 }
                 if (!Core.oDev.EMSK_ContainsFldArt(DSNEMSK, fieldArtDSN))
                 {
@@ -547,7 +547,7 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno
 
                 if (fieldArtDSN == string.Empty)
                 {
-                    fieldArtDSN = Core.oDev.FldArt_Create(fieldArtName, DevApplication.ENUM_FLDARTTYP.cMulti, fieldArtType, "", "", "automatisch angelegte Feldart bei Ixbeno Import", "OBJ,ANF", "", "Import");
+                    fieldArtDSN = Core.oDev.FldArt_Create(fieldArtName, DevApplication.ENUM_FLDARTTYP.FLDARTTYP_OPTION, fieldArtType, "", "", "automatisch angelegte Feldart bei Ixbeno Import", "OBJ,ANF", "", "Import");
                 }
                 if (!Core.oDev.EMSK_ContainsFldArt(DSNEMSK, fieldArtDSN))
                 {
@@ -583,7 +583,7 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno
 
                 if (fieldArtDSN == string.Empty)
                 {
-                    fieldArtDSN = Core.oDev.FldArt_Create(fieldArtName, DevApplication.ENUM_FLDARTTYP.cMulti, fieldArtType, "", "", "automatisch angelegte Feldart bei Ixbeno Import", "OBJ,ANF", "", "Import");
+                    fieldArtDSN = Core.oDev.FldArt_Create(fieldArtName, DevApplication.ENUM_FLDARTTYP.FLDARTTYP_OPTION, fieldArtType, "", "", "automatisch angelegte Feldart bei Ixbeno Import", "OBJ,ANF", "", "Import");
                 }
                 if (!Core.oDev.EMSK_ContainsFldArt(DSNEMSK, fieldArtDSN))
                 {
@@ -618,7 +618,7 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno
 
                 if (fieldArtDSN == string.Empty)
                 {
-                    fieldArtDSN = Core.oDev.FldArt_Create(fieldArtName, DevApplication.ENUM_FLDARTTYP.cDate, fieldArtType, "", "", "automatisch angelegte Feldart bei Ixbeno Import", "OBJ,ANF", "", "Import");
+                    fieldArtDSN = Core.oDev.FldArt_Create(fieldArtName, DevApplication.ENUM_FLDARTTYP.FLDARTTYP_DATUM, fieldArtType, "", "", "automatisch angelegte Feldart bei Ixbeno Import", "OBJ,ANF", "", "Import");
                 }
                 if (!Core.oDev.EMSK_ContainsFldArt(DSNEMSK, fieldArtDSN))
                 {
@@ -635,7 +635,7 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno
 
                 if (fieldArtDSN == string.Empty)
                 {
-                    fieldArtDSN = Core.oDev.FldArt_Create(fieldArtName, DevApplication.ENUM_FLDARTTYP.cDate, fieldArtType, "", "", "automatisch angelegte Feldart bei Ixbeno Import", "OBJ,ANF", "", "Import");
+                    fieldArtDSN = Core.oDev.FldArt_Create(fieldArtName, DevApplication.ENUM_FLDARTTYP.FLDARTTYP_DATUM, fieldArtType, "", "", "automatisch angelegte Feldart bei Ixbeno Import", "OBJ,ANF", "", "Import");
                 }
                 if (!Core.oDev.EMSK_ContainsFldArt(DSNEMSK, fieldArtDSN))
                 {

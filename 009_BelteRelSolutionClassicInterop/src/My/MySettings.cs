@@ -1,0 +1,21 @@
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Configuration;
+using System.Runtime.CompilerServices;
+
+namespace BelteRel.Solution.Classic.Interop.My
+{
+    [CompilerGenerated, GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "11.0.0.0"), EditorBrowsable(EditorBrowsableState.Advanced)]
+    internal sealed class MySettings : ApplicationSettingsBase
+    {
+        private static readonly MySettings defaultInstance = (MySettings)Synchronized(new MySettings());
+
+        public static MySettings Default
+        {
+            get
+            {
+                return defaultInstance;
+            }
+        }
+    }
+}
