@@ -115,8 +115,6 @@ namespace ADODB
 
         internal Fields(RecordsetClass recordset) { this.recordset = recordset; }
 
-        public int Count { get { return recordset.Table.Columns.Count; } }
-
         public Field this[object Index]
         {
             get
