@@ -215,7 +215,11 @@ namespace SqlServer
             }
             var parameters = new Dictionary<string, object>();
             for (int i = 2; i < arguments.Count; i++) parameters[arguments[i].Key] = arguments[i].Value;
+            // SET options inside sp_executesql end with it, as SqlClient's schema queries expect.
+            bool fmtOnly = _executor.FmtOnly, browse = _executor.Browse;
             bool failed = !Execute(writer, (string)arguments[0].Value, parameters, 0xFF);
+            _executor.FmtOnly = fmtOnly;
+            _executor.Browse = browse;
             writer.Byte(0x79);
             writer.Int(failed ? 1 : 0);
             writer.Done(0xFE, failed ? DoneError : 0, 0, 0);
