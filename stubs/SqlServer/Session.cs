@@ -35,7 +35,7 @@ namespace SqlServer
                 {
                     byte[] message = ReadMessage(out byte type, out byte status);
                     if (message == null) break;
-                    if ((status & 0x18) != 0) _executor?.Reset();
+                    if ((status & 0x08) != 0) _executor?.Reset();
                     switch (type)
                     {
                         case PreLogin: AnswerPreLogin(); break;
