@@ -17,6 +17,15 @@ namespace DevExpress.Utils
     public enum Trimming { Default, None, Character, Word, EllipsisCharacter, EllipsisWord, EllipsisPath }
     public enum FormatType { None, Numeric, DateTime, Custom }
 
+    /// <summary>The designer-filled collections: AddRange adds each item in turn.</summary>
+    public class DXCollection<T> : Collection<T>
+    {
+        public void AddRange(T[] items)
+        {
+            foreach (T item in items) Add(item);
+        }
+    }
+
     public class FormatInfo
     {
         public FormatType FormatType { get; set; }

@@ -7,6 +7,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using DevExpress.Utils;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraBars.ViewInfo;
 
@@ -81,20 +82,12 @@ namespace DevExpress.XtraBars
         public BarOptions OptionsBar { get; } = new BarOptions();
     }
 
-    public class BarCollection : Collection<Bar>
+    public class BarCollection : DXCollection<Bar>
     {
-        public void AddRange(Bar[] bars)
-        {
-            foreach (Bar bar in bars) Add(bar);
-        }
     }
 
-    public class BarItemCollection : Collection<BarItem>
+    public class BarItemCollection : DXCollection<BarItem>
     {
-        public void AddRange(BarItem[] items)
-        {
-            foreach (BarItem item in items) Add(item);
-        }
     }
 
     /// <summary>Edge area for docked bars; takes no room, since no bar of 007 is shown.</summary>

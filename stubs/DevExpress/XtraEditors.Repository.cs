@@ -86,12 +86,8 @@ namespace DevExpress.XtraEditors.Repository
     {
     }
 
-    public class EditorButtonCollection : Collection<EditorButton>
+    public class EditorButtonCollection : DXCollection<EditorButton>
     {
-        public void AddRange(EditorButton[] buttons)
-        {
-            foreach (EditorButton button in buttons) Add(button);
-        }
     }
 
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit
@@ -123,12 +119,8 @@ namespace DevExpress.XtraEditors.Repository
         internal void RaiseCloseUp(object sender) => CloseUp?.Invoke(sender, new CloseUpEventArgs());
     }
 
-    public class LookUpColumnInfoCollection : Collection<LookUpColumnInfo>
+    public class LookUpColumnInfoCollection : DXCollection<LookUpColumnInfo>
     {
-        public void AddRange(LookUpColumnInfo[] columns)
-        {
-            foreach (LookUpColumnInfo column in columns) Add(column);
-        }
     }
 
     public class RepositoryItemLookUpEdit : RepositoryItemPopupBase
@@ -260,14 +252,9 @@ namespace DevExpress.XtraEditors.Repository
         }
     }
 
-    public class RadioGroupItemCollection : Collection<RadioGroupItem>
+    public class RadioGroupItemCollection : DXCollection<RadioGroupItem>
     {
         internal event EventHandler Changed;
-
-        public void AddRange(RadioGroupItem[] items)
-        {
-            foreach (RadioGroupItem item in items) Add(item);
-        }
 
         protected override void InsertItem(int index, RadioGroupItem item)
         {

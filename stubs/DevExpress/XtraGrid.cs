@@ -28,28 +28,16 @@ namespace DevExpress.XtraGrid
         public GridLevelNodeCollection Nodes { get; } = new GridLevelNodeCollection();
     }
 
-    public class GridLevelNodeCollection : Collection<GridLevelNode>
+    public class GridLevelNodeCollection : DXCollection<GridLevelNode>
     {
-        public void AddRange(GridLevelNode[] nodes)
-        {
-            foreach (GridLevelNode node in nodes) Add(node);
-        }
     }
 
-    public class RepositoryItemCollection : Collection<RepositoryItem>
+    public class RepositoryItemCollection : DXCollection<RepositoryItem>
     {
-        public void AddRange(RepositoryItem[] items)
-        {
-            foreach (RepositoryItem item in items) Add(item);
-        }
     }
 
-    public class ViewCollection : Collection<BaseView>
+    public class ViewCollection : DXCollection<BaseView>
     {
-        public void AddRange(BaseView[] views)
-        {
-            foreach (BaseView view in views) Add(view);
-        }
     }
 
     /// <summary>Hosts the DataGridView that its MainView (a GridView) fills and drives.</summary>
@@ -235,16 +223,11 @@ namespace DevExpress.XtraGrid.Columns
         }
     }
 
-    public class GridColumnCollection : Collection<GridColumn>
+    public class GridColumnCollection : DXCollection<GridColumn>
     {
         private readonly GridView _view;
 
         internal GridColumnCollection(GridView view) { _view = view; }
-
-        public void AddRange(GridColumn[] columns)
-        {
-            foreach (GridColumn column in columns) Add(column);
-        }
 
         protected override void InsertItem(int index, GridColumn item)
         {

@@ -28,12 +28,8 @@ namespace DevExpress.XtraNavBar
         public bool NavigationPaneVisible { get; set; } = true;
     }
 
-    public class NavBarGroupCollection : Collection<NavBarGroup>
+    public class NavBarGroupCollection : DXCollection<NavBarGroup>
     {
-        public void AddRange(NavBarGroup[] groups)
-        {
-            foreach (NavBarGroup group in groups) Add(group);
-        }
     }
 
     public class OptionsNavPane
@@ -143,12 +139,8 @@ namespace DevExpress.XtraLayout
         }
     }
 
-    public class LayoutItemCollection : Collection<BaseLayoutItem>
+    public class LayoutItemCollection : DXCollection<BaseLayoutItem>
     {
-        public void AddRange(BaseLayoutItem[] items)
-        {
-            foreach (BaseLayoutItem item in items) Add(item);
-        }
     }
 
     public class LayoutControlGroup : BaseLayoutItem

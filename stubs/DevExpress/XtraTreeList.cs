@@ -721,11 +721,7 @@ namespace DevExpress.XtraTreeList.Columns
         }
     }
 
-    public class TreeListColumnCollection : Collection<TreeListColumn>
+    public class TreeListColumnCollection : DXCollection<TreeListColumn>
     {
-        public void AddRange(TreeListColumn[] columns)
-        {
-            foreach (TreeListColumn column in columns) Add(column);
-        }
     }
 }
