@@ -269,8 +269,7 @@ namespace SqlServer
                 var schema = reader.GetSchemaTable();
                 for (int i = 0; i < reader.FieldCount; i++)
                 {
-                    var column = _database.Catalog.Column(schema.Rows[i]["BaseTableName"] as string, schema.Rows[i]["BaseColumnName"] as string);
-                    string type = column?.Type ?? "";
+                    string type = BaseColumn(schema.Rows[i])?.Type ?? "";
                     columns.Add("[" + reader.GetName(i) + "] " + type + (TSql.IsTextType(type.Split('(')[0]) ? " COLLATE CI" : ""));
                 }
             }
@@ -304,11 +303,13 @@ namespace SqlServer
             }
         }
 
+        /// <summary>The table column that a result column reads, from the reader's schema row.</summary>
+        ColumnInfo BaseColumn(DataRow schema) =>
+            _database.Catalog.Column(schema["BaseTableName"] as string, schema["BaseColumnName"] as string);
+
         ResultColumn Describe(SqliteDataReader reader, DataRow schema, List<object[]> rows, int i)
         {
-            string baseTable = schema["BaseTableName"] as string;
-            string baseColumn = schema["BaseColumnName"] as string;
-            var column = _database.Catalog.Column(baseTable, baseColumn);
+            var column = BaseColumn(schema);
             string type = column?.Type;
             if (type == null)
             {
@@ -317,7 +318,7 @@ namespace SqlServer
             var result = ResultColumn.For(reader.GetName(i), type, rows.Select(r => r[i]));
             if (column != null)
             {
-                result.BaseTable = _database.Catalog.Canonical(baseTable);
+                result.BaseTable = _database.Catalog.Canonical((string)schema["BaseTableName"]);
                 result.BaseColumn = column.Name;
                 result.IsKey = column.IsKey;
             }

@@ -157,7 +157,7 @@ namespace SqlServer
             _executor = new Executor(_database);
             var writer = new TdsWriter();
             writer.EnvChange(1, database, "master");
-            writer.EnvChange(7, new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 }, new byte[0]);
+            writer.EnvChange(7, Tds.Collation, new byte[0]);
             writer.Token(0xAD, w =>
             {
                 w.Byte(1);

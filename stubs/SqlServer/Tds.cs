@@ -58,8 +58,6 @@ namespace SqlServer
     /// <summary>Builds the payload of a TDS message.</summary>
     sealed class TdsWriter
     {
-        static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
-        static readonly DateTime BaseDate = new DateTime(1900, 1, 1);
         readonly MemoryStream _buffer = new MemoryStream();
 
         public byte[] ToArray() => _buffer.ToArray();
@@ -144,8 +142,8 @@ namespace SqlServer
                     case SqlType.Bit: Byte(0x68); Byte(1); break;
                     case SqlType.Float: Byte(0x6D); Byte(8); break;
                     case SqlType.DateTime: Byte(0x6F); Byte(8); break;
-                    case SqlType.NVarChar: Byte(0xE7); UShort(column.Length * 2); Bytes(Collation); break;
-                    case SqlType.NVarCharMax: Byte(0xE7); UShort(0xFFFF); Bytes(Collation); break;
+                    case SqlType.NVarChar: Byte(0xE7); UShort(column.Length * 2); Bytes(Tds.Collation); break;
+                    case SqlType.NVarCharMax: Byte(0xE7); UShort(0xFFFF); Bytes(Tds.Collation); break;
                     case SqlType.VarBinaryMax: Byte(0xA5); UShort(0xFFFF); break;
                 }
                 BVarChar(column.Name);
@@ -220,7 +218,7 @@ namespace SqlServer
                         break;
                     }
                     long ticks = (long)Math.Round(date.TimeOfDay.TotalMilliseconds * 0.3);
-                    int days = (date.Date - BaseDate).Days;
+                    int days = (date.Date - Tds.BaseDate).Days;
                     if (ticks >= 300L * 86400) { days++; ticks = 0; }
                     Byte(8);
                     Int(days);
@@ -259,7 +257,6 @@ namespace SqlServer
     /// <summary>Reads the data of a request message.</summary>
     sealed class TdsReader
     {
-        static readonly DateTime BaseDate = new DateTime(1900, 1, 1);
         readonly byte[] _data;
         public int Position;
 
@@ -314,7 +311,7 @@ namespace SqlServer
                     if (length == 0) return null;
                     if (type == 0x24) return new Guid(Take(16));
                     if (type == 0x68) return Byte() != 0;
-                    if (type == 0x6F) return length == 8 ? DateTime8() : BaseDate.AddDays(UShort()).AddMinutes(UShort());
+                    if (type == 0x6F) return length == 8 ? DateTime8() : Tds.BaseDate.AddDays(UShort()).AddMinutes(UShort());
                     if (type == 0x6E) return length == 8 ? (decimal)(((long)Int() << 32) | (uint)Int()) / 10000m : Int() / 10000m;
                     if (type == 0x6D) return length == 8 ? BitConverter.ToDouble(Take(8), 0) : BitConverter.ToSingle(Take(4), 0);
                     switch (length)
@@ -396,7 +393,7 @@ namespace SqlServer
         {
             int days = Int();
             uint ticks = (uint)Int();
-            return BaseDate.AddDays(days).AddMilliseconds(Math.Round(ticks * 10 / 3.0));
+            return Tds.BaseDate.AddDays(days).AddMilliseconds(Math.Round(ticks * 10 / 3.0));
         }
 
         byte[] Plp()
@@ -411,6 +408,9 @@ namespace SqlServer
 
     static class Tds
     {
+        /// <summary>Latin1_General, case-insensitive: the server's default collation.</summary>
+        public static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
+        public static readonly DateTime BaseDate = new DateTime(1900, 1, 1);
         public const byte EnvChangeToken = 0xE3;
         public const byte CommandSelect = 0xC1;
         public const byte CommandInsert = 0xC3;
