@@ -654,3 +654,6 @@ CREATE TABLE MlsObject (
     PRIMARY KEY (estateDsn, mlsDsn)
 );
 INSERT INTO Version (Version) VALUES (301);
+INSERT INTO STD (DSN, Anrede) VALUES ('5D1E4A2C-0B7F-4C1D-9E3A-6F2B8C9D0E11', N'Herr
+Frau
+Firma');

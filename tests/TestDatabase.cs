@@ -1,4 +1,7 @@
 using System;
+using System.Data.SqlClient;
+using System.IO;
+using BelteRel.Solution.Classic.Interop;
 
 namespace BelteRel.Tests
 {
@@ -8,5 +11,21 @@ namespace BelteRel.Tests
         public static string ConnectionString =>
             Environment.GetEnvironmentVariable("BELTEREL_SQL_CONNECTION")
             ?? "Data Source=127.0.0.1,14330;Initial Catalog=BelteRel;User ID=sa;Password=BelteRel";
+
+        /// <summary>
+        /// A new root folder whose SQL\SQL.INI points at ConnectionString: section LOGIN with SERVERNAME,
+        /// DATABASENAME, LOGINNAME and PASSWORD, the password encrypted by CodingStringBelteRel.CryptString,
+        /// lines ending in CR LF.
+        /// </summary>
+        public static string MakeRoot()
+        {
+            var connection = new SqlConnectionStringBuilder(ConnectionString);
+            string root = Path.Combine(Path.GetTempPath(), "BelteRelRoot" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "SQL"));
+            File.WriteAllText(Path.Combine(root, "SQL", "SQL.INI"), "[LOGIN]\r\nSERVERNAME=" + connection.DataSource
+                + "\r\nDATABASENAME=" + connection.InitialCatalog + "\r\nLOGINNAME=" + connection.UserID
+                + "\r\nPASSWORD=" + CodingStringBelteRel.CryptString(connection.Password) + "\r\n");
+            return root;
+        }
     }
 }

@@ -1111,8 +1111,8 @@ namespace BelteRel.ISR.Engine
 
             switch (fieldType)
             {
-                case FieldTypeType.Int:
-                case FieldTypeType.Range:
+                case FieldTypeType.Number:
+                case FieldTypeType.Currency:
                     inquiryDetVal = (inquiryDetOptionDsn != Guid.Empty) ? new DataRange(tempC, tempI, "") : null;
                     break;
             }

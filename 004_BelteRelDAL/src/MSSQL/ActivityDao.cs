@@ -283,7 +283,7 @@ namespace BelteRel.DAL.MSSQL
                 case ActivityLinkType.Contract:
                     command.Append(@" WHERE AKT.Verträge_DSN = @Dsn");
                     break;
-                case ActivityLinkType.Property:
+                case ActivityLinkType.Estate:
                     command.Append(@" WHERE AKT.OBJ_DSN = @Dsn");
                     break;
                 case ActivityLinkType.Document:

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
-using BelteRel.DAL.Connection;
 using BelteRel.DAL.Dao;
 using BelteRel.DAL.MSSQL.ObvaLix;
 using BelteRel.DAL.MSSQL.Generics;

@@ -5,7 +5,6 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
-using BelteRel.DAL.Connection;
 using BelteRel.DAL.Dao;
 using BelteRel.DAL.MSSQL.ObvaLix;
 using BelteRel.DAL.MSSQL.Generics;
@@ -162,7 +161,7 @@ namespace BelteRel.DAL.MSSQL
             command.Parameters["EstateDsn"].Value = estateDsn;
             command.Parameters.Add("State", SqlDbType.Int);
             // Not processed means any state except Finished.
-            command.Parameters["State"].Value = (int)ActiveProcessState.Finished;
+            command.Parameters["State"].Value = (int)ActiveProcessState.Processed;
             List<BusinessProcessActive> result = new List<BusinessProcessActive>();
             var dataTable = DataManager.FillDataTable(command, _transactionManager);
 
@@ -275,7 +274,7 @@ namespace BelteRel.DAL.MSSQL
             command.Parameters.Add("BusinessProcessDsn", SqlDbType.UniqueIdentifier);
             command.Parameters["BusinessProcessDsn"].Value = businessProcessDsn;
             command.Parameters.Add("State", SqlDbType.Int);
-            command.Parameters["State"].Value = (int)ActiveProcessState.Finished;
+            command.Parameters["State"].Value = (int)ActiveProcessState.Processed;
             List<BusinessProcessActive> result = new List<BusinessProcessActive>();
             var dataTable = DataManager.FillDataTable(command, _transactionManager);
 
@@ -326,7 +325,7 @@ namespace BelteRel.DAL.MSSQL
             command.Parameters.Add("State", SqlDbType.Int);
             // Only runs in StartProcess count as overdue here; runs in other states are excluded
             // even when a step is flagged.
-            command.Parameters["State"].Value = (int)ActiveProcessState.StartProcess;
+            command.Parameters["State"].Value = (int)ActiveProcessState.Started;
             List<BusinessProcessActive> result = new List<BusinessProcessActive>();
             var dataTable = DataManager.FillDataTable(command, _transactionManager);
 

@@ -149,7 +149,7 @@ namespace BelteRel.DAL.MSSQL
                         attachment.AttachmentFileName = DataMapper.MapToString(path["FileName"]);
                         // Only the ActivityAttachment type goes to Attachments. Every other stored
                         // type is treated as a Word template.
-                        if (DataMapper.MapToInt(path["Type"]) == (int)BusinessProcessStepAttachmentType.ActivityAttachment)
+                        if (DataMapper.MapToInt(path["Type"]) == (int)BusinessProcessStepAttachmentType.Attachment)
                         {
                             businessProcessStep.Attachments.Add(attachment);
                         }
@@ -252,7 +252,7 @@ namespace BelteRel.DAL.MSSQL
                         newRow["FileName"] = DataMapper.Map(attachment.AttachmentFileName);
                         // GetHashCode on an enum returns its underlying integer, so this stores
                         // the same value GetById compares with (int).
-                        newRow["Type"] = DataMapper.Map(BusinessProcessStepAttachmentType.ActivityAttachment.GetHashCode());
+                        newRow["Type"] = DataMapper.Map(BusinessProcessStepAttachmentType.Attachment.GetHashCode());
                         attachmentTable.Rows.Add(newRow);
                     }
 

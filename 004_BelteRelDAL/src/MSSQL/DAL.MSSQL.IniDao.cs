@@ -31,7 +31,7 @@ namespace BelteRel.DAL.MSSQL
             if (section.Equals(string.Empty) || key.Equals(string.Empty) || userDSN.Equals(Guid.Empty)) return string.Empty;
 
             string strSQL = "SELECT * FROM INI WHERE Type=@Type AND Section=@Section AND [Key]=@Key";
-            if (type == IniType.Users)
+            if (type == IniType.User)
             {
                 strSQL += " AND BEN_DSN=@Bendsn";
             }
@@ -78,7 +78,7 @@ namespace BelteRel.DAL.MSSQL
             try
             {
                 string strSQL = "DELETE INI WHERE Type=@Type AND Section=@Section AND [Key]=@Key";
-                if (type == IniType.Users)
+                if (type == IniType.User)
                 {
                     strSQL += " AND BEN_DSN=@Bendsn";
                 }

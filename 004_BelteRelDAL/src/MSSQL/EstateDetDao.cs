@@ -5,7 +5,6 @@ using System.Text;
 using BelteRel.DataObjects.CRM;
 using BelteRel.DAL.Dao;
 using BelteRel.DAL.MSSQL.Generics;
-using BelteRel.DAL.Generics;
 using System.Data;
 using BelteRel.DAL.MSSQL.ObvaLix;
 using System.Data.Common;
@@ -50,6 +49,11 @@ namespace BelteRel.DAL.MSSQL
             command.Parameters.Add("DSN", SqlDbType.UniqueIdentifier);
             command.Parameters["DSN"].Value = dsn;
             return command;
+        }
+
+        internal override DbCommand GetCommandForGetAll()
+        {
+            return new System.Data.SqlClient.SqlCommand("SELECT * FROM OBJDET Order By dsn");
         }
 
         #endregion

@@ -9,7 +9,6 @@ using System.Xml;
 using System.Collections.Generic;
 using BelteRel.DataObjects.CRM;
 using BelteRel.DataObjects;
-using BelteRel.DataObjects.Common;
 using System.Text;
 using BelteRel.DataObjects.Enum;
 

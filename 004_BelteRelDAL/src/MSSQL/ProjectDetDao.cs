@@ -23,9 +23,7 @@ namespace BelteRel.DAL.MSSQL
         
         internal override string GetTableName()
         {
-            // The table name here is spelled differently from the PROJEKTEDET used in the queries
-            // of this class; both spellings are kept exactly as they stand.
-            return "POJEKTEDET";
+            return "PROJEKTEDET";
         }
 
 

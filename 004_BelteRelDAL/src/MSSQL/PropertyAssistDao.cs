@@ -50,10 +50,8 @@ namespace BelteRel.DAL.MSSQL
 			dataObject.ShowWindowEstate = DataMapper.MapToBool(row["OBJEKT"]);
 			dataObject.ShowWindowInquiry = DataMapper.MapToBool(row["INTERESSENT"]);
 			dataObject.ShowWindowDetails = DataMapper.MapToBool(row["Details"]);
-			// Both Verträge and AKTEN are written to ShowWindowContracts, and the AKTEN value is
-			// the one that stays.
 			dataObject.ShowWindowContracts = DataMapper.MapToBool(row["Verträge"]);
-			dataObject.ShowWindowContracts = DataMapper.MapToBool(row["AKTEN"]);
+			dataObject.ShowWindowDocuments = DataMapper.MapToBool(row["AKTEN"]);
 			dataObject.ShowWindowActivities = DataMapper.MapToBool(row["AKT"]);
 			dataObject.ShowWindowProjects = DataMapper.MapToBool(row["PROJEKTE"]);
 			// TOUCH and ANGELEGT are passed through DataMapper, so how NULL is handled depends on

@@ -181,9 +181,7 @@ namespace BelteRel.DAL.MSSQL
             }
 
             row["Name"] = DataMapper.Map(dataObject.Name, 50);
-            // Login_Name is filled from Name, not from LoginName, so both columns always hold the
-            // same value after a save.
-            row["Login_Name"] = DataMapper.Map(dataObject.Name, 50);
+            row["Login_Name"] = DataMapper.Map(dataObject.LoginName, 50);
            
             // The encrypted value is cut to 200 characters by the length argument of Map.
             row["PAßWORT"] = DataMapper.Map(FFCryptConverter.EnCryptUserPassword(dataObject.PasswordDecrypted), 200);

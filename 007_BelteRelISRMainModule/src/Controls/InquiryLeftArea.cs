@@ -138,28 +138,28 @@ namespace BelteRel.ISR.MainModule.Controls
                 // type.
                 switch (node.EART)
                 {
-                    case DataObjects.Enum.TradeType.BothTrades:
+                    case DataObjects.Enum.TradeType.PurchaseRent:
 
                         strCaption = strValue + " " + this.Root.TranslateString("Kauf");
-                        this.addBarControle(strCaption, node, DataObjects.Enum.TradeType.BuyType);
+                        this.addBarControle(strCaption, node, DataObjects.Enum.TradeType.Purchase);
 
                         strCaption = strValue + " " + this.Root.TranslateString("Miete");
-                        this.addBarControle(strCaption, node, DataObjects.Enum.TradeType.RentType);
+                        this.addBarControle(strCaption, node, DataObjects.Enum.TradeType.Rent);
                         break;
 
-                    case DataObjects.Enum.TradeType.BuyType:
+                    case DataObjects.Enum.TradeType.Purchase:
 
-                        this.addBarControle(strValue, node, DataObjects.Enum.TradeType.BuyType);
+                        this.addBarControle(strValue, node, DataObjects.Enum.TradeType.Purchase);
                         break;
 
-                    case DataObjects.Enum.TradeType.RentType:
+                    case DataObjects.Enum.TradeType.Rent:
 
-                        this.addBarControle(strValue, node, DataObjects.Enum.TradeType.RentType);
+                        this.addBarControle(strValue, node, DataObjects.Enum.TradeType.Rent);
                         break;
 
                     default:
 
-                        this.addBarControle(strValue, node, DataObjects.Enum.TradeType.BothTrades);
+                        this.addBarControle(strValue, node, DataObjects.Enum.TradeType.PurchaseRent);
                         break;
                 }
 

@@ -147,10 +147,10 @@ namespace BelteRel.ISR.MainModule.Forms
                 // way.
                 switch (this._inquiry.TradeType)
                 {
-                    case TradeType.Buy:
+                    case TradeType.Purchase:
                         this.radioGroupVendingType.SelectedIndex = 0;
                         break;
-                    case TradeType.BuyAndRent:
+                    case TradeType.PurchaseRent:
                         this.radioGroupVendingType.SelectedIndex = 2;
                         break;
                     case TradeType.Rent:
@@ -1091,13 +1091,13 @@ namespace BelteRel.ISR.MainModule.Forms
             switch (this.radioGroupVendingType.SelectedIndex)
             {
                 case 0:
-                    this._tradeType = TradeType.Buy;
+                    this._tradeType = TradeType.Purchase;
                     break;
                 case 1:
                     this._tradeType = TradeType.Rent;
                     break;
                 case 2:
-                    this._tradeType = TradeType.BuyAndRent;
+                    this._tradeType = TradeType.PurchaseRent;
                     break;
             }
         }

@@ -57,9 +57,7 @@ namespace BelteRel.DAL.Dao.Generic
         {
             get
             {
-                // This filter uses the column LinkDsn, while the link condition above uses
-                // Link_Dsn.
-                return string.Format("{0} WHERE LinkDsn=@entityId", SelectAllQuery);
+                return string.Format("{0} WHERE Link_Dsn=@entityId", SelectAllQuery);
             }
         }
 
@@ -172,6 +170,21 @@ namespace BelteRel.DAL.Dao.Generic
         internal override DbCommand GetCommandForGetAll()
         {
             return new SqlCommand(SelectAllQuery);
+        }
+
+        internal override TCEntity MapToDataObject(DataRow row, TCEntity dataObject)
+        {
+            dataObject.DSN = DataMapper.MapToGuid(row["DSN"]);
+            dataObject.CharacteristicDSN = DataMapper.MapToGuid(row["MKM_DSN"]);
+            dataObject.LinkDSN = DataMapper.MapToGuid(row["LINK_DSN"]);
+            return dataObject;
+        }
+
+        internal override void MapToDatabase(TCEntity dataObject, DataRow row)
+        {
+            row["DSN"] = DataMapper.Map(dataObject.DSN);
+            row["MKM_DSN"] = DataMapper.Map(dataObject.CharacteristicDSN);
+            row["LINK_DSN"] = DataMapper.Map(dataObject.LinkDSN);
         }
 
         #endregion Overrides of GenericDao<TCEntity>

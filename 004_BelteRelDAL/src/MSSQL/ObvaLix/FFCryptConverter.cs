@@ -104,14 +104,14 @@ namespace BelteRel.DAL.MSSQL.ObvaLix
 
             int maschnr = Math.Abs(123456 % "LA3ÖKSJ57DH2ßF9*GQÄP%W84+EURZT6MNBÜYVCX?!".Length);
 
-            for (int i = 1; i < plainPassword.Length; i++)
+            for (int i = 1; i <= plainPassword.Length; i++)
             { 
-                int idx = ("CYß2S7ÖFK49M-61EBÜ5XWUL3HORIDJ8TZ0NPQVAÄG".IndexOf(plainPassword.Substring(i,1)) + i + maschnr) % "LA3ÖKSJ57DH2ßF9*GQÄP%W84+EURZT6MNBÜYVCX?!".Length + 1;	
+                int idx = ("CYß2S7ÖFK49M-61EBÜ5XWUL3HORIDJ8TZ0NPQVAÄG".IndexOf(plainPassword.Substring(i - 1,1)) + i + maschnr + 1) % "LA3ÖKSJ57DH2ßF9*GQÄP%W84+EURZT6MNBÜYVCX?!".Length;	
                 s += "LA3ÖKSJ57DH2ßF9*GQÄP%W84+EURZT6MNBÜYVCX?!".Substring(idx,1); 
-                iCash += Convert.ToByte(plainPassword[plainPassword.Length-1]) + (3 * i);
+                iCash += Convert.ToByte(s[i - 1]) + (3 * i);
             }
             iCash = iCash % "LA3ÖKSJ57DH2ßF9*GQÄP%W84+EURZT6MNBÜYVCX?!".Length + 1;
-            s += "CYß2S7ÖFK49M-61EBÜ5XWUL3HORIDJ8TZ0NPQVAÄG".Substring(iCash,1);
+            s += "CYß2S7ÖFK49M-61EBÜ5XWUL3HORIDJ8TZ0NPQVAÄG".Substring(iCash - 1,1);
 
             return s;
         }

@@ -301,7 +301,6 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls
                         // configured in the settings.
                         if (fieldType != null && fieldType.Selection &&
                             fieldType.Active && !det.QuickSelEnabled &&
-                            det.FieldType.Type != FieldTypeType.Section &&
                             det.FieldTypeDSN != _root.Settings.DefaultEstateTypeDSN &&
                             det.FieldTypeDSN != _root.Settings.GeoFieldTypeDSN &&
                             det.FieldTypeDSN != _root.Settings.CountryPlacePostCodeDSN)

@@ -199,11 +199,11 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Internal
         {
             switch (fieldType)
             {
-                case BelteRel.DataObjects.Enum.FieldTypeType.IntegerRange:
+                case BelteRel.DataObjects.Enum.FieldTypeType.Number:
                     {
                         return typeof(QuickSelTrackRangeControl);
                     }
-                case BelteRel.DataObjects.Enum.FieldTypeType.FloatRange:
+                case BelteRel.DataObjects.Enum.FieldTypeType.Currency:
                     {
                         return typeof(QuickSelTrackRangeControl);
                     }
@@ -212,16 +212,15 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Internal
                     {
                         return typeof(QuickSelDateControl);
                     }
-                case BelteRel.DataObjects.Enum.FieldTypeType.Boolean:
+                case BelteRel.DataObjects.Enum.FieldTypeType.YesNo:
                     {
                         return typeof(QuickSelBooleanControl);
                     }
-                case BelteRel.DataObjects.Enum.FieldTypeType.List:
+                case BelteRel.DataObjects.Enum.FieldTypeType.Option:
                     {
                         return typeof(QuickSelComboControl);
                     }
                 case BelteRel.DataObjects.Enum.FieldTypeType.Text:
-                case BelteRel.DataObjects.Enum.FieldTypeType.MemoText:
                     {
                         return typeof(QuickSelTextControl);
                     }
@@ -235,7 +234,7 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Internal
         /// </summary>
         private bool isHideFieldType(ISRRootNode root, DataSet.Inquiries.DSInquiryDet dsInquiryDet)
         {
-            if (dsInquiryDet.Parent().TradeType == BelteRel.DataObjects.Enum.TradeType.Renting)
+            if (dsInquiryDet.Parent().TradeType == BelteRel.DataObjects.Enum.TradeType.Rent)
             {
                 if (dsInquiryDet.FieldTypeDSN == root.Settings.RentPriceFieldTypeDSN ||
                     dsInquiryDet.FieldTypeDSN == root.Settings.RentPricePerSquareMeterFieldTypeDSN ||
@@ -246,7 +245,7 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Internal
                 }
             }
 
-            if (dsInquiryDet.Parent().TradeType == BelteRel.DataObjects.Enum.TradeType.Selling)
+            if (dsInquiryDet.Parent().TradeType == BelteRel.DataObjects.Enum.TradeType.Purchase)
             {
                 if (dsInquiryDet.FieldTypeDSN == root.Settings.PurchasePriceFieldTypeDSN ||
                     dsInquiryDet.FieldTypeDSN == root.Settings.PurchasePriceSquareMeterFieldTypeDSN ||

@@ -37,7 +37,7 @@ namespace BelteRel.ISR.MainModule.DataSet.ContactTypes
 				string context;
 				switch (PreferredContactType)
 				{
-					case PreferredContactType.Email:
+					case PreferredContactType.EMail:
 						context = "E-Mail";
 						break;
 					case PreferredContactType.Fax:

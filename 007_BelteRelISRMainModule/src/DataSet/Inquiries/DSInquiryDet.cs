@@ -154,7 +154,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Inquiries
             // The remainder suffix is only dropped for values of at least 100, so small values
             // keep their decimals, e.g. 1500 with "#,##0.00" gives "1,500" but 12.5 gives "12.50".
             double provValue = Convert.ToDouble(input);
-            isAreaType = FieldType.Type == FieldTypeType.AREA;
+            isAreaType = FieldType.Type == FieldTypeType.Currency;
 
             // automatisches entfernen der Nachkommastellen wenn 00 NUR bei hoeheren Werten! 
             // Bei LOW-Value sollen die 00 auftauchen
@@ -218,7 +218,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Inquiries
         public string FormatInput(double fromNumber, double toNumber)
         {
             StringBuilder sb = new StringBuilder();
-            bool isAreaType = FieldType.Type == FieldTypeType.AREA;
+            bool isAreaType = FieldType.Type == FieldTypeType.Currency;
             // In this form the currency comes first, e.g. "EUR 100 bis 200".
             if (isAreaType)
                 sb.Append(Root().Settings.Currency);

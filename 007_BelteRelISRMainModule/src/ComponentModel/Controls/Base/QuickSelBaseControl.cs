@@ -131,7 +131,7 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls.Base
         protected virtual void SetTitle(string value)
         {
             // For a numeric field named "Price" with currency "EUR" this gives "Price in EUR".
-            if (InquiryDet.FieldType.Type == FieldTypeType.FFNumeric)
+            if (InquiryDet.FieldType.Type == FieldTypeType.Number)
             {
                 lbTitle.Text = InquiryDet.FieldType.Name + " in " + Root.Settings.Currency;
             }

@@ -1,0 +1,9 @@
+using BelteRel.DAL.Dao.Generic;
+using BelteRel.DataObjects.CRM;
+
+namespace BelteRel.DAL.Dao
+{
+    public interface IEstateDao : IGenericDao<Estate>
+    {
+    }
+}
