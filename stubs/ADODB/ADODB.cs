@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 
 namespace ADODB
 {
@@ -25,6 +26,7 @@ namespace ADODB
         CursorLocationEnum CursorLocation { get; set; }
         LockTypeEnum LockType { get; set; }
         Fields Fields { get; }
+        bool BOF { get; }
         bool EOF { get; }
         int RecordCount { get; }
         void Open(object Source, object ActiveConnection, CursorTypeEnum CursorType, LockTypeEnum LockType, int Options);
@@ -56,6 +58,8 @@ namespace ADODB
         public CursorLocationEnum CursorLocation { get; set; }
         public LockTypeEnum LockType { get; set; }
         public Fields Fields { get; private set; }
+        /// <summary>No MovePrevious exists, so the cursor is before the first record only when there is none.</summary>
+        public bool BOF { get { return rows.Count == 0; } }
         public bool EOF { get { return position >= rows.Count; } }
         public int RecordCount { get { return rows.Count; } }
 
@@ -119,12 +123,15 @@ namespace ADODB
         {
             get
             {
-                DataColumn column = Index is string ? recordset.Table.Columns[(string)Index] : recordset.Table.Columns[Convert.ToInt32(Index)];
+                // Names compare as on the original server: without case, and ß as ss.
+                DataColumn column = Index is string ? recordset.Table.Columns.Cast<DataColumn>().FirstOrDefault(c => Fold(c.ColumnName) == Fold((string)Index)) : recordset.Table.Columns[Convert.ToInt32(Index)];
                 if (column == null)
                     throw new IndexOutOfRangeException("Item cannot be found in the collection corresponding to the requested name or ordinal: " + Index);
                 return new Field(recordset, column);
             }
         }
+
+        private static string Fold(string name) { return name.ToUpperInvariant().Replace("ß", "SS"); }
 
         public void Append(string Name, DataTypeEnum Type, int DefinedSize, FieldAttributeEnum Attrib, object FieldValue)
         {

@@ -6,7 +6,7 @@ using System.Data;
 using ADODB;
 using Microsoft.VisualBasic;
 
-using BelteRel.Classic.FFDevBase;
+using BelteRel.Classic;
 
 using static BelteRel.Solution.Classic.Common.Core;
 

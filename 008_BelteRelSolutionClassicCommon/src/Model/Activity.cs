@@ -1,4 +1,5 @@
 using System.Xml.Serialization;
+using BelteRel.Solution.Classic.DataImport.PrileLix.Model;
 
 namespace BelteRel.Solution.Classic.Common.Model
 {

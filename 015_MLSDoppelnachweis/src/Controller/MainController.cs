@@ -177,7 +177,7 @@ namespace MLSDoppelnachweis.Controller
             MD5 md5 = new MD5CryptoServiceProvider();
 
             string strEMailHash;
-            byte[] bTemp = Encoding.Default.GetBytes(eMail);
+            byte[] bTemp = Encoding.Default.GetBytes(eMail.ToLower());
             strEMailHash = BitConverter.ToString(md5.ComputeHash(bTemp)).Replace("-", "");
             strEMailHash = strEMailHash.ToLower();
 
@@ -285,7 +285,7 @@ namespace MLSDoppelnachweis.Controller
                     Core.oFF.Panes("F_ISR").List.Col = 14;
                     string Lis_Main_AdDSN = Core.oFF.Panes("F_ISR").List.Text;
 
-                    if (this.PruefeNachweis(Lis_Main_AdDSN, Lis_Main_ObjDSN))
+                    if (this.PruefeNachweis(Lis_Main_ObjDSN, Lis_Main_AdDSN))
                     {
                         Core.oFF.Panes("F_ISR").List.Action = 5;  // Delete Current Row
                         Core.oFF.Panes("F_ISR").List.MaxRows = Core.oFF.Panes("F_ISR").List.MaxRows - 1;
@@ -339,7 +339,7 @@ namespace MLSDoppelnachweis.Controller
                     string objDsn = data[1];
                     string adDsn = data[2];
 
-                    if (this.PruefeNachweis(adDsn, objDsn))
+                    if (this.PruefeNachweis(objDsn, adDsn))
                     {
                         Core.oFF.Panes("F_ISR").ExecuteCommandWithParam("Del_Lis_Main_Entry", lisMainEntryDsn);
                         count++;

@@ -3,6 +3,7 @@ using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.Diagnostics;
 using BelteRel.Solution.Classic.Common.Model;
+using BelteRel.Solution.Classic.DataImport.PrileLix.Model;
 using ADODB;
 
 namespace BelteRel.Solution.Classic.Common.Model.Collections
@@ -106,7 +107,7 @@ namespace BelteRel.Solution.Classic.Common.Model.Collections
         /// not payload, so the result is one character shorter than a. The result is empty when a
         /// has fewer than 2 characters or when the check character does not match.
         /// </summary>
-        private string chiffre(string a, int maschnr)
+        internal static string chiffre(string a, int maschnr)
         {
             string chiffre1;
             int ben, schl, zz, Ct;

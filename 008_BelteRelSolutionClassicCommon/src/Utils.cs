@@ -1,0 +1,20 @@
+using System;
+
+using BelteRel.Solution.Classic.Common.Model.Collections;
+
+namespace BelteRel.Solution.Classic.Common
+{
+    public static class Utils
+    {
+        public static string chiffre(string a, int maschnr) => FFImport.chiffre(a, maschnr);
+
+        /// <summary>
+        /// A field value as text; null and DBNull give "".
+        /// </summary>
+        public static string ToSafeString(object obj) => Convert.ToString(obj);
+
+        public static string k(object obj) => ToSafeString(obj);
+
+        public static int ToSafeInt(object obj) => int.TryParse(ToSafeString(obj), out int i) ? i : 0;
+    }
+}
