@@ -16,28 +16,14 @@ namespace BelteRel.Tests
         private static readonly string Root = TestDatabase.MakeRoot();
         private readonly DaoFactory _factory = new DaoFactory(Root);
 
-        private static Guid Insert(string table, string columns, params object[] values)
-        {
-            var dsn = Guid.NewGuid();
-            using (var connection = new SqlConnection(TestDatabase.ConnectionString))
-            {
-                connection.Open();
-                var command = new SqlCommand("INSERT INTO " + table + " (DSN, " + columns + ") VALUES (@p" + string.Join(", @p", Enumerable.Range(0, values.Length + 1)) + ")", connection);
-                command.Parameters.AddWithValue("p0", dsn);
-                for (int i = 0; i < values.Length; i++) command.Parameters.AddWithValue("p" + (i + 1), values[i]);
-                command.ExecuteNonQuery();
-            }
-            return dsn;
-        }
-
         /// <summary>A field type shown in the estate window (rooms, options 3 and 4) and one shown in the inquiry and selection windows.</summary>
         private static (Guid rooms, Guid price, string priceName) FieldTypes()
         {
             string name = Guid.NewGuid().ToString("N");
-            var rooms = Insert("FLDART", "Kürzel, TYP, AKTIV, OBJ, ANF, SORTIERUNG", "Zimmer" + name, 0, true, true, false, "1");
-            Insert("FLDARTOP", "FLDART_DSN, WERT", rooms, "3");
-            Insert("FLDARTOP", "FLDART_DSN, WERT", rooms, "4");
-            var price = Insert("FLDART", "Kürzel, TYP, AKTIV, OBJ, ANF, SELEKTION, SELEKTIONSRELEVANT, SORTIERUNG", "Preis" + name, 2, true, false, true, true, true, "2");
+            var rooms = TestDatabase.Insert("FLDART", "Kürzel, TYP, AKTIV, OBJ, ANF, SORTIERUNG", "Zimmer" + name, 0, true, true, false, "1");
+            TestDatabase.Insert("FLDARTOP", "FLDART_DSN, WERT", rooms, "3");
+            TestDatabase.Insert("FLDARTOP", "FLDART_DSN, WERT", rooms, "4");
+            var price = TestDatabase.Insert("FLDART", "Kürzel, TYP, AKTIV, OBJ, ANF, SELEKTION, SELEKTIONSRELEVANT, SORTIERUNG", "Preis" + name, 2, true, false, true, true, true, "2");
             return (rooms, price, "Preis" + name);
         }
 
@@ -153,9 +139,9 @@ namespace BelteRel.Tests
         public void APropertyAssistantIsReadWithItsWindowsDetailsAndOptionFilter()
         {
             var fieldTypes = FieldTypes();
-            var assistant = Insert("EMSK", "NAME, EART, OBJEKT, INTERESSENT, Verträge, AKTEN, AKT", "Wohnung", 1, true, false, true, false, true);
-            var roomsDet = Insert("EMSKDet", "EMSK_DSN, FLDART_DSN, QUICKSEL_ENABLED, FLDARTOP_FILTER", assistant, fieldTypes.rooms, true, "FLDARTOP.WERT <> '4'");
-            var priceDet = Insert("EMSKDet", "EMSK_DSN, FLDART_DSN, QUICKSEL_ENABLED, PFLICHTFELD", assistant, fieldTypes.price, false, true);
+            var assistant = TestDatabase.Insert("EMSK", "NAME, EART, OBJEKT, INTERESSENT, Verträge, AKTEN, AKT", "Wohnung", 1, true, false, true, false, true);
+            var roomsDet = TestDatabase.Insert("EMSKDet", "EMSK_DSN, FLDART_DSN, QUICKSEL_ENABLED, FLDARTOP_FILTER", assistant, fieldTypes.rooms, true, "FLDARTOP.WERT <> '4'");
+            var priceDet = TestDatabase.Insert("EMSKDet", "EMSK_DSN, FLDART_DSN, QUICKSEL_ENABLED, PFLICHTFELD", assistant, fieldTypes.price, false, true);
 
             var loaded = _factory.GetPropertyAssistDao().GetById(assistant);
             Assert.Equal(("Wohnung", 1, true, false, true, false, true), (loaded.Name, loaded.EART, loaded.ShowWindowEstate, loaded.ShowWindowInquiry, loaded.ShowWindowContracts, loaded.ShowWindowDocuments, loaded.ShowWindowActivities));
@@ -225,7 +211,7 @@ namespace BelteRel.Tests
         public void ActivitiesAreFilteredByTheirAccessControlList()
         {
             Guid user = Guid.NewGuid(), estate = Guid.NewGuid(), type = Guid.NewGuid();
-            var group = Insert("Gruppen", "GruppenName, Mitglieder", "Makler", "U{" + Guid.NewGuid() + "};U{" + user + "}");
+            var group = TestDatabase.Insert("Gruppen", "GruppenName, Mitglieder", "Makler", "U{" + Guid.NewGuid() + "};U{" + user + "}");
             var activities = _factory.GetActivityDao();
             foreach (var acl in new[] { null, "G{1}R", "U{" + user + "}", "G{" + group + "}", "U{" + Guid.NewGuid() + "}", "G{" + Guid.NewGuid() + "}" })
                 activities.Save(new Activity { ActivityTypeDSN = type, EstateDSN = estate, Subject = acl ?? "open", AuthorityDescription = acl });

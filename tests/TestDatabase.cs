@@ -1,6 +1,7 @@
 using System;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using BelteRel.Solution.Classic.Interop;
 
 namespace BelteRel.Tests
@@ -26,6 +27,26 @@ namespace BelteRel.Tests
                 + "\r\nDATABASENAME=" + connection.InitialCatalog + "\r\nLOGINNAME=" + connection.UserID
                 + "\r\nPASSWORD=" + CodingStringBelteRel.CryptString(connection.Password) + "\r\n");
             return root;
+        }
+
+        /// <summary>Runs the SQL with the values as @p0, @p1 ...</summary>
+        public static void Execute(string sql, params object[] values)
+        {
+            using (var connection = new SqlConnection(ConnectionString))
+            {
+                connection.Open();
+                var command = new SqlCommand(sql, connection);
+                for (int i = 0; i < values.Length; i++) command.Parameters.AddWithValue("p" + i, values[i]);
+                command.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>A new row with a new DSN and the values of the columns.</summary>
+        public static Guid Insert(string table, string columns, params object[] values)
+        {
+            var dsn = Guid.NewGuid();
+            Execute("INSERT INTO " + table + " (DSN, " + columns + ") VALUES (@p" + string.Join(", @p", Enumerable.Range(0, values.Length + 1)) + ")", new object[] { dsn }.Concat(values).ToArray());
+            return dsn;
         }
     }
 }
