@@ -9,7 +9,7 @@ using BelteRel.Solution.Classic.Interop;
 namespace BelteRelHost
 {
     [ProgId("BelteRel.Application")]
-    public class Application
+    public partial class Application
     {
         public bool IsLoggedIn => Host.User != "";
         public Util Util => new Util();
@@ -28,7 +28,7 @@ namespace BelteRelHost
         public Pane Panes(string name) => Host.Pane(name);
     }
 
-    public class Util
+    public partial class Util
     {
         public string IniGet(string section, string key, string defaultValue, string file) => Host.IniGet(section, key, defaultValue, file);
         public void IniWrite(string section, string key, string value, string file) => Host.IniWrite(section, key, value, file);
@@ -37,14 +37,14 @@ namespace BelteRelHost
     }
 
     /// <summary>The language pack of a host in its own language: strings come back as given.</summary>
-    public class LanguagePack
+    public partial class LanguagePack
     {
         public string TranslateStringUnicode(string text) => text;
     }
 
     /// <summary>The database-held ini; the jobs so far only fetch it.</summary>
-    public class DbIni { }
+    public partial class DbIni { }
 
     /// <summary>The document store; the jobs so far only fetch it.</summary>
-    public class Blob { }
+    public partial class Blob { }
 }

@@ -6,7 +6,7 @@ using ADODB;
 namespace BelteRelHost
 {
     [ProgId("FFDeveloper.Application")]
-    public class Developer
+    public partial class Developer
     {
         private object application;
 
@@ -38,12 +38,12 @@ namespace BelteRelHost
         }
     }
 
-    public class Base
+    public partial class Base
     {
         public Recordset FF_GetRecordset(string sql) => Host.GetRecordset(sql);
         public void FF_UpdateRecordset(Recordset recordset) => Host.UpdateRecordset(recordset);
     }
 
     /// <summary>The developer tools; the jobs so far only fetch them.</summary>
-    public class Tools { }
+    public partial class Tools { }
 }

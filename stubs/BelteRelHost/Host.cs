@@ -17,7 +17,7 @@ namespace BelteRelHost
     /// the logged-in user) and ActivePane, and per pane [&lt;pane&gt;] Row1, Row2 ... (the cells of its
     /// list rows, split by ';'). The database is the one of &lt;root&gt;\SQL\SQL.INI.
     /// </summary>
-    internal static class Host
+    internal static partial class Host
     {
         internal static string Root = (Environment.GetEnvironmentVariable("BELTEREL_ROOT") ?? "").TrimEnd('\\', '/');
         internal static string User = IniGet("Host", "User", "", SettingsFile);

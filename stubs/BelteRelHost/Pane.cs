@@ -7,7 +7,7 @@ using ADODB;
 
 namespace BelteRelHost
 {
-    public class Pane
+    public partial class Pane
     {
         private readonly string name;
         private readonly PaneList list;
@@ -60,7 +60,7 @@ namespace BelteRelHost
     }
 
     /// <summary>The control a pane hosts; no .NET control is hosted yet.</summary>
-    public class PaneControl
+    public partial class PaneControl
     {
         public bool IsNetControl => false;
         /// <summary>The control's window, which tells the same.</summary>
@@ -71,7 +71,7 @@ namespace BelteRelHost
     /// A pane's result grid: rows and columns count from 1; Row and Col select the cell that Text
     /// reads; Action 5 deletes the selected row, moving the rows below up, and leaves MaxRows as it is.
     /// </summary>
-    public class PaneList
+    public partial class PaneList
     {
         private readonly List<string[]> rows = new List<string[]>();
 
