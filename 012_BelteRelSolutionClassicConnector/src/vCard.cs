@@ -374,7 +374,7 @@ namespace BelteRel.Solution.Classic.Connectors
                     case "ADR:":                    
                     case "ADR;WORK:":
                     case "ADR;WORK;PREF:":
-                    case "ADR;WORK:CHARSET=WINDOWS-1252:":
+                    case "ADR;WORK;CHARSET=WINDOWS-1252:":
                     case "ADR;WORK;PREF;CHARSET=WINDOWS-1252:":
                         // The work address fills the structured fields, using the same part
                         // positions the export writes.
