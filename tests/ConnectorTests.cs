@@ -15,6 +15,7 @@ namespace BelteRel.Tests
     /// The connectors (012) on the host stand-in and the SQL Server stand-in; ODBC through unixODBC and
     /// the SQLite ODBC driver (Debian libsqliteodbc) with a data source in an odbc.ini of the test.
     /// </summary>
+    [Collection("Host")]
     public class ConnectorTests
     {
         static ConnectorTests()

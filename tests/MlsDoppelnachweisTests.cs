@@ -14,6 +14,7 @@ namespace BelteRel.Tests
     /// 015's jobs through its MainController, with the host stand-in (root folder from BELTEREL_ROOT),
     /// the SQL Server stand-in and the MLS service stand-in on BELTEREL_MLS with stubs/MlsService/mls.json.
     /// </summary>
+    [Collection("Host")]
     public class MlsDoppelnachweisTests
     {
         private const string Estate1 = "5b1f0c2e-7a41-4d6b-9c3e-1f2a3b4c5d61", Estate2 = "8e2d4f6a-1c3b-4e5d-8f70-2a3b4c5d6e72";

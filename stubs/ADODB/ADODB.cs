@@ -93,10 +93,11 @@ namespace ADODB
             }
         }
 
+        /// <summary>The deleted record stays the current one, readable no more, until the cursor moves on.</summary>
         public void Delete(AffectEnum AffectRecords = AffectEnum.adAffectCurrent)
         {
             Current.Delete();
-            rows.RemoveAt(position);
+            rows.RemoveAt(position--);
         }
 
         public void MoveFirst() { position = 0; }
@@ -170,7 +171,8 @@ namespace ADODB
         public object Value
         {
             get { return recordset.Current[column]; }
-            set { recordset.Current[column] = value ?? DBNull.Value; }
+            // A date stored in a number field becomes its OLE Automation date, as ADO converts it.
+            set { recordset.Current[column] = value is DateTime date && column.DataType == typeof(double) ? date.ToOADate() : value ?? DBNull.Value; }
         }
 
         internal static Type ToClrType(DataTypeEnum type)

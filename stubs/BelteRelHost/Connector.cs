@@ -1,6 +1,5 @@
-// Stand-in for the host members that the connectors (012) call: records by DSN, a recordset with the
-// database password, the digits of a phone number; ApplicationStarter uses the host's database access.
-using System.Linq;
+// Stand-in for the host members that the connectors (012) call: an activity by DSN, a recordset with the
+// database password; ApplicationStarter uses the host's database access.
 using System.Runtime.CompilerServices;
 using ADODB;
 
@@ -17,11 +16,5 @@ namespace BelteRelHost
     public partial class Developer
     {
         public Recordset AKT_FindByDSN(string dsn) => Host.GetRecordset("SELECT * FROM AKT WHERE DSN = @p0", dsn);
-        public Recordset AD_FindByDSN(string dsn) => Host.GetRecordset("SELECT * FROM AD WHERE DSN = @p0", dsn);
-    }
-
-    public partial class Util
-    {
-        public string NurZahlen(string text) => new string(text.Where(char.IsDigit).ToArray());
     }
 }

@@ -95,8 +95,8 @@ namespace SqlServer
             connection.CreateFunction("like", (string pattern, string value) =>
                 pattern != null && value != null && LikePattern(pattern).IsMatch(TSql.Fold(value)));
             connection.CreateFunction("getdate", () => DateTime.Now.ToString(DateFormat, CultureInfo.InvariantCulture), false);
+            connection.CreateFunction("left", (string text, long length) => text?.Substring(0, (int)Math.Min(text.Length, length)));
             connection.CreateFunction("newid", () => Guid.NewGuid().ToString().ToUpperInvariant(), false);
-            connection.CreateFunction("left", (string value, int length) => value?.Substring(0, Math.Min(length, value.Length)));
             using (var cmd = connection.CreateCommand())
             {
                 cmd.CommandText = "PRAGMA journal_mode=WAL";

@@ -214,7 +214,13 @@ namespace SqlServer
                 if (verb == "CREATE") AddCollations(tokens, catalog);
             }
             else if (verb == "SELECT") result.Kind = StatementKind.Select;
-            else if (verb == "INSERT") result.Kind = StatementKind.Insert;
+            else if (verb == "INSERT")
+            {
+                result.Kind = StatementKind.Insert;
+                int next = NextSignificant(tokens, first);
+                if (next >= 0 && !tokens[next].Is("INTO"))
+                    tokens.Insert(next, new Token(TokenKind.Identifier, "INTO "));
+            }
             else if (verb == "UPDATE") result.Kind = StatementKind.Update;
             else if (verb == "DELETE")
             {

@@ -70,7 +70,7 @@ namespace BelteRel.Solution.Classic.Common.Manager
 
         public static string GetMkmName(string sDsn)
         {
-            string strSql = "SELECT Name FROM MKM WHERE DSN=" + Connectivity.MakeSqlDsnString(sDsn);
+            string strSql = "SELECT Merkmal FROM MKM WHERE DSN=" + Connectivity.MakeSqlDsnString(sDsn);
             return Connectivity.GetDataRowFieldValue("Merkmal", strSql);
         }
     }
