@@ -11,11 +11,9 @@ using BelteRel.ISR.Engine.Internal;
 using BelteRel.Common.Classic;
 using BelteRel.Common.Messaging;
 using BelteRel.Common.Data;
-using BelteRel.Common.SqlModelManagement;
 using BelteRel.Common.RangeManagement;
 using BelteRel.DataObjects.Enum;
 using Microsoft.VisualBasic;
-using BelteRel.SchrittErledigungAssist.CustomData;
 
 namespace BelteRel.ISR.Engine
 {
@@ -357,8 +355,8 @@ namespace BelteRel.ISR.Engine
                 
                 double fromNo = 0.0;
                 double toNo = 0.0;
-                string fromStr = null;
-                string toStr = null;
+                string fromStr = string.Empty;
+                string toStr = string.Empty;
                 while (reader.Read()) 
                 {
                     Guid objectDsn = reader.Get<Guid>("OBJDSN");
@@ -428,7 +426,7 @@ namespace BelteRel.ISR.Engine
                             try
                             {
                                 // fromNo, toNo, fromStr and toStr are never assigned in this
-                                // method, so every parse gets 0.0 and null as its initial bounds.
+                                // method, so every parse gets 0.0 and empty texts as its initial bounds.
                                 using (ParseEingabe input = new ParseEingabe(_rootNode, lastEstateDet.Eingabe, lastEstateDet.FieldType, fromNo, toNo, fromStr, toStr))
                                 {
                                     input.ParseAndFill();

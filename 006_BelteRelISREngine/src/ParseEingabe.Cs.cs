@@ -216,12 +216,10 @@ namespace BelteRel.ISR.Engine
         {
             double vonNum = 0;
             double bisNum = 0;
-            string vonStr = null;
-            string bisStr = null;
             string eingabe = ParseAndFill();
             vonNum = VonNum;
             bisNum = BisNum;
-            return new FFParseData(eingabe, vonStr, bisStr, vonNum, bisNum);
+            return new FFParseData(eingabe, VonStr, BisStr, vonNum, bisNum);
         }
         // ''' <summary>
         // ''' Hauptroutine, die die Eingabe in sEingabeAusdrVonNum und sEingabeAusdrBisNum zerlegt
@@ -264,7 +262,7 @@ namespace BelteRel.ISR.Engine
                 case ">":
                 case "GRÖßER":
                 case "FROM":
-                    VonStr = value.Substring(pos + 1);
+                    VonStr = value.Substring(pos).Trim();
                     isVonBis = true;
                     break;
                 case "BIS":
@@ -274,7 +272,7 @@ namespace BelteRel.ISR.Engine
                 case "KL":
                 case "KLEINER":
                 case "TO":
-                    BisStr = value.Substring(pos + 1);
+                    BisStr = value.Substring(pos).Trim();
                     isVonBis = true;
                     break;
                 default:

@@ -369,7 +369,7 @@ namespace BelteRel.ISR.MainModule {
         /// The root always reports Ready, regardless of the state of its children.
         /// </summary>
         protected override NodeStateType GetNodeState() {
-            return NodeStateType.Ready;
+            return NodeStateType.Root;
         }    
         #endregion
         
@@ -427,21 +427,21 @@ namespace BelteRel.ISR.MainModule {
         /// Getter/Property ISRSettings 
         /// </summary>
         public ISRSettings Settings { 
-            get { return FindFirst<ISRSettings>(matchOption: MatchOptionsType.ByType); }
+            get { return FindFirst<ISRSettings>(matchOption: MatchOptionsType.IsEqual); }
         }
         
         /// <summary>
         /// Getter/Property ISRSelectionList 
         /// </summary>
         public ISRSelectionList SelectionList { 
-            get { return FindFirst<ISRSelectionList>(matchOption: MatchOptionsType.ByType ); }
+            get { return FindFirst<ISRSelectionList>(matchOption: MatchOptionsType.IsEqual ); }
         }
         
         /// <summary>
         /// Getter/Property SelectionList 
         /// </summary>
         public ISRSelectionList Selection { 
-            get { return FindFirst<ISRSelectionList>(matchOption: MatchOptionsType.ByType ); }
+            get { return FindFirst<ISRSelectionList>(matchOption: MatchOptionsType.IsEqual ); }
         }
         
         
@@ -449,14 +449,14 @@ namespace BelteRel.ISR.MainModule {
         /// Getter ISRDataSet 
         /// </summary>
         public ISRDataSet DataSet { 
-            get { return FindFirst<ISRDataSet>(matchOption: MatchOptionsType.ByType); }
+            get { return FindFirst<ISRDataSet>(matchOption: MatchOptionsType.IsEqual); }
         }
         
         /// <summary>
         /// Getter DocumentList 
         /// </summary>
         public ISRDocumentList DocumentList { 
-            get { return FindFirst<ISRDocumentList>(matchOption: MatchOptionsType.ByType); }
+            get { return FindFirst<ISRDocumentList>(matchOption: MatchOptionsType.IsEqual); }
         }
 
         
@@ -464,7 +464,7 @@ namespace BelteRel.ISR.MainModule {
         /// Getter WeightList 
         /// </summary>
         public ISRWeightList WeightList { 
-            get { return FindFirst<ISRWeightList>(matchOption: MatchOptionsType.ByType); }
+            get { return FindFirst<ISRWeightList>(matchOption: MatchOptionsType.IsEqual); }
         }
         
         
@@ -554,7 +554,7 @@ namespace BelteRel.ISR.MainModule {
         /// Getter/Property TradeTypes 
         /// </summary>
         public ISRTradeTypeList TradeTypes { 
-            get { return FindFirst<ISRTradeTypeList>(matchOption: MatchOptionsType.ByType); }
+            get { return FindFirst<ISRTradeTypeList>(matchOption: MatchOptionsType.IsEqual); }
         }
 
         

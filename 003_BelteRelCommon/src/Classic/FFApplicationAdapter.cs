@@ -11,6 +11,7 @@ using BelteRel.Common.Structs;
 using BelteRel.Common.Tools;
 using BelteRel.DataObjects;
 using BelteRel.DataObjects.Enum;
+using Microsoft.VisualBasic;
 
 namespace BelteRel.Common.Classic {
 	public class FFApplicationAdapter
@@ -39,15 +40,11 @@ namespace BelteRel.Common.Classic {
 		{
 			if (_oleApplication == null)
 			{
-				Type type;
-				type = Type.GetTypeFromProgID("BelteRel.Application");
-				_oleApplication = Activator.CreateInstance(type);
+				_oleApplication = Interaction.CreateObject("BelteRel.Application");
 			}
 			if (_oleDeveloperApplication == null)
 			{
-				Type type;
-				type = Type.GetTypeFromProgID("FFDeveloper.Application");
-				_oleDeveloperApplication = Activator.CreateInstance(type);
+				_oleDeveloperApplication = Interaction.CreateObject("FFDeveloper.Application");
 
 				_oleDeveloperApplication.BelteRel_SetApplication( _oleApplication);
 			}

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using ADODB;
+using Microsoft.VisualBasic;
 
 namespace BelteRel.Common.Classic
 {
@@ -15,9 +16,8 @@ namespace BelteRel.Common.Classic
 			{
 				if (_oleDBUtil == null)
 				{
-					// If the ProgID is not registered, the type is null and CreateInstance throws.
-					Type type = Type.GetTypeFromProgID("clacastdc10.cDBUtil");
-					_oleDBUtil = Activator.CreateInstance(type);
+					// If the ProgID is not registered, CreateObject throws.
+					_oleDBUtil = Interaction.CreateObject("clacastdc10.cDBUtil");
 				}
 				return _oleDBUtil;
 			}

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq.Expressions;
 using BelteRel.Common.Enums;
 using BelteRel.Common.EvArgs;
-using BelteRel.Common.Extensions.Linq;
 using BelteRel.Common.Interfaces;
 using BelteRel.Common.Nodes.Enums;
 using BelteRel.Common.Nodes.Interfaces;

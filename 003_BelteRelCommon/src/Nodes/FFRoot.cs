@@ -1,6 +1,5 @@
 using BelteRel.Common.Nodes;
 using BelteRel.Common.Nodes.Interfaces;
-using BelteRel.Common.Exceptions;
 using BelteRel.Common.Nodes.Enums;
 
 namespace BelteRel.Common.Nodes

@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.Collections.Generic;
 using System.Linq;
 using BelteRel.ISR.Common.Enums;

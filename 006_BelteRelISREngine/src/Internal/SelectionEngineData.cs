@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Data;
 using System.Collections.Generic;
 using System.Linq;
 using BelteRel.ISR.Common.Enums;

@@ -80,7 +80,7 @@ namespace BelteRel.ISR.MainModule.Controls
 
         private void Selection_UpdateStateChanged(object sender, FFUpdateStateEventArgs e)
         {
-            if (e.UpdateState == Common.Enums.FFUpdateState.Begin)
+            if (e.UpdateState == Common.Enums.FFUpdateState.Frozen)
             {
                 this.gcMain.BeginUpdate();
                 this.headerInfoDoOffer.BeginUpdate();

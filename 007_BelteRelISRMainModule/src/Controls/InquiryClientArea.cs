@@ -160,7 +160,7 @@ namespace BelteRel.ISR.MainModule.Controls
 		/// </summary>
 		private void selection_UpdateStateChanged(object sender, FFUpdateStateEventArgs e)
 		{
-			if (e.UpdateState == BelteRel.Common.Enums.FFUpdateState.Begin)
+			if (e.UpdateState == BelteRel.Common.Enums.FFUpdateState.Frozen)
 			{
 				gcMain.BeginUpdate();
 				hfcFind.BeginUpdate();

@@ -393,11 +393,11 @@ namespace BelteRel.ISR.MainModule.Controls
             lock (_selectionStateLock)
             {
                 // Frozen is true only between begin and end; any other state unfreezes.
-                this._selectionIsFrozen = (e.UpdateState == BelteRel.Common.Enums.FFUpdateState.begin);
+                this._selectionIsFrozen = (e.UpdateState == BelteRel.Common.Enums.FFUpdateState.Frozen);
             }
 
             // On end the headers resume updating and tiles are rebuilt once for the whole batch.
-            if (e.UpdateState == BelteRel.Common.Enums.FFUpdateState.end)
+            if (e.UpdateState == BelteRel.Common.Enums.FFUpdateState.Free)
             {
                 this.hfcFind.EndUpdate();
                 this.hfcOffer.EndUpdate();
@@ -407,7 +407,7 @@ namespace BelteRel.ISR.MainModule.Controls
                 realignMosaicItems();
             }
 
-            if (e.UpdateState == BelteRel.Common.Enums.FFUpdateState.begin)
+            if (e.UpdateState == BelteRel.Common.Enums.FFUpdateState.Frozen)
             {
                 this.hfcFind.BeginUpdate();
                 this.hfcOffer.BeginUpdate();

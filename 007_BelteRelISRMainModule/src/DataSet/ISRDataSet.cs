@@ -54,48 +54,48 @@ namespace BelteRel.ISR.MainModule.DataSet
 		/// added.
 		/// </summary>
 		public FieldTypes.DSFieldTypeList FieldTypes {
-			get { return FindFirst<FieldTypes.DSFieldTypeList>(false, MatchOptionsType.None); }
+			get { return FindFirst<FieldTypes.DSFieldTypeList>(false, MatchOptionsType.IsEqual); }
 		}
 
 		public Inquiries.DSInquiryList Inquiries {
-			get { return FindFirst<Inquiries.DSInquiryList>(false, MatchOptionsType.None); }
+			get { return FindFirst<Inquiries.DSInquiryList>(false, MatchOptionsType.IsEqual); }
 		}
 
 		public Estates.DSEstateList Estates {
-			get { return FindFirst<Estates.DSEstateList>(false, MatchOptionsType.None); }
+			get { return FindFirst<Estates.DSEstateList>(false, MatchOptionsType.IsEqual); }
 		}
 
 		public Addresses.DSAddressList Addresses {
-			get { return FindFirst<Addresses.DSAddressList>(false, MatchOptionsType.None); }
+			get { return FindFirst<Addresses.DSAddressList>(false, MatchOptionsType.IsEqual); }
 		}
 
 		public PropertyAssists.DSPropertyAssistList PropertyAssists {
-			get { return FindFirst<PropertyAssists.DSPropertyAssistList>(false, MatchOptionsType.None); }
+			get { return FindFirst<PropertyAssists.DSPropertyAssistList>(false, MatchOptionsType.IsEqual); }
 		}
 
 		public Divisions.DSDivisionList Divisions {
-			get { return FindFirst<Divisions.DSDivisionList>(false, MatchOptionsType.None); }
+			get { return FindFirst<Divisions.DSDivisionList>(false, MatchOptionsType.IsEqual); }
 		}
 
 		public Priorities.DSPriorityList Priorities {
-			get { return FindFirst<Priorities.DSPriorityList>(false, MatchOptionsType.None); }
+			get { return FindFirst<Priorities.DSPriorityList>(false, MatchOptionsType.IsEqual); }
 		}
 
 		public Characteristics.DSCharacteristicList Characteristics {
-			get { return FindFirst<Characteristics.DSCharacteristicList>(false, MatchOptionsType.None); }
+			get { return FindFirst<Characteristics.DSCharacteristicList>(false, MatchOptionsType.IsEqual); }
 		}
 
 
 		public ActivityStates.DSActivityStateList ActivityStateList {
-			get { return FindFirst<ActivityStates.DSActivityStateList>(false, MatchOptionsType.None); }
+			get { return FindFirst<ActivityStates.DSActivityStateList>(false, MatchOptionsType.IsEqual); }
 		}
 
 		public Users.DSUserList Users {
-			get { return FindFirst<Users.DSUserList>(false, MatchOptionsType.None); }
+			get { return FindFirst<Users.DSUserList>(false, MatchOptionsType.IsEqual); }
 		}
 
 		public ContactTypes.DSContactTypeList ContactTypes {
-			get { return this.FindFirst<ContactTypes.DSContactTypeList>(false, MatchOptionsType.None); }
+			get { return this.FindFirst<ContactTypes.DSContactTypeList>(false, MatchOptionsType.IsEqual); }
 		}
 
 

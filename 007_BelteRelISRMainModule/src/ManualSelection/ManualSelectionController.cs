@@ -168,7 +168,7 @@ namespace BelteRel.ISR.MainModule.ManualSelection
 
         private List<Guid> GetGuidsFromList(string paneName)
         {
-            return RootNode.FFApplication.Panes(paneName).GetLisMainDsnList(FFPaneAdapter.LisMainCriteria.NoCriteria);
+            return RootNode.FFApplication.Panes(paneName).GetLisMainDsnList(FFPaneAdapter.LisMainCriteria.ALL);
         }
 
         #endregion "Private Methoden"

@@ -181,7 +181,7 @@ namespace BelteRel.ISR.MainModule.Settings
                 this._divisionNo = Convert.ToInt32(rs.Fields("ABTEILUNGS_NR").Value);
                 // The additional-column list is added only once. A later RefreshSettings finds the
                 // existing direct child and does not add a duplicate.
-                if (base.FindFirst<STAdditionalColumnList>(false, MatchOptionsType.FROM_DIRECT_CHILDS) == null)
+                if (base.FindFirst<STAdditionalColumnList>(false, MatchOptionsType.IsEqual) == null)
                 {
                     base.AddChild(new STAdditionalColumnList());
                 }
@@ -386,7 +386,7 @@ namespace BelteRel.ISR.MainModule.Settings
             Path.Combine(base.Root().BelteRelPath, @"sql/sql.ini");
 
         public STAdditionalColumnList AdditionalColumns =>
-            base.FindFirst<STAdditionalColumnList>(false, MatchOptionsType.FROM_DIRECT_CHILDS);
+            base.FindFirst<STAdditionalColumnList>(false, MatchOptionsType.IsEqual);
 
         public bool NonePermissionEntriesShow
         {

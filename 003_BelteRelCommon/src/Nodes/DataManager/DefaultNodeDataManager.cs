@@ -8,7 +8,6 @@ using BelteRel.Common.EvArgs;
 using System.Reflection;
 using System.Windows.Forms;
 using System.ComponentModel.Design;
-using BelteRel.Common.DataObjects;
 using BelteRel.Common.Nodes.Enums;
 using BelteRel.Common.Enums;
 using BelteRel.Common.Interfaces;

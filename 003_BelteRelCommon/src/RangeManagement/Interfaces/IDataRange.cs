@@ -3,7 +3,6 @@ namespace BelteRel.Common.RangeManagement.Interfaces
     using System;
 
     using BelteRel.Common.ComponentModel.Base;
-    using BelteRel.Common.ComponentModel.Base.Named;
     using System.Windows.Forms;
 
     using System.ComponentModel;

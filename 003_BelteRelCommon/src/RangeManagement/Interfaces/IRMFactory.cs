@@ -1,7 +1,6 @@
 namespace BelteRel.Common.RangeManagement.Interfaces
 {
     using BelteRel.Common.ComponentModel.Base;
-    using BelteRel.Common.ComponentModel.Base.Named;
     using System.Windows.Forms;
     using BelteRel.Common.RangeManagement.Interfaces.Generics;
 

@@ -4,7 +4,6 @@ namespace BelteRel.Common.RangeManagement.Interfaces
     using System.Collections.Generic;
 
     using BelteRel.Common.ComponentModel.Base;
-    using BelteRel.Common.ComponentModel.Base.Named;
     using System.Windows.Forms;
 
     /// <summary>

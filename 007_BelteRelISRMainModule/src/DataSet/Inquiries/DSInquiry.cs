@@ -85,7 +85,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Inquiries {
         }
 
         private void DSInquiry_UpdateStateChanged(object sender, FFUpdateStateEventArgs e) {
-            if (e.UpdateState == FFUpdateState.Updated) {
+            if (e.UpdateState == FFUpdateState.Free) {
                 updateEstateTypeInfos();
             }
         }

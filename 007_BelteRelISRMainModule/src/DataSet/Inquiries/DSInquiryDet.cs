@@ -37,13 +37,13 @@ namespace BelteRel.ISR.MainModule.DataSet.Inquiries
         public DSInquiryDet GetBackup(bool autoCreateBackup)
         {
             // Returns null when no backup exists and autoCreateBackup is false.
-            DSInquiryDet dsBackup = DataManager.GetNode<DSInquiryDet>(NodeID, FFNodeVersionState.BACKUP);
+            DSInquiryDet dsBackup = DataManager.GetNode<DSInquiryDet>(NodeID, FFNodeVersionState.Snapshot1);
             if (autoCreateBackup && dsBackup == null)
             {
                 // The backup is created by node id and then fetched again, because CreateBackup
                 // does not return the node.
                 DataManager.CreateBackup(NodeID);
-                dsBackup = DataManager.GetNode<DSInquiryDet>(NodeID, FFNodeVersionState.BACKUP);
+                dsBackup = DataManager.GetNode<DSInquiryDet>(NodeID, FFNodeVersionState.Snapshot1);
             }
             return dsBackup;
         }

@@ -101,7 +101,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Inquiries
 
         private void dsInquiryEstateTypeList_UpdateStateChanged(object sender, FFUpdateStateEventArgs e)
         {
-            if (CurrentUpdateState == Common.Enums.FFUpdateState.Normal)
+            if (CurrentUpdateState == Common.Enums.FFUpdateState.Free)
                 if (_invalidate)
                     _invalidate = false;
         }

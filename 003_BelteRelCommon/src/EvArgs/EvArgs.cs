@@ -1,0 +1,25 @@
+using System;
+using BelteRel.Common.Enums;
+
+namespace BelteRel.Common.EvArgs
+{
+    public class FFUpdateStateEventArgs : EventArgs
+    {
+        public FFUpdateStateEventArgs(FFUpdateState updateState)
+        {
+            UpdateState = updateState;
+        }
+
+        public FFUpdateState UpdateState { get; private set; }
+    }
+
+    public class FFInitStateEventArgs : EventArgs
+    {
+        public FFInitStateEventArgs(FFInitializerState initState)
+        {
+            InitState = initState;
+        }
+
+        public FFInitializerState InitState { get; private set; }
+    }
+}
