@@ -4,7 +4,6 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -23,11 +22,9 @@ using MainTable = BelteRel.Solution.Classic.Common.DatabaseTables.MainTable;
 namespace BelteRel.Tests
 {
     /// <summary>
-    /// 008's jobs as a library caller runs them, through the host stand-in. The host reads its root
-    /// folder once per process, so these tests use the one of the MLSDoppelnachweis tests, logged in
-    /// as a user of their own.
+    /// 008's jobs as a library caller runs them, through the host stand-in. On the host's root folder,
+    /// logged in as a user of their own.
     /// </summary>
-    [Collection("Host")]
     public class CommonTests
     {
         internal static readonly string Root, User = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -38,8 +35,7 @@ namespace BelteRel.Tests
 
         static CommonTests()
         {
-            RuntimeHelpers.RunClassConstructor(typeof(MlsDoppelnachweisTests).TypeHandle);
-            Root = Environment.GetEnvironmentVariable("BELTEREL_ROOT");
+            Root = TestDatabase.HostRoot;
             File.WriteAllText(Path.Combine(Root, "BelteRel.exe"), "");
             File.Copy(Path.Combine(Root, "SQL", "SQL.INI"), Path.Combine(Root, "SQL", "sql.ini"), true);
             Directory.CreateDirectory(Path.Combine(Root, "Profiles", User));

@@ -4,7 +4,6 @@ using System.Data.Odbc;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using BelteRel.Solution.Classic.Common;
 using BelteRel.Solution.Classic.Connectors;
 using Xunit;
@@ -15,13 +14,11 @@ namespace BelteRel.Tests
     /// The connectors (012) on the host stand-in and the SQL Server stand-in; ODBC through unixODBC and
     /// the SQLite ODBC driver (Debian libsqliteodbc) with a data source in an odbc.ini of the test.
     /// </summary>
-    [Collection("Host")]
     public class ConnectorTests
     {
         static ConnectorTests()
         {
-            // The host stand-in reads its root folder once per process: take the one the 015 tests set.
-            RuntimeHelpers.RunClassConstructor(typeof(MlsDoppelnachweisTests).TypeHandle);
+            _ = TestDatabase.HostRoot;
             Core.InitDeveloper();
             TestDatabase.Execute("UPDATE BEN SET Email = 'makler@example.com', CHEF = 1 WHERE Login_Name = @p0", Core.CurrentUserLoginName);
             TestDatabase.Execute("INSERT INTO STD (DSN, Land) SELECT @p0, 'D' WHERE NOT EXISTS (SELECT * FROM STD)", Guid.NewGuid());

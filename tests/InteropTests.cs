@@ -10,7 +10,6 @@ using Xunit;
 namespace BelteRel.Tests
 {
     /// <summary>The wrappers without the host, then those a library caller reaches through 008's Core (host stand-in, see CommonTests).</summary>
-    [Collection("Host")]
     public class InteropTests
     {
         [Fact]

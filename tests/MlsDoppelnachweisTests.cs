@@ -11,28 +11,25 @@ using Xunit;
 namespace BelteRel.Tests
 {
     /// <summary>
-    /// 015's jobs through its MainController, with the host stand-in (root folder from BELTEREL_ROOT),
+    /// 015's jobs through its MainController, with the host stand-in (root folder TestDatabase.HostRoot),
     /// the SQL Server stand-in and the MLS service stand-in on BELTEREL_MLS with stubs/MlsService/mls.json.
     /// </summary>
-    [Collection("Host")]
     public class MlsDoppelnachweisTests
     {
         private const string Estate1 = "5b1f0c2e-7a41-4d6b-9c3e-1f2a3b4c5d61", Estate2 = "8e2d4f6a-1c3b-4e5d-8f70-2a3b4c5d6e72";
-        private static readonly string Root = TestDatabase.MakeRoot();
+        private static readonly string Root = TestDatabase.HostRoot;
         private static readonly string ConfigFile = Path.Combine(Root, "System", "Controls", "MLSDoppelnachweis", "config.xml");
         private static readonly Guid ObjInMls = TestDatabase.Insert("OBJ", "Kennung", "MLS 1"), ObjInMls2 = TestDatabase.Insert("OBJ", "Kennung", "MLS 2"), ObjNotInMls = TestDatabase.Insert("OBJ", "Kennung", "Eigen");
         private static readonly Guid Anna = TestDatabase.Insert("AD", "Email", "Anna.Abel@example.com"), Carl = TestDatabase.Insert("AD", "Email, WeitEmail", "carl@example.com", "c2@example.com");
 
         static MlsDoppelnachweisTests()
         {
-            TestDatabase.Insert("BEN", "Login_Name, PAßWORT", "mls", "");
             TestDatabase.Execute("INSERT INTO MlsObject (estateDsn, mlsDsn) VALUES (@p0, @p1), (@p2, @p3)", ObjInMls, new Guid(Estate1), ObjInMls2, new Guid(Estate2));
             Directory.CreateDirectory(Path.GetDirectoryName(ConfigFile));
             WriteConfig("geheim");
             string Row(Guid obj, Guid ad) => ";;;;;;;;;;;" + obj.ToString("B") + ";;" + ad.ToString("B");
-            File.WriteAllText(Path.Combine(Root, "BelteRelHost.ini"), "[Host]\r\nUser=mls\r\nActivePane=F_ISR\r\n[F_ISR]\r\nRow1=" + Row(ObjInMls, Carl)
+            File.AppendAllText(Path.Combine(Root, "BelteRelHost.ini"), "[F_ISR]\r\nRow1=" + Row(ObjInMls, Carl)
                 + "\r\nRow2=" + Row(ObjInMls, Anna) + "\r\nRow3=" + Row(ObjNotInMls, Anna) + "\r\n");
-            Environment.SetEnvironmentVariable("BELTEREL_ROOT", Root);
         }
 
         private static void WriteConfig(string password) => File.WriteAllText(ConfigFile, "<MainConfig><urlWebService>"

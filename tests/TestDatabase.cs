@@ -4,6 +4,9 @@ using System.IO;
 using System.Linq;
 using BelteRel.Solution.Classic.Interop;
 
+// Windows (WinForms under Mono) and the host stand-in's state are one per process: the test classes run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace BelteRel.Tests
 {
     /// <summary>The SQL Server stand-in that .ci/run starts (README: "SQL Server stand-in").</summary>
@@ -26,6 +29,22 @@ namespace BelteRel.Tests
             File.WriteAllText(Path.Combine(root, "SQL", "SQL.INI"), "[LOGIN]\r\nSERVERNAME=" + connection.DataSource
                 + "\r\nDATABASENAME=" + connection.InitialCatalog + "\r\nLOGINNAME=" + connection.UserID
                 + "\r\nPASSWORD=" + CodingStringBelteRel.CryptString(connection.Password) + "\r\n");
+            return root;
+        }
+
+        /// <summary>
+        /// The root folder of the host stand-in, which reads BELTEREL_ROOT and the [Host] section of its BelteRelHost.ini once per
+        /// process, so all test classes share it: a MakeRoot() whose user "tests" (a row of BEN) is logged in. A class adds the
+        /// sections it needs to BelteRelHost.ini.
+        /// </summary>
+        public static readonly string HostRoot = StartHost();
+
+        private static string StartHost()
+        {
+            string root = MakeRoot();
+            Insert("BEN", "Login_Name", "tests");
+            File.WriteAllText(Path.Combine(root, "BelteRelHost.ini"), "[Host]\r\nUser=tests\r\n");
+            Environment.SetEnvironmentVariable("BELTEREL_ROOT", root);
             return root;
         }
 

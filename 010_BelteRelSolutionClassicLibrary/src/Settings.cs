@@ -64,17 +64,17 @@ namespace BelteRel.Solution.Classic.Library
                 strDsnEMSK = BelteRel.Solution.Classic.Common.Core.oDev.EMSK_FindDsnByName(_targetEMSK.ToString());
                 if (strDsnEMSK == "")
                 {
-                    ResultMessages = ResultMessages + @"FEHLER: Eingabehilfe [" + _targetEMSK.ToString() + @"] in Ziel nicht vorhanden";
+                    ResultMessages = ResultMessages + "\r\n" + @"FEHLER: Eingabehilfe [" + _targetEMSK.ToString() + @"] in Ziel nicht vorhanden";
                     Result = false;
                 }
                 else
                 {
-                    ResultMessages = ResultMessages + @"OK: Eingabehilfe [" + _targetEMSK.ToString() + @"] in Ziel vorhanden";
+                    ResultMessages = ResultMessages + "\r\n" + @"OK: Eingabehilfe [" + _targetEMSK.ToString() + @"] in Ziel vorhanden";
                 }
             }
             else
             {
-                ResultMessages = ResultMessages + @"OK: Eingabehilfe wurde nicht festgelegt, deshalb keine Prüfung notwendig. Felder erhalten dadurch keine Berechtigungen (ACL bleibt leer).";
+                ResultMessages = ResultMessages + "\r\n" + @"OK: Eingabehilfe wurde nicht festgelegt, deshalb keine Prüfung notwendig. Felder erhalten dadurch keine Berechtigungen (ACL bleibt leer).";
             }
 
             
@@ -86,11 +86,11 @@ namespace BelteRel.Solution.Classic.Library
                 // missing source column still gets its target details filled.
                 if (dtSource.Columns.Contains(Current_Mapping.Source.ToString()))
                 {
-                    ResultMessages = ResultMessages + @"OK: Feld [" + Current_Mapping.Source.ToString() + @"] in Quelle vorhanden";
+                    ResultMessages = ResultMessages + "\r\n" + @"OK: Feld [" + Current_Mapping.Source.ToString() + @"] in Quelle vorhanden";
                 }
                 else
                 {
-                    ResultMessages = ResultMessages + @"FEHLER: Feld [" + Current_Mapping.Source.ToString() + @"] in Quelle nicht vorhanden";
+                    ResultMessages = ResultMessages + "\r\n" + @"FEHLER: Feld [" + Current_Mapping.Source.ToString() + @"] in Quelle nicht vorhanden";
                     Result = false;
                 }
 
@@ -99,12 +99,12 @@ namespace BelteRel.Solution.Classic.Library
                 // An empty result means the field type name does not exist in the target.
                 if (rstFldart.EOF)
                 {
-                    ResultMessages = ResultMessages + @"FEHLER: BelteRel-Feld [" + Current_Mapping.Target.ToString() + @"] in Ziel nicht vorhanden";
+                    ResultMessages = ResultMessages + "\r\n" + @"FEHLER: BelteRel-Feld [" + Current_Mapping.Target.ToString() + @"] in Ziel nicht vorhanden";
                     Result = false;
                 }
                 else if (rstFldart.RecordCount == 1)
                 {
-                    ResultMessages = ResultMessages + @"OK: BelteRel-Feld [" + Current_Mapping.Target.ToString() + @"] in Ziel vorhanden";
+                    ResultMessages = ResultMessages + "\r\n" + @"OK: BelteRel-Feld [" + Current_Mapping.Target.ToString() + @"] in Ziel vorhanden";
 
                     Current_Mapping.TargetDSN = rstFldart.Fields["DSN"].Value.ToString();
                     Current_Mapping.TargetFormat = rstFldart.Fields["FORMATIERUNG"].Value.ToString();
@@ -121,7 +121,7 @@ namespace BelteRel.Solution.Classic.Library
                 }
                 else
                 {
-                    ResultMessages = ResultMessages + @"FEHLER: BelteRel Feld [" + Current_Mapping.Target.ToString() + @"] in Ziel " + rstFldart.RecordCount.ToString() + @" mal  vorhanden";
+                    ResultMessages = ResultMessages + "\r\n" + @"FEHLER: BelteRel Feld [" + Current_Mapping.Target.ToString() + @"] in Ziel " + rstFldart.RecordCount.ToString() + @" mal  vorhanden";
                     Result = false;
                 }
             }

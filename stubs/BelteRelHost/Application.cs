@@ -36,10 +36,10 @@ namespace BelteRelHost
         public string GetTempPath() => Path.GetTempPath();
     }
 
-    /// <summary>The language pack of a host in its own language: strings come back as given.</summary>
+    /// <summary>The host's language pack; its language: Classic.cs.</summary>
     public partial class LanguagePack
     {
-        public string TranslateStringUnicode(string text) => text;
+        public string TranslateStringUnicode(string text) => Translate(text);
     }
 
     /// <summary>The database-held ini; the jobs so far only fetch it.</summary>

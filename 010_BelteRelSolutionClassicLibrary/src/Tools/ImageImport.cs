@@ -229,17 +229,9 @@ namespace BelteRel.Solution.Classic.Library.Tools
 
             foreach (FileInfo fi in dirObjPath.GetFiles())
             {
-                // Any KURZ or ONLINE file is returned whatever type is asked for, so those names
-                // count as existing for every type.
-                if (fi.Name.ToUpper().Contains(picprefix.ToUpper() + "-KURZ"))
-                    return fi.FullName;
-
-                if (fi.Name.ToUpper().Contains(picprefix.ToUpper() + "-ONLINE"))
-                    return fi.FullName;
-
                 // This is a substring match. Position 1 also matches files with position 10
-                // through 19.
-                if (strpictype != "" && fi.Name.ToUpper().Contains(picprefix.ToUpper() + "-" + strpictype.ToUpper() + Pos.ToString()))
+                // through 19. Position 0 (Short, Document) matches the type's one file.
+                if (strpictype != "" && fi.Name.ToUpper().Contains(picprefix.ToUpper() + "-" + strpictype.ToUpper() + (Pos > 0 ? Pos.ToString() : "")))
                     return fi.FullName;
             }
 
