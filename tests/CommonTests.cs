@@ -11,6 +11,7 @@ using BelteRel.Solution.Classic.Common;
 using BelteRel.Solution.Classic.Common.Database;
 using BelteRel.Solution.Classic.Common.DatabaseTables;
 using BelteRel.Solution.Classic.Common.Manager;
+using BelteRel.Solution.Classic.Common.Model;
 using BelteRel.Solution.Classic.Common.Model.Collections;
 using BelteRel.Solution.Classic.Interop;
 using Xunit;
@@ -366,7 +367,7 @@ namespace BelteRel.Tests
         }
 
         [Fact]
-        public void GenericXmlFileSavesAndLoadsInIso88591()
+        public void GenericXmlFileSavesAndLoadsInItsEncoding()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
             var import = new FFImport(false);
@@ -375,7 +376,9 @@ namespace BelteRel.Tests
             FFImport.SaveXml(import, file);
 
             Assert.Equal("Immobilien Müller", FFImport.LoadXml(file).Agency.Name);
-            Assert.StartsWith("<?xml version=\"1.0\" encoding=\"iso-8859-1\"?>", File.ReadAllText(file, Encoding.GetEncoding("iso-8859-1")));
+            // vCard's import sets the encoding for the process; iso-8859-1 until then.
+            Encoding encoding = GenericXmlFile<FFImport>.EncodingDefault;
+            Assert.StartsWith("<?xml version=\"1.0\" encoding=\"" + encoding.WebName + "\"?>", File.ReadAllText(file, encoding));
             Assert.Null(FFImport.LoadXml(file + "x").Agency.Name);
             File.WriteAllText(file, "<kein");
             Assert.Equal("Fehler in Datei '" + file + "'", Assert.Throws<Exception>(() => FFImport.LoadXml(file)).Message);
