@@ -37,8 +37,6 @@ namespace BelteRel.Tests
         static CommonTests()
         {
             Root = TestDatabase.HostRoot;
-            File.WriteAllText(Path.Combine(Root, "BelteRel.exe"), "");
-            File.Copy(Path.Combine(Root, "SQL", "SQL.INI"), Path.Combine(Root, "SQL", "sql.ini"), true);
             Directory.CreateDirectory(Path.Combine(Root, "Profiles", User));
             Ad = Insert("AD", "Firma, Name, Straße, LAND_PLZ, Ort, Telefon", "Demo GmbH", "Meier", "Hauptstr. 1", "80331", "München", "+49(89)\t123456\tBüro\r\n\t\t\r\n+49(171)\t9876543\t\r\n");
             Ad2 = Insert("AD", "Name", "Huber");
@@ -50,7 +48,7 @@ namespace BelteRel.Tests
             Insert("POSTPLZ", "Vorwahl", "+49(89)");
             FieldTypeDsns = FieldTypes.Select((name, type) => Insert("FLDART", "Kürzel, TYP, FORMATIERUNG", name + User, type, type == 5 ? "DD.MM.YYYY" : type < 3 ? "#,##0.00" : "")).ToArray();
             Insert("FLDARTOP", "FLDART_DSN, BEZEICHNUNG, WERT", FieldTypeDsns[0], "Wohnung", "1");
-            File.AppendAllText(Path.Combine(Root, "BelteRelHost.ini"), "[AD]\r\nRow1=" + Ad.ToString("B") + "\r\nRow2=" + Ad2.ToString("B") + "\r\n[AddIn Demo]\r\nParam1=Altbau\r\n");
+            File.AppendAllText(Path.Combine(Root, "BelteRelHost.ini"), "[F_AD]\r\nRow1=" + Ad.ToString("B") + "\r\nRow2=" + Ad2.ToString("B") + "\r\n[AddIn Demo]\r\nParam1=Altbau\r\n");
         }
 
         /// <summary>A developer session of the user, after a connector login that makes it the host's user; numbers formatted invariantly.</summary>
@@ -159,10 +157,10 @@ namespace BelteRel.Tests
         {
             Developer();
 
-            Assert.Equal("'" + Ad.ToString("B") + "','" + Ad2.ToString("B") + "'", Panes.DSNs(Pane.AD));
-            Assert.Equal(2, Connectivity.GetDataTable(Search.GetSQLStatementWithWhereFromPane(Pane.AD, "SELECT DSN FROM AD", "DSN")).Rows.Count);
-            Assert.Equal("", Panes.DSNs(Pane.Projekte));
-            Assert.Equal("", Search.GetSQLStatementWithWhereFromPane(Pane.Projekte, "SELECT DSN FROM PROJEKTE", "DSN"));
+            Assert.Equal("'" + Ad.ToString("B") + "','" + Ad2.ToString("B") + "'", Panes.DSNs(Pane.F_AD));
+            Assert.Equal(2, Connectivity.GetDataTable(Search.GetSQLStatementWithWhereFromPane(Pane.F_AD, "SELECT DSN FROM AD", "DSN")).Rows.Count);
+            Assert.Equal("", Panes.DSNs(Pane.F_PROJEKTE));
+            Assert.Equal("", Search.GetSQLStatementWithWhereFromPane(Pane.F_PROJEKTE, "SELECT DSN FROM PROJEKTE", "DSN"));
         }
 
         private static string Detail(string obj, int type) => (string)DetailTable.Get(Typs.MainTable.OBJ, obj, FldArtIdentifier.Kürzel, FieldTypes[type] + User).Rows[0]["Eingabe"];
@@ -205,10 +203,10 @@ namespace BelteRel.Tests
             Developer();
             string obj = New("OBJ", "Kennung", "D 3");
 
-            Assert.True(DetailTable.SaveFast(Typs.MainTable.OBJ, obj, "", Dsn(FieldTypeDsns[2]), "4", FldArtTyp.Numeric, null, "0.0", "G{1}R", false, ""));
+            Assert.True(DetailTable.SaveFast(Typs.MainTable.OBJ, obj, "", Dsn(FieldTypeDsns[2]), "4", FldArtTyp.NumberField, null, "0.0", "G{1}R", false, ""));
 
             Assert.Equal("4.0", Detail(obj, 2));
-            Assert.False(DetailTable.SaveFast(Typs.MainTable.OBJ, obj, "", "", "4", FldArtTyp.Numeric, null, "", "", false, "", true, out string message));
+            Assert.False(DetailTable.SaveFast(Typs.MainTable.OBJ, obj, "", "", "4", FldArtTyp.NumberField, null, "", "", false, "", true, out string message));
             Assert.Equal("FldArtDSN nicht angegeben!", message);
         }
 
@@ -229,13 +227,13 @@ namespace BelteRel.Tests
         {
             Developer();
 
-            Assert.Equal("Wohnung", DetailTable.FormatField(FldArtTyp.Option, " Wohnung ", ""));
-            Assert.Equal("EUR 1,234.50", DetailTable.FormatField(FldArtTyp.Currency, "1.234,5", "#,##0.00"));
-            Assert.Equal("1234.5", DetailTable.FormatField(FldArtTyp.Numeric, "1234,5", ""));
+            Assert.Equal("Wohnung", DetailTable.FormatField(FldArtTyp.OptionsField, " Wohnung ", ""));
+            Assert.Equal("EUR 1,234.50", DetailTable.FormatField(FldArtTyp.PriceField, "1.234,5", "#,##0.00"));
+            Assert.Equal("1234.5", DetailTable.FormatField(FldArtTyp.NumberField, "1234,5", ""));
             Assert.Equal(("Ja", "Nein"), (DetailTable.FormatField(FldArtTyp.YesNo, "True", ""), DetailTable.FormatField(FldArtTyp.YesNo, "vielleicht", "")));
-            Assert.Equal("24.12.2026 18:30:00", DetailTable.FormatField(FldArtTyp.DateTime, "2026-12-24 18:30", "DD.MM.YYYY HH:MM:SS"));
-            Assert.Equal("01.01.90", DetailTable.FormatField(FldArtTyp.DateTime, "kein Datum", "DD.MM.YY"));
-            Assert.Equal(new DateTime(2026, 12, 24).ToShortDateString(), DetailTable.FormatField(FldArtTyp.DateTime, "2026-12-24 18:30", ""));
+            Assert.Equal("24.12.2026 18:30:00", DetailTable.FormatField(FldArtTyp.DateField, "2026-12-24 18:30", "DD.MM.YYYY HH:MM:SS"));
+            Assert.Equal("01.01.90", DetailTable.FormatField(FldArtTyp.DateField, "kein Datum", "DD.MM.YY"));
+            Assert.Equal(new DateTime(2026, 12, 24).ToShortDateString(), DetailTable.FormatField(FldArtTyp.DateField, "2026-12-24 18:30", ""));
         }
 
         [Fact]

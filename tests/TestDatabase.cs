@@ -35,7 +35,7 @@ namespace BelteRel.Tests
         /// <summary>
         /// The root folder of the host stand-in, which reads BELTEREL_ROOT and the [Host] section of its BelteRelHost.ini once per
         /// process, so all test classes share it: a MakeRoot() whose user "tests" (a row of BEN) is logged in. A class adds the
-        /// sections it needs to BelteRelHost.ini.
+        /// sections it needs to BelteRelHost.ini, and logs in as a user of its own through 008's connector where it needs one.
         /// </summary>
         public static readonly string HostRoot = StartHost();
 
@@ -44,6 +44,9 @@ namespace BelteRel.Tests
             string root = MakeRoot();
             Insert("BEN", "Login_Name", "tests");
             File.WriteAllText(Path.Combine(root, "BelteRelHost.ini"), "[Host]\r\nUser=tests\r\n");
+            // What 008's connector login checks in the root folder.
+            File.WriteAllText(Path.Combine(root, "BelteRel.exe"), "");
+            File.Copy(Path.Combine(root, "SQL", "SQL.INI"), Path.Combine(root, "SQL", "sql.ini"));
             Environment.SetEnvironmentVariable("BELTEREL_ROOT", root);
             return root;
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 using BelteRel.Solution.Classic.Common.Model.Collections;
 
@@ -16,5 +17,10 @@ namespace BelteRel.Solution.Classic.Common
         public static string k(object obj) => ToSafeString(obj);
 
         public static int ToSafeInt(object obj) => int.TryParse(ToSafeString(obj), out int i) ? i : 0;
+
+        /// <summary>
+        /// True when the text reads as a number in the current culture ("7", "1,5"); "" and "a" are not.
+        /// </summary>
+        public static bool IsNumeric(string value) => double.TryParse(value, NumberStyles.Any, CultureInfo.CurrentCulture, out _);
     }
 }

@@ -31,7 +31,7 @@ namespace CommonExample
             Core.Init("<ACCESS_TOKEN>");
             string login = Core.oFF.CurrentUserRS().Fields["Login_Name"].Value.ToString();
             string obj = NewDsn(), obj2 = NewDsn(), akt = NewDsn(), group = NewDsn(), important = NewDsn(), own = NewDsn(), visit = NewDsn();
-            string[] addresses = Panes.DSNs(Pane.AD).Split(',').Select(dsn => dsn.Trim('\'')).ToArray();
+            string[] addresses = Panes.DSNs(Pane.F_AD).Split(',').Select(dsn => dsn.Trim('\'')).ToArray();
             var values = new Hashtable { ["Obj"] = obj, ["Obj2"] = obj2, ["Akt"] = akt, ["Group"] = group, ["Important"] = important, ["Own"] = own, ["Visit"] = visit, ["Login"] = login, ["User"] = Core.oFF.CurrentUserRS().Fields["DSN"].Value, ["Ad"] = addresses[0] };
             int written = Connectivity.ExecuteQuery("INSERT INTO OBJ (DSN, Kennung, Intern, FArchiv, ACL) VALUES (@Obj, 'OBJ 1', 'Altbau', 0, 'G' + @Group);"
                 + "INSERT INTO OBJ (DSN, Kennung, FArchiv, ACL) VALUES (@Obj2, 'OBJ 2', 0, 'U{00000000-0000-0000-0000-000000000001}');"
@@ -73,14 +73,14 @@ namespace CommonExample
                 + "; with archive: " + archive.Substring(0, archive.IndexOf(" AND")));
 
             // A pane's listed DSNs, and SQL narrowed to them.
-            Console.WriteLine("Pane AD lists " + Panes.DSNs(Pane.AD) + "; " + Connectivity.GetDataTable(Search.GetSQLStatementWithWhereFromPane(Pane.AD, "SELECT DSN, Name FROM AD", "DSN")).Rows.Count + " of them in AD");
+            Console.WriteLine("Pane F_AD lists " + Panes.DSNs(Pane.F_AD) + "; " + Connectivity.GetDataTable(Search.GetSQLStatementWithWhereFromPane(Pane.F_AD, "SELECT DSN, Name FROM AD", "DSN")).Rows.Count + " of them in AD");
 
             // Detail fields of each field type on OBJ 1: saved, formatted, read back.
             string[] inputs = { "Wohnung", "1.234,5", "3,5", "  Südhang  ", "ja", "2026-12-24", "80331 München", addresses[0] };
             for (int i = 0; i < types.Length; i++) DetailTable.Save(Typs.MainTable.OBJ, obj, types[i], inputs[i]);
-            DetailTable.SaveFast(Typs.MainTable.OBJ, obj, "", Configuration.GetFldArtDSN(FldArtIdentifier.Kürzel, "Zimmer"), "4", FldArtTyp.Numeric, null, "0.0", "", false, "");
+            DetailTable.SaveFast(Typs.MainTable.OBJ, obj, "", Configuration.GetFldArtDSN(FldArtIdentifier.Kürzel, "Zimmer"), "4", FldArtTyp.NumberField, null, "0.0", "", false, "");
             Console.WriteLine("Detail fields: " + string.Join("; ", types.Select(type => type + " = " + DetailTable.Get(Typs.MainTable.OBJ, obj, FldArtIdentifier.Kürzel, type).Rows[0]["Eingabe"])));
-            Console.WriteLine("Formatted: " + string.Join("; ", Enum.GetValues(typeof(FldArtTyp)).Cast<FldArtTyp>().Select(type => type + " " + DetailTable.FormatField(type, type == FldArtTyp.DateTime ? "2026-12-24" : type == FldArtTyp.YesNo ? "Yes" : " 1234,5 ", type == FldArtTyp.DateTime ? "DD.MM.YY" : "#,##0.00"))));
+            Console.WriteLine("Formatted: " + string.Join("; ", Enum.GetValues(typeof(FldArtTyp)).Cast<FldArtTyp>().Select(type => type + " " + DetailTable.FormatField(type, type == FldArtTyp.DateField ? "2026-12-24" : type == FldArtTyp.YesNo ? "Yes" : " 1234,5 ", type == FldArtTyp.DateField ? "DD.MM.YY" : "#,##0.00"))));
 
             // Main-table records: a column saved, link captions.
             MainTable.Save(Typs.MainTable.OBJ, obj, "Intern", "Altbau saniert");
@@ -113,7 +113,7 @@ namespace CommonExample
             Core.oFFBlob.SaveBlobFile(Path.Combine(folder, "Expose.txt"), obj, (long)FFBlob.BLOB_TYPE.BlobAttachment);
             Directory.CreateDirectory(Path.Combine(folder, "out"));
             var exported = Blob.SaveBlobFiles(Path.Combine(folder, "out"), obj);
-            Blob.SaveContainer(Typs.MainTable.AD, "Auswahl", Panes.DSNs(Pane.AD), akt);
+            Blob.SaveContainer(Typs.MainTable.AD, "Auswahl", Panes.DSNs(Pane.F_AD), akt);
             ADODB.Recordset container = Core.oFFBlob.GetBlobInfos(akt);
             string containerFile = Blob.SaveBlobFile(Path.Combine(folder, "out"), container.Fields["DSN"].Value.ToString());
             Console.WriteLine("Blobs: exported " + string.Join(", ", exported.Cast<string>().Select(Path.GetFileName)) + " ('" + File.ReadAllText(exported[0]) + "'); container "

@@ -328,6 +328,13 @@ namespace SqlServer
                     if (tokens[countEnd].Is(")") && --depth == 0) break;
                 }
             }
+            int percent = NextSignificant(tokens, countEnd);
+            if (percent >= 0 && tokens[percent].Is("PERCENT"))
+            {
+                // TOP 100 PERCENT, the only percentage the code uses: every row.
+                tokens.RemoveRange(top, percent - top + 1);
+                return;
+            }
             var limit = tokens.GetRange(count, countEnd - count + 1);
             tokens.RemoveRange(top, countEnd - top + 1);
 

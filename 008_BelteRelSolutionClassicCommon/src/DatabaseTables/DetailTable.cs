@@ -684,19 +684,19 @@ namespace BelteRel.Solution.Classic.Common.DatabaseTables
             {
                 switch (FldArtTyp)
                 {
-                    case Typs.FldArtTyp.Option:
-                    case Typs.FldArtTyp.Text:
+                    case Typs.FldArtTyp.OptionsField:
+                    case Typs.FldArtTyp.TextField:
                     case Typs.FldArtTyp.Country_PostalCode_City:
-                    case Typs.FldArtTyp.Address:
+                    case Typs.FldArtTyp.Adresslink:
                         sValue = sValue.Trim();
                         break;
-                    case Typs.FldArtTyp.Currency:
+                    case Typs.FldArtTyp.PriceField:
                         dValue = Double.Parse(Core.oFFUtil.My_Val(sValue));
                         sValue = FormatField(dValue, BelteRelFormatString);
                         sValue = Core.oFF.STDRS().Fields["WÄHRUNG"].Value.ToString() + " " + sValue;
                         sValue = sValue.Trim();
                         break;
-                    case Typs.FldArtTyp.Numeric:
+                    case Typs.FldArtTyp.NumberField:
                         dValue = Double.Parse(Core.oFFUtil.My_Val(sValue));
                         sValue = FormatField(dValue, BelteRelFormatString);
                         sValue = sValue.Trim();
@@ -711,7 +711,7 @@ namespace BelteRel.Solution.Classic.Common.DatabaseTables
                             sValue = "Nein";
                         }
                         break;
-                    case Typs.FldArtTyp.DateTime:
+                    case Typs.FldArtTyp.DateField:
                         if (!DateTime.TryParse(sValue, out dValue_DateTime))
                         {
                             dValue_DateTime = DateTime.Parse("01.01.1990");

@@ -6,6 +6,7 @@ using BelteRel.Solution.Classic.Common;
 using BelteRel.Solution.Classic.Common.Database;
 using BelteRel.Solution.Classic.Common.DatabaseTables;
 using static BelteRel.Solution.Classic.Common.Typs;
+using MainTable = BelteRel.Solution.Classic.Common.Typs.MainTable;
 
 namespace BelteRel.Solution.Classic.UserInterface.Controls
 {
@@ -464,11 +465,11 @@ namespace BelteRel.Solution.Classic.UserInterface.Controls
                 // without it is used.
                 if (this.DetDsn != "")
                 {
-                    DetailTable.Save(this.MainTable, this.PaneDSN, this.DetDsn, FldArtIdentifier.Text, this.FieldIdentifier, _value);
+                    DetailTable.Save(this.MainTable, this.PaneDSN, this.DetDsn, FldArtIdentifier.DSN, this.FieldIdentifier, _value);
                 }
                 else
                 {
-                    DetailTable.Save(this.MainTable, this.PaneDSN, FldArtIdentifier.Text, this.FieldIdentifier, _value);
+                    DetailTable.Save(this.MainTable, this.PaneDSN, FldArtIdentifier.DSN, this.FieldIdentifier, _value);
                 }
             }
         }
@@ -479,11 +480,11 @@ namespace BelteRel.Solution.Classic.UserInterface.Controls
             {
                 if (this.DetDsn != "")
                 {
-                    DetailTable.Save(this.MainTable, this.PaneDSN, this.DetDsn, FldArtIdentifier.Text, this.FieldIdentifier, FldArtOpIdentifier.Text, _value);
+                    DetailTable.Save(this.MainTable, this.PaneDSN, this.DetDsn, FldArtIdentifier.DSN, this.FieldIdentifier, FldArtOpIdentifier.DSN, _value);
                 }
                 else
                 {
-                    DetailTable.Save(this.MainTable, this.PaneDSN, string.Empty, FldArtIdentifier.Text, this.FieldIdentifier, FldArtOpIdentifier.Text, _value);
+                    DetailTable.Save(this.MainTable, this.PaneDSN, string.Empty, FldArtIdentifier.DSN, this.FieldIdentifier, FldArtOpIdentifier.DSN, _value);
                 }
             }
         }

@@ -3,10 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using BelteRel.Solution.Classic.Common.Typs;
-using BelteRel.Solution.Classic.Common.Core;
+using static BelteRel.Solution.Classic.Common.Typs;
+using static BelteRel.Solution.Classic.Common.Core;
 using BelteRel.Solution.Classic.Common;
 using BelteRel.Solution.Classic.Common.DatabaseTables;
+using MainTable = BelteRel.Solution.Classic.Common.DatabaseTables.MainTable;
 using BelteRel.Solution.Classic.UserInterface.Forms;
 using BelteRel.Solution.Classic.Interop;
 using BelteRel.Solution.Classic.UserInterface.Forms.DataInput;
@@ -207,15 +208,15 @@ namespace BelteRel.Solution.Classic.UserInterface.Controls
             {
                 switch (Pane)
                 {
-                    case Pane.Address:
+                    case Pane.F_AD:
                         DataInputController dc = new DataInputController(Pane);
                         dc.ShowMainForm();
                         if (dc.NewDsn != string.Empty) { SetDSN(dc.NewDsn); }
                         break;
-                    case Pane.Activities:
+                    case Pane.F_AKT:
                         MessageBox.Show("Für Aktivitäten noch nicht fertig gestellt.", "SearchLinkLable", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         break;
-                    case Pane.Project:
+                    case Pane.F_PROJEKTE:
                         MessageBox.Show("Für Aktivitäten noch nicht fertig gestellt.", "SearchLinkLable", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         break;
                     case Pane.Securitys:

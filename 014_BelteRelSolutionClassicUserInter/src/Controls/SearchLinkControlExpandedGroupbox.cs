@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win.Misc;
+using BelteRel.Solution.Classic.Common;
 
 namespace BelteRel.Solution.Classic.UserInterface.Controls
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 
-using BelteRel.Solution.Classic.Common.Core;
+using static BelteRel.Solution.Classic.Common.Core;
 using Database = BelteRel.Solution.Classic.Common.Database;
 using Infragistics.Win.UltraWinGrid;
 using System.Drawing;
@@ -271,7 +271,7 @@ namespace BelteRel.Solution.Classic.UserInterface.Forms
                 rsUser.MoveNext();
             }
 
-            oMKMForm.ugSecurity.DataSource = _sdList;
+            oMKMForm.ugSecurity.DataSource = _sdList.SecurityList;
 
             InitSecurityGrid(false);
         }

@@ -160,7 +160,7 @@ namespace BelteRel.Solution.Classic.UserInterface.Forms
 
             switch (Pane)
             {
-                case BelteRel.Solution.Classic.Common.Typs.Pane.AD:
+                case BelteRel.Solution.Classic.Common.Typs.Pane.F_AD:
                     if (sSearchPlzOrt.IndexOf(",") > 1)
                     {
                         sSearchList = sSearchPlzOrt.Split(',');
@@ -172,13 +172,13 @@ namespace BelteRel.Solution.Classic.UserInterface.Forms
                             "%' or Stichwort2 like '" + sSearchPlzOrt + "%') " + sLand + sWhere + " and " + sAcl +
                             "order by Kennung";
                     break;
-                case BelteRel.Solution.Classic.Common.Typs.Pane.OBJ:
+                case BelteRel.Solution.Classic.Common.Typs.Pane.F_OBJ:
                     sSQL = "Select TOP 100 PERCENT [DSN], [KENNUNG], [INTERN]  from OBJ where (Kennung = '" + ConvertSearchKennung(sSearchPlzOrt) + "' or Intern like '" + sSearchPlzOrt + "%' or Stichwort like '" + sSearchPlzOrt + "%') " + sWhere + " and " + sAcl + "order by Kennung";
                     break;
-                case BelteRel.Solution.Classic.Common.Typs.Pane.Akten:
+                case BelteRel.Solution.Classic.Common.Typs.Pane.F_AKT:
                     sSQL = "Select  TOP 100 PERCENT [DSN], [KENNUNG], [SUBJECT]  from AKT where (Kennung = '" + ConvertSearchKennung(sSearchPlzOrt) + "' or Stichwort1 like '" + sSearchPlzOrt + "%' or Stichwort2 like '" + sSearchPlzOrt + "%') " + sWhere + " and " + sAcl + "order by Kennung";
                     break;
-                case BelteRel.Solution.Classic.Common.Typs.Pane.Projekte:
+                case BelteRel.Solution.Classic.Common.Typs.Pane.F_PROJEKTE:
                     sSQL = "Select TOP 100 PERCENT [DSN], [KENNUNG], [BEZEICHNUNG] from PROJEKTE where (Kennung = '" + ConvertSearchKennung(sSearchPlzOrt) + "' or Bezeichnung like '" + sSearchPlzOrt + "%' or Stichwort like '" + sSearchPlzOrt + "%' or Stichwort2 like '" + sSearchPlzOrt + "%') " + sWhere + " and " + sAcl + "order by Kennung";
                     break;
                 default:

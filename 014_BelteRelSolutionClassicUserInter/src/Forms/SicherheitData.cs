@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BelteRel.Solution.Classic.Common.Extensions;
 
 namespace BelteRel.Solution.Classic.UserInterface.Forms
 {
