@@ -294,7 +294,7 @@ CREATE TABLE FLDART (
     DSN uniqueidentifier NOT NULL PRIMARY KEY,
     Kürzel nvarchar(255),
     TYP int,
-    AKTIV bit,
+    AKTIV tinyint,
     BEZEXTERN nvarchar(255),
     FORMAT nvarchar(255),
     FORMATIERUNG nvarchar(255),

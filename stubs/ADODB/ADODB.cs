@@ -29,6 +29,7 @@ namespace ADODB
         bool BOF { get; }
         bool EOF { get; }
         int RecordCount { get; }
+        object Filter { get; set; }
         void Open(object Source, object ActiveConnection, CursorTypeEnum CursorType, LockTypeEnum LockType, int Options);
         void AddNew(object FieldList, object Values);
         void Delete(AffectEnum AffectRecords = AffectEnum.adAffectCurrent);
@@ -41,6 +42,7 @@ namespace ADODB
     {
         private readonly List<DataRow> rows = new List<DataRow>();
         private int position;
+        private object filter = "";
 
         public RecordsetClass() : this(new DataTable()) { }
 
@@ -62,6 +64,19 @@ namespace ADODB
         public bool BOF { get { return rows.Count == 0; } }
         public bool EOF { get { return position >= rows.Count; } }
         public int RecordCount { get { return rows.Count; } }
+
+        /// <summary>Only the records that meet the criteria, as DataTable.Select reads them ("Name = 'x'"); "" shows all again.</summary>
+        public object Filter
+        {
+            get { return filter; }
+            set
+            {
+                filter = value;
+                rows.Clear();
+                rows.AddRange(Table.Select(Convert.ToString(value)));
+                position = 0;
+            }
+        }
 
         internal DataRow Current
         {

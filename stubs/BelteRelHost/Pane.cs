@@ -10,14 +10,13 @@ namespace BelteRelHost
     public partial class Pane
     {
         private readonly string name;
-        private readonly PaneList list;
+        private PaneList list;
         private string where;
         private object findDsn = DBNull.Value;
 
         internal Pane(string name)
         {
             this.name = name;
-            list = new PaneList(name);
         }
 
         /// <summary>The DSN of the pane's current record; null before one is found.</summary>
@@ -27,7 +26,8 @@ namespace BelteRelHost
         public PaneList Controls(string controlName)
         {
             if (!Host.Same(controlName, "LIS_MAIN")) throw new ArgumentException("Pane " + name + " has no control " + controlName);
-            return list;
+            // The rows of the settings are read when the list is first asked for.
+            return list ?? (list = new PaneList(name));
         }
 
         public void Find(string where)

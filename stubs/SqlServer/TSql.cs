@@ -282,7 +282,27 @@ namespace SqlServer
         {
             if (i < 0) return false;
             return tokens[i].Kind == TokenKind.String
-                || (tokens[i].Kind == TokenKind.Parameter && isStringParameter(Fold(tokens[i].Text.Substring(1))));
+                || (tokens[i].Kind == TokenKind.Parameter && isStringParameter(Fold(tokens[i].Text.Substring(1))))
+                || YieldsText(tokens, i);
+        }
+
+        /// <summary>
+        /// Whether the group (a call or parenthesis) that ends or starts at i yields text: one holding,
+        /// at its own level, a string literal after ',', THEN or ELSE (ISNULL(x, ''), (CASE ... ELSE '' END)).
+        /// </summary>
+        static bool YieldsText(List<Token> tokens, int i)
+        {
+            int step = tokens[i].Is(")") ? -1 : 1;
+            if (step == 1 && !tokens[i].Is("(")) i = NextSignificant(tokens, i);
+            if (i < 0 || !tokens[i].Is(step == 1 ? "(" : ")")) return false;
+            for (int depth = 0; i >= 0 && i < tokens.Count; i += step)
+            {
+                if (tokens[i].Is("(") || tokens[i].Is(")")) depth += tokens[i].Is(step == 1 ? "(" : ")") ? 1 : -1;
+                if (depth == 0) return false;
+                int previous = PreviousSignificant(tokens, i);
+                if (depth == 1 && tokens[i].Kind == TokenKind.String && (tokens[previous].Is(",") || tokens[previous].Is("THEN") || tokens[previous].Is("ELSE"))) return true;
+            }
+            return false;
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ using System.Text;
 
 namespace SqlServer
 {
-    enum SqlType { Guid, Int, BigInt, Bit, Float, DateTime, NVarChar, NVarCharMax, VarBinaryMax }
+    enum SqlType { Guid, TinyInt, Int, BigInt, Bit, Float, DateTime, NVarChar, NVarCharMax, VarBinaryMax }
 
     sealed class ResultColumn
     {
@@ -34,7 +34,8 @@ namespace SqlServer
             var first = values.FirstOrDefault(v => v != null && !(v is DBNull));
             if (type == "uniqueidentifier") column.Type = SqlType.Guid;
             else if (type == "bigint") column.Type = SqlType.BigInt;
-            else if (type == "int" || type == "smallint" || type == "tinyint") column.Type = SqlType.Int;
+            else if (type == "tinyint") column.Type = SqlType.TinyInt;
+            else if (type == "int" || type == "smallint") column.Type = SqlType.Int;
             else if (type == "bit") column.Type = SqlType.Bit;
             else if (type == "float" || type == "real" || type == "decimal" || type == "numeric" || type == "money") column.Type = SqlType.Float;
             else if (type.Contains("date") || type == "time") column.Type = SqlType.DateTime;
@@ -137,6 +138,7 @@ namespace SqlServer
                 switch (column.Type)
                 {
                     case SqlType.Guid: Byte(0x24); Byte(16); break;
+                    case SqlType.TinyInt: Byte(0x26); Byte(1); break;
                     case SqlType.Int: Byte(0x26); Byte(4); break;
                     case SqlType.BigInt: Byte(0x26); Byte(8); break;
                     case SqlType.Bit: Byte(0x68); Byte(1); break;
@@ -194,11 +196,13 @@ namespace SqlServer
                     Byte(16);
                     Bytes(guid.ToByteArray());
                     break;
+                case SqlType.TinyInt:
                 case SqlType.Int:
                 case SqlType.BigInt:
                     if (isNull) { Byte(0); break; }
                     long number = Convert.ToInt64(ToDouble(value));
-                    if (type == SqlType.Int) { Byte(4); Int((int)number); }
+                    if (type == SqlType.TinyInt) { Byte(1); Byte((int)number); }
+                    else if (type == SqlType.Int) { Byte(4); Int((int)number); }
                     else { Byte(8); Long(number); }
                     break;
                 case SqlType.Bit:

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using AdresslinkFieldTransformer.Configuration;
 using AdresslinkFieldTransformer.UI;
 using ADODB;
-using BelteRel.Solution.Classic.Common.Typs;
+using static BelteRel.Solution.Classic.Common.Typs;
 using Infragistics.Win.UltraWinGrid.ExcelExport;
 using AdresslinkFieldTransformer.Data;
 using System.Data.SqlClient;
@@ -409,7 +409,7 @@ FROM   objdet
                     ON objdet.eingabe = ben.name
        LEFT OUTER JOIN ad
                     ON ben.ad_dsn = ad.dsn
-WHERE  objdet.fldart_dsn = 'C80517BD-F98C-4E93-930F-D16C70DA4575'
+WHERE  objdet.fldart_dsn = '" + SqlEscape(fieldDsn) + @"'
 GROUP  BY objdet.eingabe,
           ben.ad_dsn,
           ben.name,
