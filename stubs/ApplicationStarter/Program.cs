@@ -29,9 +29,7 @@ namespace BelteRelHost
                 values.Add(("WeitEmail", mails?.Count > 1 ? string.Join("\r\n", mails.Skip(1)) : null));
                 values.Add(("Telefon", phones == null ? null : string.Concat(phones.Select(p => p + "\r\n"))));
                 values.Add(("DSN", new Guid((string)address.Element("Id").Element("Dsn")).ToString("B").ToUpperInvariant()));
-                var records = Host.GetRecordset("SELECT * FROM AD WHERE 1=2");
-                records.AddNew(values.Select(v => v.column).ToArray(), values.Select(v => v.value).ToArray());
-                Host.UpdateRecordset(records);
+                Host.Insert("AD", values.Select(v => v.column).ToArray(), values.Select(v => v.value).ToArray());
             }
             return 0;
         }

@@ -23,33 +23,23 @@ namespace BelteRelHost
         {
             string dsn = Guid.NewGuid().ToString("B").ToUpperInvariant();
             object Link(string value) => string.IsNullOrEmpty(value) ? (object)DBNull.Value : value;
-            Insert("AKT", new[] { "DSN", "Art_Dsn", "Subject", "Notiz", "erledigt", "datum", "datum_bis", "vorlage", "Stichwort1", "Stichwort2", "EMSK_DSN", "Ad_Dsn", "Ad_B_Dsn",
+            Host.Insert("AKT", new[] { "DSN", "Art_Dsn", "Subject", "Notiz", "erledigt", "datum", "datum_bis", "vorlage", "Stichwort1", "Stichwort2", "EMSK_DSN", "Ad_Dsn", "Ad_B_Dsn",
                 "Obj_Dsn", "ANF_DSN", "Projekte_Dsn", "AKTEN_DSN", "Verträge_Dsn", "akt_dsn", "NEU_Ben_DSN", "Angelegt", "Touch" },
                 new object[] { dsn, aktArtDsn, subject, note, done, date, dateUntil, dateReminder, keyword1, keyword2, Link(emskDsn), Link(adDsn1), Link(adDsn2),
                 Link(objDsn), Link(anfDsn), Link(projekteDsn), Link(aktenDsn), Link(vertraegeDsn), Link(rootAktDsn),
-                Host.GetRecordset("SELECT DSN FROM BEN WHERE LOGIN_NAME = @p0", Host.User).Fields["DSN"].Value, DateTime.Now, DateTime.Now });
+                Host.CurrentUserRS().Fields["DSN"].Value, DateTime.Now, DateTime.Now });
             return dsn;
         }
 
         /// <summary>Attaches the file to the activity: its content (BLOB type 6) or, as a link, its full path (type 7). A missing file is reported and not attached.</summary>
         public void AKT_Blob_Add(string aktDsn, string fileName, bool asLink = false, bool markSend = true)
         {
-            var file = new FileInfo(Host.MapPath(fileName));
-            if (!file.Exists)
+            if (!File.Exists(Host.MapPath(fileName)))
             {
                 Console.WriteLine("AKT_Blob_Add: file not found: " + fileName);
                 return;
             }
-            Insert("BLOB", new[] { "DSN", "Blob", "dtmFileDate", "strSourceFilename", "lngSize", "lngTyp", "mail_attachment", "uidLINK_DSN", "strLinkTable" },
-                new object[] { Guid.NewGuid().ToString("B"), asLink ? (object)DBNull.Value : File.ReadAllBytes(file.FullName), file.LastWriteTime, asLink ? fileName : file.Name,
-                (int)file.Length, asLink ? 7 : 6, markSend, aktDsn, "AKT" });
-        }
-
-        private static void Insert(string table, string[] columns, object[] values)
-        {
-            Recordset records = Host.GetRecordset("SELECT * FROM " + table + " WHERE 1 = 2");
-            records.AddNew(columns, values);
-            Host.UpdateRecordset(records);
+            Host.SaveBlob(fileName, aktDsn, asLink ? 7 : 6, Guid.NewGuid().ToString("B"), markSend, "AKT");
         }
     }
 }

@@ -20,7 +20,7 @@ namespace BelteRelHost
         /// <summary>The root folder, without a closing backslash: callers append "\sub".</summary>
         public string Folder() => Host.Root;
 
-        public Recordset CurrentUserRS() => Host.GetRecordset("SELECT * FROM BEN WHERE LOGIN_NAME = @p0", Host.User);
+        public Recordset CurrentUserRS() => Host.CurrentUserRS();
         public Recordset GetRecordset(string sql) => Host.GetRecordset(sql);
         public void UpdateRecordset(Recordset recordset) => Host.UpdateRecordset(recordset);
 

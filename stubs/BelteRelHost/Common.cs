@@ -26,7 +26,24 @@ namespace BelteRelHost
             }
         }
 
-        internal static Guid CurrentUserDsn => new Guid((string)GetRecordset("SELECT DSN FROM BEN WHERE LOGIN_NAME = @p0", User).Fields["DSN"].Value);
+        internal static Recordset CurrentUserRS() => GetRecordset("SELECT * FROM BEN WHERE LOGIN_NAME = @p0", User);
+        internal static Guid CurrentUserDsn => new Guid((string)CurrentUserRS().Fields["DSN"].Value);
+
+        /// <summary>A new row of the table with the values of the columns, through a recordset as the host writes one.</summary>
+        internal static void Insert(string table, string[] columns, object[] values)
+        {
+            Recordset records = GetRecordset("SELECT * FROM " + table + " WHERE 1 = 2");
+            records.AddNew(columns, values);
+            UpdateRecordset(records);
+        }
+
+        /// <summary>A row of BLOB for the file, linked to the record: its name and content, or for a link (type 7) only its path.</summary>
+        internal static void SaveBlob(string path, string linkDsn, long type, string blobDsn, bool sendAsAttachment, string linkTable = null)
+        {
+            var file = new FileInfo(MapPath(path));
+            Execute("INSERT INTO BLOB (DSN, Blob, dtmFileDate, strSourceFilename, lngSize, lngTyp, mail_attachment, uidLINK_DSN, strLinkTable) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8)",
+                blobDsn, type == 7 ? null : File.ReadAllBytes(file.FullName), file.LastWriteTime, type == 7 ? path : file.Name, (int)file.Length, (int)type, sendAsAttachment, linkDsn, linkTable);
+        }
 
         internal static bool HasSection(string section, string file)
         {
@@ -132,9 +149,7 @@ namespace BelteRelHost
         public void SaveBlobFile(ref string path, ref string linkDsn, ref long type, ref string blobDsn, ref bool sendAsAttachment)
         {
             if (string.IsNullOrEmpty(blobDsn)) blobDsn = Guid.NewGuid().ToString("B").ToUpperInvariant();
-            var file = new FileInfo(Host.MapPath(path));
-            Host.Execute("INSERT INTO BLOB (DSN, Blob, dtmFileDate, strSourceFilename, lngSize, lngTyp, mail_attachment, uidLINK_DSN) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7)",
-                blobDsn, type == 7 ? null : File.ReadAllBytes(file.FullName), file.LastWriteTime, type == 7 ? path : file.Name, (int)file.Length, (int)type, sendAsAttachment, linkDsn);
+            Host.SaveBlob(path, linkDsn, type, blobDsn, sendAsAttachment);
         }
 
         public Recordset GetBlobInfos(string linkDsn) =>

@@ -8,7 +8,7 @@ namespace BelteRelHost
 {
     public partial class Base
     {
-        public Recordset FF_CurrentUserRS() => Host.GetRecordset("SELECT * FROM BEN WHERE LOGIN_NAME = @p0", Host.User);
+        public Recordset FF_CurrentUserRS() => Host.CurrentUserRS();
     }
 
     public partial class Developer
