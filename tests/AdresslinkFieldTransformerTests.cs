@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using AdresslinkFieldTransformer.Controller;
 using Xunit;
@@ -49,20 +48,20 @@ namespace BelteRel.Tests
             var controller = new MainController();
             Exception failure = null;
             bool acted = false;
-            EventHandler answer = (sender, e) =>
+            void Answer(Form form)
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.DialogResult == DialogResult.None).ToList())
+                var name = Controls(form).OfType<ComboBox>().FirstOrDefault(box => box.Text.EndsWith(".xls"));
+                if (name != null)
                 {
-                    var name = Controls(form).OfType<ComboBox>().FirstOrDefault(box => box.Text.EndsWith(".xls"));
-                    if (name != null)
-                    {
-                        name.Text = saveAs;
-                        ((Button)form.AcceptButton).PerformClick();
-                        continue;
-                    }
-                    messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
-                    form.DialogResult = DialogResult.OK;
+                    name.Text = saveAs;
+                    ((Button)form.AcceptButton).PerformClick();
+                    return;
                 }
+                messages.Add(Dialogs.MessageText(form));
+                form.DialogResult = DialogResult.OK;
+            }
+            EventHandler start = (sender, e) =>
+            {
                 if (acted || !controller.MainForm.Visible) return;
                 acted = true;
                 try { act(controller); }
@@ -70,18 +69,12 @@ namespace BelteRel.Tests
                 controller.Progress.Close();
                 controller.MainForm.Close();
             };
-            var output = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(output);
-            Application.Idle += answer;
-            try { controller.InitTool(new string[0]); }
-            finally
-            {
-                Application.Idle -= answer;
-                Console.SetOut(console);
-            }
+            Application.Idle += start;
+            string output;
+            try { output = Dialogs.Output(() => Dialogs.Answer(() => controller.InitTool(new string[0]), Answer)); }
+            finally { Application.Idle -= start; }
             if (failure != null) throw new Exception("The action failed", failure);
-            return (output.ToString(), messages);
+            return (output, messages);
         }
 
         private static IEnumerable<Control> Controls(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));

@@ -74,16 +74,12 @@ namespace BelteRel.Tests
         public void CommandsAreExecutedByNameAndKeepTheirState()
         {
             CommonTests.Developer();
-            var output = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(output);
-            try { Core.oFF.Commands().Execute("Refresh", "F_OBJ"); }
-            finally { Console.SetOut(console); }
+            string output = Dialogs.Output(() => Core.oFF.Commands().Execute("Refresh", "F_OBJ"));
 
             Core.oFF.Commands("FCMDTEST").Checked = true;
             Core.oFF.Commands("FCMDTEST").Text = "Test";
 
-            Assert.Equal("Execute: Refresh F_OBJ", output.ToString().Trim());
+            Assert.Equal("Execute: Refresh F_OBJ", output.Trim());
             Assert.Equal((true, "Test"), (Core.oFF.Commands("FCMDTEST").Checked, Core.oFF.Commands("FCMDTEST").Text));
         }
 

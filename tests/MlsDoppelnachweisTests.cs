@@ -46,39 +46,30 @@ namespace BelteRel.Tests
         {
             var messages = new List<string>();
             var edits = new Queue<string>(passwords);
-            EventHandler answer = (sender, e) =>
+            void Answer(Form form)
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.DialogResult == DialogResult.None).ToList())
+                var grid = form.Controls.OfType<PropertyGrid>().FirstOrDefault();
+                if (grid != null)
                 {
-                    var grid = form.Controls.OfType<PropertyGrid>().FirstOrDefault();
-                    if (grid != null)
-                    {
-                        TypeDescriptor.GetProperties(grid.SelectedObject)["Password"].SetValue(grid.SelectedObject, edits.Dequeue());
-                        form.DialogResult = DialogResult.OK;
-                        continue;
-                    }
-                    var text = (string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                    messages.Add(text);
-                    form.DialogResult = text.EndsWith("?") ? DialogResult.Yes : DialogResult.OK;
-                    if (stopAt != null && text.Contains(stopAt)) throw new Stop();
+                    TypeDescriptor.GetProperties(grid.SelectedObject)["Password"].SetValue(grid.SelectedObject, edits.Dequeue());
+                    form.DialogResult = DialogResult.OK;
+                    return;
                 }
-            };
-            var output = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(output);
-            Application.Idle += answer;
-            try
-            {
-                var controller = Type.GetType("MLSDoppelnachweis.Controller.MainController, MLSDoppelnachweis");
-                controller.GetMethod("Run", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Activator.CreateInstance(controller, true), new object[] { arg == null ? new string[0] : new[] { arg } });
+                var text = Dialogs.MessageText(form);
+                messages.Add(text);
+                form.DialogResult = text.EndsWith("?") ? DialogResult.Yes : DialogResult.OK;
+                if (stopAt != null && text.Contains(stopAt)) throw new Stop();
             }
-            catch (TargetInvocationException e) when (e.InnerException is Stop) { }
-            finally
+            string output = Dialogs.Output(() =>
             {
-                Application.Idle -= answer;
-                Console.SetOut(console);
-            }
-            return (output.ToString(), messages);
+                try
+                {
+                    var controller = Type.GetType("MLSDoppelnachweis.Controller.MainController, MLSDoppelnachweis");
+                    Dialogs.Answer(() => controller.GetMethod("Run", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Activator.CreateInstance(controller, true), new object[] { arg == null ? new string[0] : new[] { arg } }), Answer);
+                }
+                catch (TargetInvocationException e) when (e.InnerException is Stop) { }
+            });
+            return (output, messages);
         }
 
         [Fact]

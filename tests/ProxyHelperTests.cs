@@ -20,21 +20,16 @@ namespace BelteRel.Tests
         {
             var asked = new List<string>();
             var next = new Queue<string>(users);
-            EventHandler answer = (sender, e) =>
+            Dialogs.Answer(call, form =>
             {
-                foreach (var dialog in Application.OpenForms.OfType<ProxyAuthUi>().Where(f => f.Modal && f.DialogResult == DialogResult.None).ToList())
-                {
-                    asked.Add(dialog.Text);
-                    string user = next.Count > 0 ? next.Dequeue() : null;
-                    var boxes = dialog.Controls.OfType<TextBox>().ToArray();
-                    boxes[0].Text = user;
-                    boxes[1].Text = "pw";
-                    dialog.DialogResult = user == null ? DialogResult.Cancel : DialogResult.OK;
-                }
-            };
-            Application.Idle += answer;
-            try { call(); }
-            finally { Application.Idle -= answer; }
+                if (!(form is ProxyAuthUi dialog)) return;
+                asked.Add(dialog.Text);
+                string user = next.Count > 0 ? next.Dequeue() : null;
+                var boxes = dialog.Controls.OfType<TextBox>().ToArray();
+                boxes[0].Text = user;
+                boxes[1].Text = "pw";
+                dialog.DialogResult = user == null ? DialogResult.Cancel : DialogResult.OK;
+            });
             return asked;
         }
 

@@ -11,6 +11,7 @@ using BelteRel.Solution.Classic.UserInterface.Controls.TrafficLight;
 using BelteRel.Solution.Classic.UserInterface.Forms;
 using BelteRel.Solution.Classic.UserInterface.Forms.Cockpit;
 using Xunit;
+using static BelteRel.Tests.Dialogs;
 using Debug = BelteRel.Solution.Classic.UserInterface.Forms.Debug;
 
 namespace BelteRel.Tests
@@ -40,29 +41,6 @@ namespace BelteRel.Tests
         }
 
         private static string Dsn(Guid dsn) => dsn.ToString("B").ToUpper();
-
-        /// <summary>Runs the job; each modal dialog it opens is handed to answer, which closes it.</summary>
-        private static T Answer<T>(Func<T> job, Action<Form> answer)
-        {
-            EventHandler idle = (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.DialogResult == DialogResult.None).ToList()) answer(form);
-            };
-            Application.Idle += idle;
-            try { return job(); }
-            finally { Application.Idle -= idle; }
-        }
-
-        /// <summary>What the host stand-in printed while the action ran.</summary>
-        private static string Output(Action action)
-        {
-            var output = new StringWriter();
-            TextWriter console = Console.Out;
-            Console.SetOut(output);
-            try { action(); }
-            finally { Console.SetOut(console); }
-            return output.ToString();
-        }
 
         private static void Call(object target, string method, params object[] args) =>
             target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
@@ -155,7 +133,7 @@ namespace BelteRel.Tests
             {
                 if (!(form is MerkmaleForm dialog))
                 {
-                    message = (string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    message = MessageText(form);
                     form.DialogResult = DialogResult.OK;
                 }
                 else if (!clicked)
@@ -199,7 +177,7 @@ namespace BelteRel.Tests
             var link = new SearchLinkControlExpandedGroupbox { Pane = Typs.Pane.F_AD, Lable = "Anbieter" };
             int afterSet = 0;
             link.AfterSetDSN += (s, e) => afterSet++;
-            Answer(() => { Call(link, "LinkSet_Click", null, EventArgs.Empty); return 0; }, form => { ((InputBoxForm)form).txtReturn.Text = "zand"; form.DialogResult = DialogResult.OK; });
+            Answer(() => Call(link, "LinkSet_Click", null, EventArgs.Empty), form => { ((InputBoxForm)form).txtReturn.Text = "zand"; form.DialogResult = DialogResult.OK; });
             Assert.Equal("{" + Zander + "}", link.DSN);
             Assert.Equal("Anbieter: Zander Bau, Zander, Bonn", link.Controls[0].Text);
 
