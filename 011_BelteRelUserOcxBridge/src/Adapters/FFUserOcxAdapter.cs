@@ -2,6 +2,7 @@ using BelteRel.Common.Messaging;
 using BelteRel.Common.Classic;
 using System;
 using System.Diagnostics;
+using Microsoft.VisualBasic;
 
 namespace BelteRel.UserOcxBridge.Adapters
 {
@@ -21,10 +22,8 @@ namespace BelteRel.UserOcxBridge.Adapters
         /// </summary>
         internal FFUserOcxAdapter(string userOcxGuidKey)
         {
-            // Type.GetTypeFromProgID returns null when the ProgID is not registered, so
-            // CreateInstance then throws.
-            var createFromType = Type.GetTypeFromProgID("BelteRel.clUserOcxWrapper");
-            _userOcxHelper = Activator.CreateInstance(createFromType);
+            // If the ProgID is not registered, CreateObject throws.
+            _userOcxHelper = Interaction.CreateObject("BelteRel.clUserOcxWrapper");
             // Init must run before any DoLog or SetCaption call reaches the helper.
             _userOcxHelper.Init(userOcxGuidKey);
         }
