@@ -29,7 +29,19 @@ CREATE TABLE AD (
     Stichwort2 nvarchar(255),
     AD_DSN uniqueidentifier,
     FARCHIV int,
-    SUCHNAME nvarchar(255)
+    SUCHNAME nvarchar(255),
+    IDX_Name2 nvarchar(254),
+    Postfach nvarchar(30),
+    PF_PLZ nvarchar(50),
+    Ortsteil nvarchar(100),
+    Bank nvarchar(40),
+    BLZ nvarchar(8),
+    Kontonr nvarchar(20),
+    IBAN nvarchar(34),
+    BIC nvarchar(11),
+    Gruppe ntext,
+    LCID int,
+    Achtung tinyint
 );
 CREATE TABLE ADMKM (
     DSN uniqueidentifier NOT NULL PRIMARY KEY,
@@ -59,7 +71,9 @@ CREATE TABLE OBJ (
     PRIORITÄT int,
     ABTEILUNG int,
     ÄN_BEN_DSN uniqueidentifier,
-    KOLLEGE_KENNUNG nvarchar(50)
+    KOLLEGE_KENNUNG nvarchar(50),
+    ANF_DSN uniqueidentifier,
+    PROJEKTE_DSN uniqueidentifier
 );
 CREATE TABLE OBJDET (
     DSN uniqueidentifier NOT NULL PRIMARY KEY,
@@ -158,7 +172,12 @@ CREATE TABLE AKT (
     PERIODENINTERVALL int,
     PERIODENART int,
     fArchiv int,
-    Ort nvarchar(255)
+    Ort nvarchar(255),
+    mailto ntext,
+    cc ntext,
+    bcc ntext,
+    mailfrom ntext,
+    delivery_state int
 );
 CREATE TABLE AKTDET (
     DSN uniqueidentifier NOT NULL PRIMARY KEY,
@@ -207,7 +226,9 @@ CREATE TABLE PROJEKTE (
     Touch datetime,
     Angelegt datetime,
     ÄN_BEN_DSN uniqueidentifier,
-    NEU_BEN_DSN uniqueidentifier
+    NEU_BEN_DSN uniqueidentifier,
+    ABTEILUNG int,
+    PRIORITÄT int
 );
 CREATE TABLE PROJEKTEDET (
     DSN uniqueidentifier NOT NULL PRIMARY KEY,
@@ -237,7 +258,14 @@ CREATE TABLE Verträge (
     Touch datetime,
     Angelegt datetime,
     ÄN_BEN_DSN uniqueidentifier,
-    NEU_BEN_DSN uniqueidentifier
+    NEU_BEN_DSN uniqueidentifier,
+    Intern nvarchar(40),
+    Vertragsnummer nvarchar(50),
+    Aktiv tinyint,
+    FArchiv int,
+    AD_Nehmer_DSN uniqueidentifier,
+    AD_Gesellschaft_DSN uniqueidentifier,
+    AD_Vermittler_DSN uniqueidentifier
 );
 CREATE TABLE VerträgeDET (
     DSN uniqueidentifier NOT NULL PRIMARY KEY,

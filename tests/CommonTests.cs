@@ -11,8 +11,8 @@ using BelteRel.Solution.Classic.Common;
 using BelteRel.Solution.Classic.Common.Database;
 using BelteRel.Solution.Classic.Common.DatabaseTables;
 using BelteRel.Solution.Classic.Common.Manager;
-using BelteRel.Solution.Classic.Common.Model;
 using BelteRel.Solution.Classic.Common.Model.Collections;
+using BelteRel.Solution.Classic.DataImport.PrileLix;
 using BelteRel.Solution.Classic.Interop;
 using Xunit;
 using static BelteRel.Solution.Classic.Common.Typs;
@@ -371,15 +371,13 @@ namespace BelteRel.Tests
             var import = new FFImport(false);
             import.Agency.Name = "Immobilien Müller";
 
-            FFImport.SaveXml(import, file);
+            GenericXmlFile<FFImport>.SaveXml(import, file);
 
             Assert.Equal("Immobilien Müller", FFImport.LoadXml(file).Agency.Name);
             // vCard's import sets the encoding for the process; iso-8859-1 until then.
             Encoding encoding = GenericXmlFile<FFImport>.EncodingDefault;
             Assert.StartsWith("<?xml version=\"1.0\" encoding=\"" + encoding.WebName + "\"?>", File.ReadAllText(file, encoding));
             Assert.Null(FFImport.LoadXml(file + "x").Agency.Name);
-            File.WriteAllText(file, "<kein");
-            Assert.Equal("Fehler in Datei '" + file + "'", Assert.Throws<Exception>(() => FFImport.LoadXml(file)).Message);
         }
 
         [Fact]

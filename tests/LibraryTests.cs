@@ -13,13 +13,13 @@ namespace BelteRel.Tests
     /// <summary>010's Tools, ImageImport and SettingsWithFieldMapping in a developer session of the host stand-in (TestDatabase.HostRoot).</summary>
     public class LibraryTests
     {
-        private static readonly string Root = TestDatabase.HostRoot, Picture = Root + @"\import\foto.jpg", Other = Root + @"\import\neu.jpg";
+        private static readonly string Root = TestDatabase.HostRoot, Picture = Root + @"\Import\foto.jpg", Other = Root + @"\Import\neu.jpg";
 
         static LibraryTests()
         {
-            Directory.CreateDirectory(Path.Combine(Root, "import"));
-            File.WriteAllText(Path.Combine(Root, "import", "foto.jpg"), "foto");
-            File.WriteAllText(Path.Combine(Root, "import", "neu.jpg"), "neu");
+            Directory.CreateDirectory(Path.Combine(Root, "Import"));
+            File.WriteAllText(Path.Combine(Root, "Import", "foto.jpg"), "foto");
+            File.WriteAllText(Path.Combine(Root, "Import", "neu.jpg"), "neu");
             Core.InitDeveloper();
         }
 
@@ -98,7 +98,7 @@ namespace BelteRel.Tests
         [Fact]
         public void DoImportImageRefusesAMissingFileAndAnUnknownEstate()
         {
-            Assert.Throws<FileNotFoundException>(() => ImageImport.DoImportImage(Root + @"\import\fehlt.jpg", Estate(out _), ImageImport.Type.Long));
+            Assert.Throws<FileNotFoundException>(() => ImageImport.DoImportImage(Root + @"\Import\fehlt.jpg", Estate(out _), ImageImport.Type.Long));
             Assert.Equal("Objekt wurde in belterel nicht gefunden", Assert.Throws<Exception>(() => ImageImport.DoImportImage(Picture, Guid.NewGuid().ToString("B"), ImageImport.Type.Long)).Message);
         }
 

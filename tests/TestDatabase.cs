@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
@@ -61,6 +62,18 @@ namespace BelteRel.Tests
                 for (int i = 0; i < values.Length; i++) command.Parameters.AddWithValue("p" + i, values[i]);
                 command.ExecuteNonQuery();
             }
+        }
+
+        /// <summary>The rows the SQL selects, with the values as @p0, @p1 ...</summary>
+        public static DataRow[] Rows(string sql, params object[] values)
+        {
+            var rows = new DataTable();
+            using (var adapter = new SqlDataAdapter(sql, ConnectionString))
+            {
+                for (int i = 0; i < values.Length; i++) adapter.SelectCommand.Parameters.AddWithValue("p" + i, values[i]);
+                adapter.Fill(rows);
+            }
+            return rows.Rows.Cast<DataRow>().ToArray();
         }
 
         /// <summary>A new row with a new DSN and the values of the columns.</summary>

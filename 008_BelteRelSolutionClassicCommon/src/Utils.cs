@@ -1,13 +1,13 @@
 using System;
 using System.Globalization;
 
-using BelteRel.Solution.Classic.Common.Model.Collections;
+using BelteRel.DAL.MSSQL.ObvaLix;
 
 namespace BelteRel.Solution.Classic.Common
 {
     public static class Utils
     {
-        public static string chiffre(string a, int maschnr) => FFImport.chiffre(a, maschnr);
+        public static string chiffre(string a, int maschnr) => FFCryptConverter.chiffre(a, maschnr);
 
         /// <summary>
         /// A field value as text; null and DBNull give "".

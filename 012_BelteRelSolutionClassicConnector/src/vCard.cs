@@ -232,7 +232,7 @@ namespace BelteRel.Solution.Classic.Connectors
                 return string.Empty;
 
             string[] newLine = { "\r\n" , "\n"};
-            BelteRel.Solution.Classic.Common.Model.Address ad = new BelteRel.Solution.Classic.Common.Model.Address();
+            BelteRel.Solution.Classic.DataImport.PrileLix.Model.Address ad = new BelteRel.Solution.Classic.DataImport.PrileLix.Model.Address();
             // A fresh GUID for each import means importing the same card twice creates two
             // addresses.
             ad.Id.Dsn = Guid.NewGuid().ToString();
@@ -276,7 +276,7 @@ namespace BelteRel.Solution.Classic.Connectors
         /// Any exception, such as a line with too few parts, is swallowed and the line is ignored.
         /// Assignments already made from that line remain.
         /// </summary>
-        internal void FillAdModelWithValues(string item, string line, ref BelteRel.Solution.Classic.Common.Model.Address ad)
+        internal void FillAdModelWithValues(string item, string line, ref BelteRel.Solution.Classic.DataImport.PrileLix.Model.Address ad)
         {
             try
             {
@@ -451,8 +451,8 @@ namespace BelteRel.Solution.Classic.Connectors
             string xmlFile = Path.GetTempFileName();
             // Changing the extension gives a different path from the file GetTempFileName created.
             xmlFile = Path.ChangeExtension(xmlFile, ".xml");
-            BelteRel.Solution.Classic.Common.Model.GenericXmlFile<BelteRel.Solution.Classic.Common.Model.Collections.FFImport>.EncodingDefault = System.Text.Encoding.Default;
-            BelteRel.Solution.Classic.Common.Model.GenericXmlFile<BelteRel.Solution.Classic.Common.Model.Collections.FFImport>.SaveXml(this.Importer, xmlFile);
+            BelteRel.Solution.Classic.DataImport.PrileLix.GenericXmlFile<BelteRel.Solution.Classic.Common.Model.Collections.FFImport>.EncodingDefault = System.Text.Encoding.Default;
+            BelteRel.Solution.Classic.DataImport.PrileLix.GenericXmlFile<BelteRel.Solution.Classic.Common.Model.Collections.FFImport>.SaveXml(this.Importer, xmlFile);
             string user = string.Empty;
             string password = string.Empty;
             string pass = Common.Core.GetPass();

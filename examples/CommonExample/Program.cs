@@ -13,6 +13,7 @@ using BelteRel.Solution.Classic.Common.DatabaseTables;
 using MainTable = BelteRel.Solution.Classic.Common.DatabaseTables.MainTable;
 using BelteRel.Solution.Classic.Common.Manager;
 using BelteRel.Solution.Classic.Common.Model.Collections;
+using BelteRel.Solution.Classic.DataImport.PrileLix;
 using BelteRel.Solution.Classic.Interop;
 using static BelteRel.Solution.Classic.Common.Typs;
 using Blob = BelteRel.Solution.Classic.Common.Manager.Blob;
@@ -140,7 +141,7 @@ namespace CommonExample
             string xml = Path.Combine(folder, "import.xml");
             var import = new FFImport();
             import.Agency.Name = "Immobilien Demo";
-            FFImport.SaveXml(import, xml);
+            GenericXmlFile<FFImport>.SaveXml(import, xml);
             import.StartImport(xml);
             Console.WriteLine("Import file: agency " + FFImport.LoadXml(xml).Agency.Name + ", started " + root + @"\System\ApplicationStarter.exe");
 

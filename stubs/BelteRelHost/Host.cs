@@ -119,10 +119,11 @@ namespace BelteRelHost
                 table.Rows.Add(row.ItemArray.Select(value => value is Guid guid ? guid.ToString("B").ToUpperInvariant() : value).ToArray());
             table.AcceptChanges();
             table.ExtendedProperties["Sql"] = sql;
+            table.ExtendedProperties["Values"] = values;
             return new RecordsetClass(table);
         }
 
-        /// <summary>Writes the rows added, changed and deleted in a recordset back to the table of its SQL.</summary>
+        /// <summary>Writes the rows added, changed and deleted in a recordset back to the table of its SQL (with its values).</summary>
         internal static void UpdateRecordset(Recordset recordset)
         {
             DataTable table = ((RecordsetClass)recordset).Table;
@@ -130,6 +131,8 @@ namespace BelteRelHost
             using (var adapter = new SqlDataAdapter((string)table.ExtendedProperties["Sql"], connection))
             using (new SqlCommandBuilder(adapter))
             {
+                var values = (object[])table.ExtendedProperties["Values"] ?? new object[0];
+                for (int i = 0; i < values.Length; i++) adapter.SelectCommand.Parameters.AddWithValue("@p" + i, values[i]);
                 adapter.RowUpdating += (sender, e) =>
                 {
                     foreach (SqlParameter parameter in e.Command.Parameters)

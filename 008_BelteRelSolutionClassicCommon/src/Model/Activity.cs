@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using BelteRel.Solution.Classic.DataImport.PrileLix.Model;
 
 namespace BelteRel.Solution.Classic.Common.Model
 {

@@ -1,6 +1,5 @@
 using System.Collections.Specialized;
 using System.Xml.Serialization;
-using BelteRel.Solution.Classic.DataImport.PrileLix.Model;
 
 namespace BelteRel.Solution.Classic.Common.Model
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using BelteRel.Solution.Classic.Common;
 using BelteRel.Solution.Classic.Common.Model;
-using BelteRel.Solution.Classic.DataImport.PrileLix.Model;
 
 namespace BelteRel.Solution.Classic.Common.Model
 {

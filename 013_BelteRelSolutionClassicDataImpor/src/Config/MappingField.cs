@@ -1,5 +1,5 @@
 using System;
-using BelteRel.Solution.Classic.Library.Settings;
+using static BelteRel.Solution.Classic.Library.Settings;
 using System.ComponentModel;
 
 namespace BelteRel.Solution.Classic.DataImport.Config
@@ -50,8 +50,6 @@ namespace BelteRel.Solution.Classic.DataImport.Config
 			get { return _source; }
 			set { 
 				_source = value;
-				// Name is rebuilt only when Source changes, so setting Destination afterwards
-				// leaves the old target text in Name, e.g. "A -> " until Source is assigned again.
 				_name = _source + " -> " + this.Destination;
 			}
 		}
@@ -67,6 +65,7 @@ namespace BelteRel.Solution.Classic.DataImport.Config
 			get { return _destination; }
 			set {
 				_destination = value;
+				_name = _source + " -> " + _destination;
 				if (_destination != string.Empty)
 				{
 					// A DSN is looked up only for a non-empty target, so clearing Destination

@@ -18,6 +18,8 @@ using Microsoft.VisualBasic;
 using Application = System.Windows.Forms.Application;
 using DataTable = System.Data.DataTable;
 using MessageBox = System.Windows.Forms.MessageBox;
+using MappingField = BelteRel.Solution.Classic.DataImport.Config.MappingField;
+using File = System.IO.File;
 
 namespace BelteRel.Solution.Classic.DataImport.Engine
 {
@@ -532,6 +534,7 @@ namespace BelteRel.Solution.Classic.DataImport.Engine
                 count++;
                 ProgressBarSetValue(count);
 
+                _currentNew = false;
                 CheckAKT(row);
                 if (_importSettings.OnlyNew)
                 {

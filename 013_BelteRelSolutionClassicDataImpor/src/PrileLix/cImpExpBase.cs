@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO;
 using BelteRel.Solution.Classic.DataImport.PrileLix.Model;
+using File = System.IO.File;
 
 namespace BelteRel.Solution.Classic.DataImport.PrileLix
 {

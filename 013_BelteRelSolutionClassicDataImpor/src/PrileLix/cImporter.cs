@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using BelteRel.Solution.Classic.DataImport.PrileLix.Model;
+using File = System.IO.File;
 using BelteRel.Solution.Classic.DataImport.PrileLix.Data;
 
 namespace BelteRel.Solution.Classic.DataImport.PrileLix
@@ -66,6 +67,7 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix
                 BelteRel.Solution.Classic.DataImport.PrileLix.Model.FFMapping.LoadImportMapping(FFPath + "\\import", this._importName);
 
                 SetLogFile(Path.GetDirectoryName(filename), Path.GetFileNameWithoutExtension(fn));
+                _obvaLixImporter.SetLogFile(Path.GetDirectoryName(filename), Path.GetFileNameWithoutExtension(fn));
                 DoLog("~~~START~~~ " + DateTime.Now.ToString());
                 DoLog("Db.Init");
                 ObvaLix.Init(FFPath, FFUser, FFUserPass);
@@ -170,6 +172,7 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix
                     // The log is written and unresolved references are reported even when a
                     // section throws, and Done is always called on the importer.
                     DoWriteLog();
+                    _obvaLixImporter.DoWriteLog();
                     DoLogNotFound(_obvaLixImporter._notFoundCollection);
                     _obvaLixImporter.Done();
                 }
@@ -199,6 +202,7 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix
             try
             {
                 SetLogFile(Path.GetDirectoryName(fileName), Path.GetFileNameWithoutExtension(fn));
+                _obvaLixImporter.SetLogFile(Path.GetDirectoryName(fileName), Path.GetFileNameWithoutExtension(fn));
                 DoLog("~~~START~~~ " + DateTime.Now.ToString());
                 DoLog("Db.Init");
                 ObvaLix.Init(FFPath, FFUser, FFUserPass);
@@ -246,6 +250,7 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix
                 finally
                 {
                     DoWriteLog();
+                    _obvaLixImporter.DoWriteLog();
                     DoLogNotFound(_obvaLixImporter._notFoundCollection);
                     _obvaLixImporter.Done();
                 }

@@ -71,7 +71,7 @@ namespace BelteRel.DAL.MSSQL.ObvaLix
         }
 
         #region User passwords
-        internal static string chiffre(string input, int maschnr)
+        public static string chiffre(string input, int maschnr)
         {
             string result = "";
             int checksum = 0;

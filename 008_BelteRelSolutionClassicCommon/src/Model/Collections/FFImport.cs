@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.Diagnostics;
 using BelteRel.Solution.Classic.Common.Model;
-using BelteRel.Solution.Classic.DataImport.PrileLix.Model;
 using ADODB;
 
 namespace BelteRel.Solution.Classic.Common.Model.Collections
@@ -11,23 +10,13 @@ namespace BelteRel.Solution.Classic.Common.Model.Collections
     #region Class FFImport
 
     /// <summary>
-    /// XML-backed import container. The Agency, Estates and other public fields are created empty
-    /// up front, so a file that omits a section still leaves a non-null collection.
+    /// The import file (the data import's model, whose lists start empty) with the phone number
+    /// grid and the start of the host's import. Its own XML type name keeps it apart from the model's
+    /// for the serializer; the file's root stays FFImport.
     /// </summary>
-    public class FFImport : GenericXmlFile<FFImport>
+    [XmlRoot("FFImport"), XmlType("FFImportStarter")]
+    public class FFImport : BelteRel.Solution.Classic.DataImport.PrileLix.Model.FFImport
     {
-        #region Public Members
-
-        public Agency Agency = new Agency();
-        public ImportOptions ImportOptions = new ImportOptions();
-        public Activities Activities = new Activities();
-        public Addresses Addresses = new Addresses();
-        public Enquiries Enquiries = new Enquiries();
-        public Estates Estates= new Estates();
-        public Projects Projects = new Projects();
-
-        #endregion
-
         #region Constructors
 
         /// <summary>
@@ -107,7 +96,7 @@ namespace BelteRel.Solution.Classic.Common.Model.Collections
         /// not payload, so the result is one character shorter than a. The result is empty when a
         /// has fewer than 2 characters or when the check character does not match.
         /// </summary>
-        internal static string chiffre(string a, int maschnr)
+        private string chiffre(string a, int maschnr)
         {
             string chiffre1;
             int ben, schl, zz, Ct;

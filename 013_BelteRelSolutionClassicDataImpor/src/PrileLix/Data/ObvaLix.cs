@@ -6,6 +6,7 @@ using System.Text;
 using System.IO;
 using BelteRel.Solution.Classic.DataImport.PrileLix.ModelData;
 using BelteRel.Solution.Classic.DataImport.PrileLix.Model;
+using BelteRel.DAL.MSSQL.ObvaLix;
 
 namespace BelteRel.Solution.Classic.DataImport.PrileLix.Data {
 	internal static class ObvaLix {
@@ -99,7 +100,7 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix.Data {
                 StdMMDateiLang = FFUtil.k(_rowStd["MMDateiLang"]);
 
                 // Name to Dsn lookup for all users, used in reverse by GetBenName.
-                _benDsnDict = Import.ResourceCache.MakeStringDictionary("Ben", "Name", "Dsn", "1=1");
+                _benDsnDict = ModelData.Import.ResourceCache.MakeStringDictionary("Ben", "Name", "Dsn", "1=1");
 
                 query = "SELECT * FROM Ben WHERE Login_Name = @loginName";
                 _rowBen = FillDataRow(query, new SqlParameter("@loginName", (object)ffUser ?? ""));

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 
-using BelteRel.Solution.Classic.DataImport.PrileLix.Util;
 
 namespace BelteRel.Solution.Classic.DataImport.PrileLix.Model
 {

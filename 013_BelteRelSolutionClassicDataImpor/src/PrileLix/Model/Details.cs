@@ -29,6 +29,14 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix.Model
         }
 
         /// <summary>
+        /// An untyped entry without length limit, must or quantifier.
+        /// </summary>
+        public Detail Add(String name, String value)
+        {
+            return this.Add(name, value, 0, null, null);
+        }
+
+        /// <summary>
         /// Only name, value, length, must and quantifier are copied here.
         /// </summary>
         public Detail Add(String name, String value, double von_Num, double bis_Num, string von_Str, string bis_Str, int maxLength, string must, string quantifier)
@@ -89,6 +97,14 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix.Model
         }
 
         /// <summary>
+        /// The upsert above without must, quantifier and link.
+        /// </summary>
+        public Detail Set(string typeName, String name, String value, int maxLength)
+        {
+            return this.Set(typeName, name, value, maxLength, null, null, null);
+        }
+
+        /// <summary>
         /// This is the same upsert as above, but it takes the numeric and string range from the
         /// caller.
         /// </summary>
@@ -115,6 +131,14 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix.Model
             detail.LinkId = linkId;
 
             return detail;
+        }
+
+        /// <summary>
+        /// The range upsert above without length limit, must, quantifier and link.
+        /// </summary>
+        public Detail Set(string typeName, String name, String value, double von_Num, double bis_Num, string von_Str, string bis_Str)
+        {
+            return this.Set(typeName, name, value, von_Num, bis_Num, von_Str, bis_Str, 0, null, null, null);
         }
 
         /// <summary>

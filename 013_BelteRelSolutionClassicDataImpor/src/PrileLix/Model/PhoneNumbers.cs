@@ -21,6 +21,11 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix.Model
             return item;
         }
 
+        public PhoneNumber Add(string pre, string main)
+        {
+            return this.Add(pre, main, string.Empty);
+        }
+
         public void Parse(string phone)
         {
             if (!string.IsNullOrEmpty(phone))

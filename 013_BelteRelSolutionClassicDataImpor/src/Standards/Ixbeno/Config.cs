@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms.Design;
 using BelteRel.Solution.Classic.Common;
-using BelteRel.Solution.Classic.Common.Core;
+using static BelteRel.Solution.Classic.Common.Core;
 using BelteRel.Solution.Classic.DataImport.Standards.Makler2000;
 using BelteRel.Solution.Classic.Library;
 

@@ -6,7 +6,6 @@ using BelteRel.Solution.Classic.DataImport;
 using BelteRel.Solution.Classic.DataImport.Engine;
 using BelteRel.Solution.Classic.DataImport.PrileLix.Model;
 using BelteRel.Solution.Classic.Common;
-using BelteRel.Solution.Classic.DataImport.PrileLix.Management;
 
 
 namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno

@@ -18,7 +18,7 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno
     {
         private DataTable _pic;
 
-        public ImportPictures(Engine.Controller controller, Engine.Config cfg, BaseConnection connection) :
+        public ImportPictures(Engine.Controller controller, Config cfg, BaseConnection connection) :
             base(controller, cfg, connection)
         {
         }

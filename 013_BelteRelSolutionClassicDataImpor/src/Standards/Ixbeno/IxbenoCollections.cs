@@ -6,7 +6,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using BelteRel.Solution.Classic.Library.Settings;
+using static BelteRel.Solution.Classic.Library.Settings;
 using BelteRel.Solution.Classic.Common;
 
 namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno

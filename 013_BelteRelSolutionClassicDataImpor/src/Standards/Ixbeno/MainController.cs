@@ -4,26 +4,14 @@ using System.Data;
 using System.Windows.Forms;
 
 using BelteRel.Solution.Classic.DataImport.Engine;
-using BelteRel.Solution.Classic.DataImport.Engine.Import;
 using BelteRel.Solution.Classic.Library;
 using BelteRel.Solution.Classic.Connectors;
 using BelteRel.Solution.Classic.Interop;
 
 using BelteRel.Solution.Classic.Common;
-using BelteRel.Solution.Classic.Common.Properties;
 
 namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno
 {
-    /// <summary>
-    /// These delegates let the calling form show progress and messages. Importers forward their own
-    /// events through this controller.
-    /// </summary>
-    public delegate void ProgressBarInit(int maximum, int stepLength);
-    public delegate void ProgressBarValueAdd();
-    public delegate void ProgressBarDispose();
-    public delegate void SetInformationMessage(string msg);
-    public delegate void RefreshForm();
-
     /// <summary>
     /// Coordinates the import from the source database into the CRM. The expected order is Init,
     /// then FillConfigWithFreshMapping or CreateMkmInBelteRel and CreateFieldsInBelteRel, then Import.

@@ -7,7 +7,7 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 
-using BelteRel.Solution.Classic.Library.Settings;
+using static BelteRel.Solution.Classic.Library.Settings;
 
 namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno
 {

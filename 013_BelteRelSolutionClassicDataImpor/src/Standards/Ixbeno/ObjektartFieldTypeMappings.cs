@@ -5,8 +5,7 @@ using System.Collections.Generic;
 using BelteRel.Solution.Classic.Common;
 using BelteRel.Solution.Classic.Connectors;
 using BelteRel.Solution.Classic.Library;
-using BelteRel.Solution.Classic.Library.Database;
-using BelteRel.Solution.Classic.Library.Settings;
+using static BelteRel.Solution.Classic.Library.Settings;
 
 namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno
 {

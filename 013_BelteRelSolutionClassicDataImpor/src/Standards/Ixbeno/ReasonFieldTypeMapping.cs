@@ -4,8 +4,7 @@ using System.Windows.Forms;
 using BelteRel.Solution.Classic.Common;
 using BelteRel.Solution.Classic.Connectors;
 using BelteRel.Solution.Classic.Library;
-using BelteRel.Solution.Classic.Library.Database;
-using BelteRel.Solution.Classic.Library.Settings;
+using static BelteRel.Solution.Classic.Library.Settings;
 using BelteRel.Solution.Classic.UserInterface;
 
 namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno

@@ -1,8 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using BelteRel.Solution.Classic.Library.Common;
-using BelteRel.Solution.Classic.Library.Settings;
+using static BelteRel.Solution.Classic.Library.Settings;
 
 namespace BelteRel.Solution.Classic.DataImport.Standards.Makler2000
 {

@@ -5,18 +5,14 @@ using Infragistics.Win.UltraWinGrid;
 
 using BelteRel.Solution.Classic.Common;
 using BelteRel.Solution.Classic.Common.Database;
-using BelteRel.Solution.Classic.Model;
 using BelteRel.Solution.Classic.Connectors;
 using BelteRel.Solution.Classic.Library;
 using BelteRel.Solution.Classic.UserInterface;
-using BelteRel.Solution.Classic.UserInterface.WinControls;
-using BelteRel.Solution.Classic.UserInterface.DevelopmentsCorporation;
 
 using BelteRel.Solution.Classic.DataImport.Forms;
 using BelteRel.Solution.Classic.DataImport.Engine;
 using BelteRel.Solution.Classic.DataImport.PrileLix;
 using BelteRel.Solution.Classic.DataImport.PrileLix.Model;
-using BelteRel.Solution.Classic.DataImport.Task;
 
 namespace BelteRel.Solution.Classic.DataImport.Standards.Makler2000
 {

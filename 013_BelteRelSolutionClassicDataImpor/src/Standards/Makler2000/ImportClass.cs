@@ -24,11 +24,11 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Makler2000
         private bool m_bDoEvents;
 
         private BelteRel.Solution.Classic.DataImport.Engine.Controller _impController;
-        private BelteRel.Solution.Classic.DataImport.Config.Config _impConfig;
-        private BelteRel.Solution.Classic.DataImport.Config.ConfigCurrentItems _confCurrentItems;
+        private BelteRel.Solution.Classic.DataImport.Standards.Makler2000.Config _impConfig;
+        private BelteRel.Solution.Classic.DataImport.Standards.Makler2000.ConfigCurrentItems _confCurrentItems;
         private BaseConnection _connection;
 
-        public ImportClass(BelteRel.Solution.Classic.DataImport.Engine.Controller controller, BelteRel.Solution.Classic.DataImport.Config.Config cfg, BelteRel.Solution.Classic.DataImport.Config.ConfigCurrentItems cfgCurrentItems, BaseConnection con)
+        public ImportClass(BelteRel.Solution.Classic.DataImport.Engine.Controller controller, BelteRel.Solution.Classic.DataImport.Standards.Makler2000.Config cfg, BelteRel.Solution.Classic.DataImport.Standards.Makler2000.ConfigCurrentItems cfgCurrentItems, BaseConnection con)
         {
             this.ImpController = controller;
             this.ImpConfig = cfg;
@@ -37,7 +37,7 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Makler2000
             this.DoEvents = false;
         }
 
-        public ImportClass(BelteRel.Solution.Classic.DataImport.Engine.Controller controller, BelteRel.Solution.Classic.DataImport.Config.Config cfg, BelteRel.Solution.Classic.DataImport.Config.ConfigCurrentItems cfgCurrentItems, BaseConnection con, bool bDoEvents)
+        public ImportClass(BelteRel.Solution.Classic.DataImport.Engine.Controller controller, BelteRel.Solution.Classic.DataImport.Standards.Makler2000.Config cfg, BelteRel.Solution.Classic.DataImport.Standards.Makler2000.ConfigCurrentItems cfgCurrentItems, BaseConnection con, bool bDoEvents)
         {
             this.ImpController = controller;
             this.ImpConfig = cfg;
@@ -58,13 +58,13 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Makler2000
             set { _impController = value; }
         }
 
-        public BelteRel.Solution.Classic.DataImport.Config.Config ImpConfig
+        public BelteRel.Solution.Classic.DataImport.Standards.Makler2000.Config ImpConfig
         {
             get { return _impConfig; }
             set { _impConfig = value; }
         }
 
-        public BelteRel.Solution.Classic.DataImport.Config.ConfigCurrentItems ConfCurrentItems
+        public BelteRel.Solution.Classic.DataImport.Standards.Makler2000.ConfigCurrentItems ConfCurrentItems
         {
             get { return _confCurrentItems; }
             set { _confCurrentItems = value; }

@@ -6,13 +6,9 @@ using System.Xml.Serialization;
 using System.Windows.Forms;
 
 using BelteRel.Solution.Classic.DataImport.PrileLix.Model;
-using BelteRel.Solution.Classic.DataImport.Mappings;
 using BelteRel.Solution.Classic.DataImport.Engine;
-using BelteRel.Solution.Classic.DataImport.Converter;
-using BelteRel.Solution.Classic.DataImport.Helper;
 using BelteRel.Solution.Classic.Common;
 using BelteRel.Solution.Classic.Connectors;
-using BelteRel.Solution.Classic.UI;
 
 #endregion
 
@@ -31,7 +27,7 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Makler2000
         /// </summary>
         private string _currentEstateType = string.Empty;
 
-        public ImportEnquiries(BelteRel.Solution.Classic.DataImport.Engine.Controller controller, BelteRel.Solution.Classic.DataImport.Config cfg, ConfigCurrentItems cfgCurrentItems, BaseConnection connection)
+        public ImportEnquiries(BelteRel.Solution.Classic.DataImport.Engine.Controller controller, Config cfg, ConfigCurrentItems cfgCurrentItems, BaseConnection connection)
             : base(controller, cfg, cfgCurrentItems, connection)
         {
         }

@@ -20,7 +20,7 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Makler2000
         private DataTable _dtObjPics;
         private DataTable dtFFObj;
 
-        public ImportPictures(Controller controller, BelteRel.Solution.Classic.DataImport.Config.Config cfg, BelteRel.Solution.Classic.DataImport.Config.ConfigCurrentItems cfgCurrentItems, BaseConnection connection)
+        public ImportPictures(Controller controller, BelteRel.Solution.Classic.DataImport.Standards.Makler2000.Config cfg, BelteRel.Solution.Classic.DataImport.Standards.Makler2000.ConfigCurrentItems cfgCurrentItems, BaseConnection connection)
             : base(controller, cfg, cfgCurrentItems, connection)
         {
         }

@@ -10,7 +10,6 @@ using BelteRel.Solution.Classic.Connectors;
 using BelteRel.Solution.Classic.DataImport.Engine;
 using BelteRel.Solution.Classic.DataImport.Standards.Makler2000;
 using BelteRel.Solution.Classic.Library;
-using BelteRel.Solution.Classic.Library.DefaultValues;
 
 using Infragistics.Win.UltraWinGrid;
 

@@ -2,8 +2,7 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Makler2000 {
 	using System;
 	using System.Collections;
 	using System.ComponentModel;
-	using BelteRel.Solution.Classic.Library.FFMobile;
-	using BelteRel.Solution.Classic.Library.Settings;
+	using static BelteRel.Solution.Classic.Library.Settings;
 
 	#region kundenstatus mapping
 	/// <summary>

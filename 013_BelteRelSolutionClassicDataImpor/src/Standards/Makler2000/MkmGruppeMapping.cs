@@ -1,6 +1,5 @@
 using System;
-using BelteRel.Solution.Classic.Library.Common;
-using BelteRel.Solution.Classic.Library.Settings;
+using static BelteRel.Solution.Classic.Library.Settings;
 using System.ComponentModel;
 using BelteRel.Solution.Classic.Common;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using BelteRel.Solution.Classic.Library.Common;
-using BelteRel.Solution.Classic.Library.Settings;
+using static BelteRel.Solution.Classic.Library.Settings;
 
 namespace BelteRel.Solution.Classic.DataImport.Standards.Makler2000
 {

@@ -52,9 +52,9 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix.ModelData.Import
             DataTable table = ObvaLix.FillDataTable(sqlCmd);
             foreach (DataRow row in table.Rows) {
 
-                string fldArtDsn = FFUtil.Val(row["fldart_dsn"]);
-                string bezeichnung = FFUtil.Val(row["Bezeichnung"]);
-                string dsn = FFUtil.Val(row["Dsn"]);
+                string fldArtDsn = FFUtil.k(row["fldart_dsn"]);
+                string bezeichnung = FFUtil.k(row["Bezeichnung"]);
+                string dsn = FFUtil.k(row["Dsn"]);
                 // Rows missing either key part are skipped; a missing "dsn" value is still stored.
                 if (!string.IsNullOrEmpty(fldArtDsn) && !string.IsNullOrEmpty(bezeichnung)) {
                     // Duplicate keys overwrite, so the last row in sort order wins, here the
@@ -88,8 +88,8 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix.ModelData.Import
             DataTable table = ObvaLix.FillDataTable(sqlCmd);
             foreach (DataRow row in table.Rows) {
 
-                string name = FFUtil.Val(row[nameField]);
-                string val = FFUtil.Val(row[valueField]);
+                string name = FFUtil.k(row[nameField]);
+                string val = FFUtil.k(row[valueField]);
                 // Rows with an empty name are skipped; later duplicates overwrite earlier ones.
                 if (!string.IsNullOrEmpty(name)) {
                     result[name.ToUpper()] = val;
