@@ -21,7 +21,7 @@ namespace BelteRelHost
             string keyword1 = "", string keyword2 = "", string emskDsn = "", string adDsn1 = "", string adDsn2 = "", string objDsn = "", string anfDsn = "",
             string projekteDsn = "", string aktenDsn = "", string vertraegeDsn = "", string detailsDsn = "", string rootAktDsn = "")
         {
-            string dsn = Guid.NewGuid().ToString("B").ToUpperInvariant();
+            string dsn = Host.NewDsn();
             object Link(string value) => string.IsNullOrEmpty(value) ? (object)DBNull.Value : value;
             Host.Insert("AKT", new[] { "DSN", "Art_Dsn", "Subject", "Notiz", "erledigt", "datum", "datum_bis", "vorlage", "Stichwort1", "Stichwort2", "EMSK_DSN", "Ad_Dsn", "Ad_B_Dsn",
                 "Obj_Dsn", "ANF_DSN", "Projekte_Dsn", "AKTEN_DSN", "Verträge_Dsn", "akt_dsn", "NEU_Ben_DSN", "Angelegt", "Touch" },

@@ -26,6 +26,16 @@ namespace BelteRelHost
             }
         }
 
+        /// <summary>A new DSN as the host writes one ("{...}" in capitals).</summary>
+        internal static string NewDsn() => Guid.NewGuid().ToString("B").ToUpperInvariant();
+
+        /// <summary>The DSN of the first row the SQL selects; "" if there is none.</summary>
+        internal static string FindDsn(string sql, params object[] values)
+        {
+            Recordset found = GetRecordset(sql, values);
+            return found.EOF ? "" : (string)found.Fields["DSN"].Value;
+        }
+
         internal static Recordset CurrentUserRS() => GetRecordset("SELECT * FROM BEN WHERE LOGIN_NAME = @p0", User);
         internal static Guid CurrentUserDsn => new Guid((string)CurrentUserRS().Fields["DSN"].Value);
 
@@ -104,7 +114,7 @@ namespace BelteRelHost
 
     public partial class Util
     {
-        public string NewGUID() => Guid.NewGuid().ToString("B").ToUpperInvariant();
+        public string NewGUID() => Host.NewDsn();
         public string NurZahlen(string text) => new string((text ?? "").Where(char.IsDigit).ToArray());
 
         /// <summary>The number in a text as the user types it ("1.234,50 EUR"), written so that Double.Parse reads it here.</summary>
@@ -148,7 +158,7 @@ namespace BelteRelHost
     {
         public void SaveBlobFile(ref string path, ref string linkDsn, ref long type, ref string blobDsn, ref bool sendAsAttachment)
         {
-            if (string.IsNullOrEmpty(blobDsn)) blobDsn = Guid.NewGuid().ToString("B").ToUpperInvariant();
+            if (string.IsNullOrEmpty(blobDsn)) blobDsn = Host.NewDsn();
             Host.SaveBlob(path, linkDsn, type, blobDsn, sendAsAttachment);
         }
 

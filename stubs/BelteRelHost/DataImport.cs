@@ -10,34 +10,34 @@ namespace BelteRelHost
     public partial class Developer
     {
         /// <summary>The DSN of the field type with that short name; "" if there is none.</summary>
-        public string FldArt_FindDsnByName(string shortName) => Dsn("SELECT DSN FROM FLDART WHERE Kürzel = @p0", shortName);
+        public string FldArt_FindDsnByName(string shortName) => Host.FindDsn("SELECT DSN FROM FLDART WHERE Kürzel = @p0", shortName);
 
         /// <summary>The field types that the caller's condition selects.</summary>
         public Recordset FldArt_Find(string where, string orderBy = "") => Host.GetRecordset("SELECT * FROM FLDART WHERE " + where + (orderBy == "" ? "" : " ORDER BY " + orderBy));
 
-        public string FldArtOp_FindDsnByName(string fldArtDsn, string name) => Dsn("SELECT DSN FROM FLDARTOP WHERE FLDART_DSN = @p0 AND BEZEICHNUNG = @p1", fldArtDsn, name);
+        public string FldArtOp_FindDsnByName(string fldArtDsn, string name) => Host.FindDsn("SELECT DSN FROM FLDARTOP WHERE FLDART_DSN = @p0 AND BEZEICHNUNG = @p1", fldArtDsn, name);
 
         /// <summary>A new option of the field type; its DSN.</summary>
         public string FldArtOp_Create(string name, string fldArtDsn, string value = "", string shortName = "")
         {
-            string dsn = NewDsn();
+            string dsn = Host.NewDsn();
             Host.Insert("FLDARTOP", new[] { "DSN", "FLDART_DSN", "BEZEICHNUNG", "WERT", "KURZ" }, new object[] { dsn, fldArtDsn, name, value, shortName });
             return dsn;
         }
 
         public Recordset EMSK_FindByDSN(string dsn) => Host.GetRecordset("SELECT * FROM EMSK WHERE DSN = @p0", dsn);
 
-        public string AKTART_FindDsnByName(object name) => Dsn("SELECT DSN FROM Aktivitätenarten WHERE Name = @p0", name);
+        public string AKTART_FindDsnByName(object name) => Host.FindDsn("SELECT DSN FROM Aktivitätenarten WHERE Name = @p0", name);
 
-        public string MKM_FindDsnByName(string name) => Dsn("SELECT DSN FROM MKM WHERE Merkmal = @p0", name);
+        public string MKM_FindDsnByName(string name) => Host.FindDsn("SELECT DSN FROM MKM WHERE Merkmal = @p0", name);
 
         /// <summary>The first characteristic that the caller's condition selects; "" if none.</summary>
-        public string MKM_FindDSN(string where, string orderBy) => Dsn("SELECT DSN FROM MKM WHERE " + where + (orderBy == "" ? "" : " ORDER BY " + orderBy));
+        public string MKM_FindDSN(string where, string orderBy) => Host.FindDsn("SELECT DSN FROM MKM WHERE " + where + (orderBy == "" ? "" : " ORDER BY " + orderBy));
 
         /// <summary>A new active characteristic for the tables of the list (e.g. "AKT,OBJ") in the group (folder); its DSN.</summary>
         public string MKM_Create(string name = "", string sorting = "", string note = "", string tableCommaList = "", string group = "")
         {
-            string dsn = NewDsn();
+            string dsn = Host.NewDsn();
             var columns = new[] { "DSN", "Merkmal", "SORTIERUNG", "Notiz", "GRUPPE", "AKTIV", "ANGELEGT", "TOUCH" }.ToList();
             var values = new object[] { dsn, name, sorting, note, group, true, DateTime.Now, DateTime.Now }.ToList();
             foreach (string table in tableCommaList.Split(',').Select(t => t.Trim()).Where(t => t != ""))
@@ -58,7 +58,7 @@ namespace BelteRelHost
         {
             foreach (string mkm in mkmDsnCommaList.Split(',').Select(m => m.Trim()).Where(m => m != ""))
                 if (Host.GetRecordset("SELECT DSN FROM AKTMKM WHERE LINK_DSN = @p0 AND MKM_DSN = @p1", aktDsn, mkm).EOF)
-                    Host.Insert("AKTMKM", new[] { "DSN", "LINK_DSN", "MKM_DSN" }, new object[] { NewDsn(), aktDsn, mkm });
+                    Host.Insert("AKTMKM", new[] { "DSN", "LINK_DSN", "MKM_DSN" }, new object[] { Host.NewDsn(), aktDsn, mkm });
         }
 
         public void OBJ_Detail_SetOptionDSN(string objDsn, string fldArtDsn, string fldArtOpDsn, string acl) => DetailSet("OBJ", objDsn, fldArtDsn, acl, "FLDARTOP_DSN", fldArtOpDsn);
@@ -69,18 +69,10 @@ namespace BelteRelHost
         internal static void DetailSet(string table, string ownerDsn, string fldArtDsn, string acl, params object[] columnValues)
         {
             Recordset detail = Host.GetRecordset("SELECT * FROM " + table + "DET WHERE " + table + "_DSN = @p0 AND FLDART_DSN = @p1", ownerDsn, fldArtDsn);
-            if (detail.EOF) detail.AddNew(new[] { "DSN", table + "_DSN", "FLDART_DSN" }, new object[] { NewDsn(), ownerDsn, fldArtDsn });
+            if (detail.EOF) detail.AddNew(new[] { "DSN", table + "_DSN", "FLDART_DSN" }, new object[] { Host.NewDsn(), ownerDsn, fldArtDsn });
             detail.Fields["ACL"].Value = acl;
             for (int i = 0; i < columnValues.Length; i += 2) detail.Fields[(string)columnValues[i]].Value = columnValues[i + 1];
             Host.UpdateRecordset(detail);
-        }
-
-        private static string NewDsn() => Guid.NewGuid().ToString("B").ToUpperInvariant();
-
-        private static string Dsn(string sql, params object[] values)
-        {
-            Recordset found = Host.GetRecordset(sql, values);
-            return found.EOF ? "" : (string)found.Fields["DSN"].Value;
         }
     }
 

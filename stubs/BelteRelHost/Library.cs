@@ -8,11 +8,7 @@ namespace BelteRelHost
     public partial class Developer
     {
         /// <summary>The DSN of the input help of that name; "" if there is none.</summary>
-        public string EMSK_FindDsnByName(string name)
-        {
-            Recordset emsk = Host.GetRecordset("SELECT DSN FROM EMSK WHERE NAME = @p0", name);
-            return emsk.EOF ? "" : (string)emsk.Fields["DSN"].Value;
-        }
+        public string EMSK_FindDsnByName(string name) => Host.FindDsn("SELECT DSN FROM EMSK WHERE NAME = @p0", name);
 
         public Recordset FldArt_FindByName(string shortName) => Host.GetRecordset("SELECT * FROM FLDART WHERE Kürzel = @p0", shortName);
 
