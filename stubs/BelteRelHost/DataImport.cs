@@ -1,6 +1,8 @@
 // Stand-in for the host members that 013's Excel import and its settings call: field types, options,
 // input helps, activity types and characteristics by name, estates and activities with their details,
-// an activity's update and characteristics, a detail's value. DSNs are taken and given as the strings ADO gives ("{...}").
+// an activity's update and characteristics, a detail's value; for its Ixbeno and Makler2000 imports
+// new field types, input helps with their field types, a characteristic's name, the characteristics of
+// addresses, enquiries and estates. DSNs are taken and given as the strings ADO gives ("{...}").
 using System;
 using System.Linq;
 using ADODB;
@@ -53,12 +55,56 @@ namespace BelteRelHost
 
         public void AKT_Update(Recordset activity) => Host.UpdateRecordset(activity);
 
-        /// <summary>Links the characteristics of the comma list to the activity; those it has already stay once.</summary>
-        public void AKT_Merkmal_Add(string aktDsn, string mkmDsnCommaList)
+        /// <summary>Link the characteristics of the comma list to the activity, address, enquiry or estate; those it has already stay once.</summary>
+        public void AKT_Merkmal_Add(string aktDsn, string mkmDsnCommaList) => MerkmalAdd("AKTMKM", aktDsn, mkmDsnCommaList);
+        public void AD_Merkmal_Add(string adDsn, string mkmDsnCommaList) => MerkmalAdd("ADMKM", adDsn, mkmDsnCommaList);
+        public void ANF_Merkmal_Add(string anfDsn, string mkmDsnCommaList) => MerkmalAdd("ANFMKM", anfDsn, mkmDsnCommaList);
+        public void OBJ_Merkmal_Add(string objDsn, string mkmDsnCommaList) => MerkmalAdd("OBJMKM", objDsn, mkmDsnCommaList);
+
+        private static void MerkmalAdd(string table, string linkDsn, string mkmDsnCommaList)
         {
             foreach (string mkm in mkmDsnCommaList.Split(',').Select(m => m.Trim()).Where(m => m != ""))
-                if (Host.GetRecordset("SELECT DSN FROM AKTMKM WHERE LINK_DSN = @p0 AND MKM_DSN = @p1", aktDsn, mkm).EOF)
-                    Host.Insert("AKTMKM", new[] { "DSN", "LINK_DSN", "MKM_DSN" }, new object[] { Host.NewDsn(), aktDsn, mkm });
+                if (Host.GetRecordset("SELECT DSN FROM " + table + " WHERE LINK_DSN = @p0 AND MKM_DSN = @p1", linkDsn, mkm).EOF)
+                    Host.Insert(table, new[] { "DSN", "LINK_DSN", "MKM_DSN" }, new object[] { Host.NewDsn(), linkDsn, mkm });
+        }
+
+        /// <summary>The name of the characteristic; "" if there is none.</summary>
+        public string MKM_NameByDSN(string dsn)
+        {
+            Recordset found = Host.GetRecordset("SELECT Merkmal FROM MKM WHERE DSN = @p0", dsn);
+            return found.EOF ? "" : Convert.ToString(found.Fields["Merkmal"].Value);
+        }
+
+        /// <summary>
+        /// A new active field type of the type (009's ENUM_FLDARTTYP is FLDART.TYP) for the tables of the list (e.g. "OBJ,ANF");
+        /// its DSN. Note, internal name and groups have no FLDART column.
+        /// </summary>
+        public string Fldart_Create(string shortName = "", int type = 3, string sorting = "", string plausibility = "", string format = "", string note = "", string tableCommaList = "", string intern = "", string groups = "")
+        {
+            string dsn = Host.NewDsn();
+            var columns = new[] { "DSN", "Kürzel", "TYP", "SORTIERUNG", "PLAUSIBILITÄT", "FORMAT", "AKTIV" }.ToList();
+            var values = new object[] { dsn, shortName, type, sorting, plausibility, format, 1 }.ToList();
+            foreach (string table in tableCommaList.Split(',').Select(t => t.Trim()).Where(t => t != ""))
+            {
+                columns.Add(table);
+                values.Add(true);
+            }
+            Host.Insert("FLDART", columns.ToArray(), values.ToArray());
+            return dsn;
+        }
+
+        public Recordset EMSK_FindByName(string name) => Host.GetRecordset("SELECT * FROM EMSK WHERE NAME = @p0", name);
+
+        public void EMSK_Update(Recordset emsk) => Host.UpdateRecordset(emsk);
+
+        public bool EMSK_ContainsFldart(string emskDsn, string fldArtDsn) => !Host.GetRecordset("SELECT DSN FROM EMSKDet WHERE EMSK_DSN = @p0 AND FLDART_DSN = @p1", emskDsn, fldArtDsn).EOF;
+
+        /// <summary>Puts the field type on the input help.</summary>
+        public bool EMSK_AddFldart(string emskDsn, string fldArtDsn, bool mandatory = false, long backColor = 0, string defaultAcl = "", string optionFilter = "")
+        {
+            Host.Insert("EMSKDet", new[] { "DSN", "EMSK_DSN", "FLDART_DSN", "PFLICHTFELD", "BACKCOLOR", "DEFAULT_ACL", "FLDARTOP_FILTER" },
+                new object[] { Host.NewDsn(), emskDsn, fldArtDsn, mandatory, (int)backColor, defaultAcl, optionFilter });
+            return true;
         }
 
         public void OBJ_Detail_SetOptionDSN(string objDsn, string fldArtDsn, string fldArtOpDsn, string acl) => DetailSet("OBJ", objDsn, fldArtDsn, acl, "FLDARTOP_DSN", fldArtOpDsn);

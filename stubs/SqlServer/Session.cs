@@ -14,16 +14,16 @@ namespace SqlServer
         const int DoneMore = 0x01, DoneError = 0x02, DoneCount = 0x10, DoneAttention = 0x20;
 
         readonly TcpClient _client;
-        readonly Database _database;
+        readonly Func<string, Database> _databaseOf;
         Stream _stream;
         Executor _executor;
         int _packetSize = 4096;
         long _transactionId;
 
-        public Session(TcpClient client, Database database)
+        public Session(TcpClient client, Func<string, Database> databaseOf)
         {
             _client = client;
-            _database = database;
+            _databaseOf = databaseOf;
         }
 
         public void Run()
@@ -143,7 +143,7 @@ namespace SqlServer
             Send(writer);
         }
 
-        /// <summary>Takes any login; the database named in it is the one served.</summary>
+        /// <summary>Takes any login; the database named in it is the one served (BelteRel if none).</summary>
         void AnswerLogin(byte[] message)
         {
             var login = new TdsReader(message);
@@ -154,7 +154,7 @@ namespace SqlServer
             string database = login.Chars(databaseLength);
             if (database == "") database = "BelteRel";
 
-            _executor = new Executor(_database);
+            _executor = new Executor(_databaseOf(database));
             var writer = new TdsWriter();
             writer.EnvChange(1, database, "master");
             writer.EnvChange(7, Tds.Collation, new byte[0]);

@@ -211,7 +211,11 @@ namespace SqlServer
             if (verb == "CREATE" || verb == "DROP" || verb == "ALTER")
             {
                 result.Kind = StatementKind.Ddl;
-                if (verb == "CREATE") AddCollations(tokens, catalog);
+                if (verb == "CREATE")
+                {
+                    DropStorageOptions(tokens);
+                    AddCollations(tokens, catalog);
+                }
             }
             else if (verb == "SELECT") result.Kind = StatementKind.Select;
             else if (verb == "INSERT")
@@ -234,7 +238,7 @@ namespace SqlServer
             {
                 var token = tokens[i];
                 int next = NextSignificant(tokens, i);
-                if (token.Is("dbo") && next >= 0 && tokens[next].Is("."))
+                if ((token.Is("dbo") || (token.Kind == TokenKind.Quoted && token.Name.Equals("dbo", StringComparison.OrdinalIgnoreCase))) && next >= 0 && tokens[next].Is("."))
                 {
                     tokens.RemoveRange(i, next - i + 1);
                     i--;
@@ -244,6 +248,19 @@ namespace SqlServer
                 {
                     if (token.Is("ISNULL")) token.Text = "IFNULL";
                     else if (token.Is("LEN")) token.Text = "LENGTH";
+                }
+                if (token.Is("information_schema") && next >= 0 && tokens[next].Is(".") && tokens[NextSignificant(tokens, next)].Is("tables"))
+                {
+                    tokens.RemoveRange(i + 1, NextSignificant(tokens, next) - i);
+                    token.Kind = TokenKind.Symbol;
+                    token.Text = "(SELECT name AS table_name FROM sqlite_master WHERE type = 'table')";
+                }
+                // EXISTS((SELECT ...)): SQLite takes one pair of parentheses only.
+                if (token.Is("EXISTS") && next >= 0 && tokens[next].Is("(") && tokens[NextSignificant(tokens, next)].Is("("))
+                {
+                    int inner = NextSignificant(tokens, next);
+                    tokens.RemoveAt(Close(tokens, inner));
+                    tokens.RemoveAt(inner);
                 }
                 if (token.Is("SELECT")) MoveTop(tokens, i);
                 if (token.Is("+"))
@@ -370,6 +387,29 @@ namespace SqlServer
             tokens.Insert(end + 1 + limit.Count, new Token(TokenKind.Space, " "));
         }
 
+        /// <summary>The index of the parenthesis that closes the one at i.</summary>
+        static int Close(List<Token> tokens, int i)
+        {
+            for (int depth = 0; i < tokens.Count; i++)
+            {
+                if (tokens[i].Is("(")) depth++;
+                if (tokens[i].Is(")") && --depth == 0) return i;
+            }
+            return tokens.Count - 1;
+        }
+
+        /// <summary>What SQL Server's CREATE TABLE / INDEX says of storage: CLUSTERED, NONCLUSTERED, WITH (...), ON [PRIMARY].</summary>
+        static void DropStorageOptions(List<Token> tokens)
+        {
+            for (int i = 0; i < tokens.Count; i++)
+            {
+                int next = NextSignificant(tokens, i);
+                if (tokens[i].Is("CLUSTERED") || tokens[i].Is("NONCLUSTERED")) tokens.RemoveAt(i--);
+                else if (tokens[i].Is("WITH") && next >= 0 && tokens[next].Is("(")) tokens.RemoveRange(i, Close(tokens, next) - i + 1);
+                else if (tokens[i].Is("ON") && next >= 0 && tokens[next].Name.Equals("PRIMARY", StringComparison.OrdinalIgnoreCase)) tokens.RemoveRange(i, next - i + 1);
+            }
+        }
+
         /// <summary>
         /// In CREATE TABLE, text and uniqueidentifier columns compare without case and with ß as
         /// ss, and (max) lengths become a number SQLite accepts. A column takes the spelling that
@@ -401,6 +441,7 @@ namespace SqlServer
                 string canonical = token.IsName ? catalog.Canonical(token.Name) : null;
                 if (canonical != null) token.Text = "[" + canonical + "]";
                 int type = NextSignificant(tokens, i);
+                if (type >= 0 && tokens[type].Kind == TokenKind.Quoted) tokens[type].Text = tokens[type].Name;
                 if (type < 0 || !IsTextType(tokens[type].Text)) continue;
                 int after = type;
                 int next = NextSignificant(tokens, type);

@@ -236,12 +236,11 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno
                         row["Gruppe"].ToString()
                     );
 
-                // Only when the lookup finds an existing address does the contact keep the new
-                // Address's empty id; a missing match gets a fresh upper-case GUID. Contact rows
-                // therefore never take over the DSN of the matched company.
+                // A contact whose address is found takes over its DSN; a missing match gets a fresh
+                // upper-case GUID.
                 if (dsn != string.Empty)
                 {
-                    dsn = newAddress.Id.Dsn;
+                    newAddress.Id.Dsn = dsn;
                 }
                 else
                 {

@@ -94,6 +94,7 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno
             }
             catch
             {
+                Con = new BaseConnection();
                 Con.SetInitState(false);
             }
             

@@ -92,6 +92,7 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Makler2000
             }
             catch
             {
+                this.Con = new BaseConnection();
                 this.Con.SetInitState(false);
             }
             if (this.Con.GetInitState() == true)
@@ -677,7 +678,7 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Makler2000
 
             #region --- Anfragenmapping ---
             this.Raise_ImportClass_SetInformationMessage("Lese Anfragenmapping ein...");
-            dt = this.Con.GetDataTable("Select AdrNr,DcGUID FROM AdrAnforder");
+            dt = this.Con.GetDataTable("Select AdrNr,DcGUID, AdrFil FROM AdrAnforder");
             this.Raise_ImportClass_ProgressBarInit(dt.Rows.Count, 1);
             this.ConfCurrentItems.CurrentEnquireies.ProceedStep += new ProgressBarValueAdd(this.Raise_ImportClass_ProgressBarValueAdd);
             this.ConfCurrentItems.CurrentEnquireies.CurrentTable = "ANF";
