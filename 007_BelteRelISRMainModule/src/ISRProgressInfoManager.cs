@@ -92,7 +92,12 @@ namespace BelteRel.ISR.MainModule
         /// Calls from other threads are re-posted to the main control's thread and return at once,
         /// before the form is shown.
         /// </summary>
-        public static void StartProgress(BelteRel.ISR.MainModule.ISRMainControl mainControl)
+        public static void StartProgress(Interfaces.IISRMainControl mainControl)
+        {
+            StartProgress((BelteRel.ISRMainControl)mainControl);
+        }
+
+        public static void StartProgress(BelteRel.ISRMainControl mainControl)
         {
 
             if (mainControl == null)
@@ -116,8 +121,8 @@ namespace BelteRel.ISR.MainModule
                     // area's width. Example: control 1000 wide, area 600, form 200 gives
                     // (1000+600)/2-100 = 700. This reads _frmProgress, so it needs a form created
                     // by an earlier call.
-                    int calculated_width = (((BelteRel.ISR.MainModule.ISRMainControl)mainControl).Width + main.Width) / 2 - _frmProgress.Width / 2;
-                    int calculated_height = ((BelteRel.ISR.MainModule.ISRMainControl)mainControl).Height / 2 - _frmProgress.Height / 2;
+                    int calculated_width = (((BelteRel.ISRMainControl)mainControl).Width + main.Width) / 2 - _frmProgress.Width / 2;
+                    int calculated_height = ((BelteRel.ISRMainControl)mainControl).Height / 2 - _frmProgress.Height / 2;
                     Point point = new Point(calculated_width, calculated_height);
                     targetLocation = mainControl.PointToScreen(point);
                 }

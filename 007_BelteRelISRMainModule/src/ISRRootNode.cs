@@ -234,7 +234,7 @@ namespace BelteRel.ISR.MainModule {
             // decrypt password
             if(!String.IsNullOrEmpty(password)) {
                 var key = 5689324;
-                password = ObvaLix.FFCryptConverter.DeCryptString(password, key);
+                password = BelteRel.DAL.MSSQL.ObvaLix.FFCryptConverter.DeCryptString(password, key);
             }
             
             
@@ -328,7 +328,7 @@ namespace BelteRel.ISR.MainModule {
         /// Returns an already opened connection, and Open throws if the server cannot be reached.
         /// Every connection obtained here must be handed back to ReleaseConnection.
         /// </summary>
-        internal SqlConnection AllocateConnection() {
+        public SqlConnection AllocateConnection() {
             SqlConnection dbCon = new SqlConnection(this.AdoNetConnectionString);
             dbCon.Open();
             

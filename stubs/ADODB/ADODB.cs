@@ -38,7 +38,7 @@ namespace ADODB
         void Close();
     }
 
-    public class RecordsetClass : Recordset
+    public class RecordsetClass : System.Dynamic.DynamicObject, Recordset
     {
         private readonly List<DataRow> rows = new List<DataRow>();
         private int position;
@@ -113,6 +113,13 @@ namespace ADODB
         {
             Current.Delete();
             rows.RemoveAt(position--);
+        }
+
+        /// <summary>Late-bound callers read a field as rs.Fields(name), as COM allows.</summary>
+        public override bool TryInvokeMember(System.Dynamic.InvokeMemberBinder binder, object[] args, out object result)
+        {
+            result = binder.Name == "Fields" && args.Length == 1 ? Fields[args[0]] : null;
+            return result != null;
         }
 
         public void MoveFirst() { position = 0; }

@@ -26,4 +26,9 @@ namespace BelteRel.Common.Enums
     /// The host's content field names (FN_ codes).
     /// </summary>
     public enum FFContentFieldNameType { fldart = 1, Label = 2, TRANSLATE_NAME = 4, GuiInput = Label }
+
+    /// <summary>
+    /// The picture kinds of the host's picture object (cPicObj.MakeFileName).
+    /// </summary>
+    public enum FFPicType { OriginalFile }
 }

@@ -1,5 +1,6 @@
 using System;
 using BelteRel.Common.Enums;
+using BelteRel.Common.RangeManagement.Interfaces;
 
 namespace BelteRel.Common.EvArgs
 {
@@ -21,5 +22,15 @@ namespace BelteRel.Common.EvArgs
         }
 
         public FFInitializerState InitState { get; private set; }
+    }
+
+    public class FFDataRangeEventArgs : EventArgs
+    {
+        public FFDataRangeEventArgs(IDataRange dataRange)
+        {
+            DataRange = dataRange;
+        }
+
+        public IDataRange DataRange { get; private set; }
     }
 }

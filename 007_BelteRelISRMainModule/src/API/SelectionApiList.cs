@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using BelteRel.Common.Constants;
 using BelteRel.Common.Tools;
-using BelteRel.ISR.Engine.Export.DataExporter;
 using BelteRel.ISR.MainModule.Selection;
 
 namespace BelteRel.ISR.MainModule.API

@@ -1,5 +1,4 @@
 using System;
-using BelteRel.DataObjects.Interfaces;
 
 namespace BelteRel.ISR.MainModule.Container
 {

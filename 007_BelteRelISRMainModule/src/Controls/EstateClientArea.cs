@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using BelteRel.ISR.MainModule.Controls.Base;
-using BelteRel.Common.Translation;
 using BelteRel.ISR.MainModule.Selection;
 using BelteRel.Common.EvArgs;
 using BelteRel.Common.Classic;
-using BelteRel.ISR.MainModule.BusinessCore;
 
 namespace BelteRel.ISR.MainModule.Controls
 {
@@ -43,7 +41,7 @@ namespace BelteRel.ISR.MainModule.Controls
         private void EstateClientArea_Load(object sender, EventArgs e)
         {
 
-            Root.LogMessage += new EventHandler<Common.Messaging.FFLogMsgEventArgs>(Root_LogMessage);
+            Root.LogMessage += new EventHandler<BelteRel.Common.Messaging.FFLogMsgEventArgs>(Root_LogMessage);
             Root.Selection.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(Selection_PropertyChanged);
 
             this.Disposed += new EventHandler(EstateClientArea_Disposed);
@@ -80,7 +78,7 @@ namespace BelteRel.ISR.MainModule.Controls
 
         private void Selection_UpdateStateChanged(object sender, FFUpdateStateEventArgs e)
         {
-            if (e.UpdateState == Common.Enums.FFUpdateState.Frozen)
+            if (e.UpdateState == BelteRel.Common.Enums.FFUpdateState.Frozen)
             {
                 this.gcMain.BeginUpdate();
                 this.headerInfoDoOffer.BeginUpdate();
@@ -94,10 +92,10 @@ namespace BelteRel.ISR.MainModule.Controls
             }
         }
 
-        void Root_LogMessage(object sender, Common.Messaging.FFLogMsgEventArgs e)
+        void Root_LogMessage(object sender, BelteRel.Common.Messaging.FFLogMsgEventArgs e)
         {
             // New messages go on top, so the newest log entry is always the first line.
-            meDebugLog.Text = Common.Messaging.FFLogMessage.BuildDefaultOutput(e.LogMessage, "|") + Environment.NewLine + meDebugLog.Text;
+            meDebugLog.Text = BelteRel.Common.Messaging.FFLogMessage.BuildDefaultOutput(e.LogMessage, "|") + Environment.NewLine + meDebugLog.Text;
         }
 
         void Selection_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
@@ -372,7 +370,7 @@ namespace BelteRel.ISR.MainModule.Controls
         /// </summary>
         private void EstateClientArea_Disposed(object sender, EventArgs e)
         {
-            Root.LogMessage -= new EventHandler<Common.Messaging.FFLogMsgEventArgs>(Root_LogMessage);
+            Root.LogMessage -= new EventHandler<BelteRel.Common.Messaging.FFLogMsgEventArgs>(Root_LogMessage);
             Root.Selection.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(Selection_PropertyChanged);
             Root.Selection.UpdateStateChanged -= new EventHandler<FFUpdateStateEventArgs>(this.Selection_UpdateStateChanged);
 

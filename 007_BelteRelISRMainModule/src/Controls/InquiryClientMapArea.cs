@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using BelteRel.Common.Filters;
 using BelteRel.Common.Nodes;
 using BelteRel.Common.Nodes.Interfaces;
 using GMap.NET.WindowsForms;
@@ -13,10 +12,8 @@ using GMap.NET.MapProviders;
 using System.Net;
 using GMap.NET.WindowsForms.ToolTips;
 using BelteRel.ISR.MainModule.Selection;
-using BelteRel.ISR.Common.ISRSearch;
 using BelteRel.ISR.MainModule.Controls.Base;
 using BelteRel.ISR.MainModule.Controls.Tooltip;
-using BelteRel.ISR.Common.Estate;
 
 namespace BelteRel.ISR.MainModule.Controls
 {

@@ -14,25 +14,13 @@ using DevExpress.LookAndFeel;
 
 // ISR namespaces
 using BelteRel.ISR.Common;
-using BelteRel.ISR.Common.Constants;
 using BelteRel.ISR.Common.Enums;
-using BelteRel.ISR.Common.ISRApplSettings.User;
-using BelteRel.ISR.Common.ISRApplSettings.User.ListSettings;
-using BelteRel.ISR.Common.Util;
 using BelteRel.ISR.Engine;
-using BelteRel.ISR.Engine.Query;
-using BelteRel.ISR.Engine.Query.Shared;
-using BelteRel.ISR.Engine.Query.Result.Shared;
 using BelteRel.ISR.MainModule.ComponentModel.Controls;
 using BelteRel.ISR.MainModule.Controls.Base;
-using BelteRel.ISR.MainModule.Controls.Util;
-using BelteRel.ISR.MainModule.Controls.Util.ListSettings;
-using BelteRel.ISR.MainModule.Enumerations;
 using BelteRel.ISR.MainModule.Event.Args;
 using BelteRel.ISR.MainModule.Properties;
 using BelteRel.ISR.MainModule.Selection;
-using BelteRel.ISR.MainModule.Selection.EventArgs;
-using BelteRel.ISR.MainModule.UI;
 
 // Belterel namespaces
 using BelteRel.Common;

@@ -8,7 +8,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using BelteRel.Common.ComponentModel;
-using BelteRel.Common.GUI;
 using BelteRel.Common.Interfaces;
 using BelteRel.DataObjects;
 using BelteRel.ISR.Common.Enums;

@@ -7,7 +7,6 @@ using DevExpress.XtraEditors;
 using System.Drawing;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.ViewInfo;
-using BelteRel.ISR.MainModule.UI;
 using BelteRel.ISR.Common.Enums;
 
 namespace BelteRel.ISR.MainModule.Controls

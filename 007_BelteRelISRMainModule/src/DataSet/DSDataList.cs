@@ -89,7 +89,7 @@ namespace BelteRel.ISR.MainModule.DataSet
                             dsNode.SetNodeID(pkDataObject.DSN);
                             AddChild(dsNode);
                             dsNode.LoadFromDataObject(pkDataObject);
-                            if (!dsNode.IsAuthorized(Common.Enums.FFAuthorizationType.ReadData))
+                            if (!dsNode.IsAuthorized(BelteRel.Common.Enums.FFAuthorizationType.ReadData))
                             {
                                 dsNode.Delete();
                                 dsNode = null;
@@ -138,7 +138,7 @@ namespace BelteRel.ISR.MainModule.DataSet
                             }
                             dsNode.LoadFromDataObject(pkDataObject);
                             // The rights check is skipped when the RunWithoutBelteRel setting is on.
-                            if (!Settings.Default.RunWithoutBelteRel && !dsNode.IsAuthorized(Common.Enums.FFAuthorizationType.ReadData))
+                            if (!Properties.Settings.Default.RunWithoutBelteRel && !dsNode.IsAuthorized(BelteRel.Common.Enums.FFAuthorizationType.ReadData))
                                 dsNode.Delete();
                         }
                     }

@@ -28,7 +28,6 @@ using BelteRel.ISR.MainModule.DataSet.FieldTypes;
 using BelteRel.ISR.MainModule.DataSet.Inquiries;
 using BelteRel.ISR.MainModule.DataSet.Interfaces;
 using BelteRel.ISR.MainModule.DataSet.PropertyAssists;
-using BelteRel.ISR.MainModule.Managers;
 using BelteRel.ISR.MainModule.Properties;
 
 namespace BelteRel.ISR.MainModule.Forms

@@ -1,14 +1,5 @@
 using BelteRel.Common.ComponentModel.Base;
-using BelteRel.Common.ComponentModel.Interfaces;
-using BelteRel.ISR.Common.ComponentModel.Base;
-using BelteRel.ISR.Common.ComponentModel.Interfaces;
-using BelteRel.ISR.Common.Definitions.Base;
-using BelteRel.ISR.Common.Definitions.Interfaces;
 using BelteRel.ISR.Common.Enums;
-using BelteRel.ISR.Common.Meta.Model;
-using BelteRel.ISR.Common.Meta.Serializer;
-using BelteRel.ISR.Common.Meta.ViewModel;
-using BelteRel.ISR.MainModule.ComponentModel.Attributes;
 using BelteRel.ISR.MainModule.DataSet.Interfaces;
 using System;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
-using BelteRel.ISR.Engine.SQLServer.Node;
 
 namespace BelteRel.ISR.MainModule.Logging
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using BelteRel.Common.Classic;
 using BelteRel.ISR.Common.Enums;
-using BelteRel.ISR.Engine.SQLServer.Node;
 using BelteRel.ISR.MainModule.Enums;
 using BelteRel.ISR.MainModule.Forms;
 

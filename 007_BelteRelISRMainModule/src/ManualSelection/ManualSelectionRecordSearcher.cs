@@ -226,7 +226,7 @@ namespace BelteRel.ISR.MainModule.ManualSelection
             // call is made.
             if (!string.IsNullOrEmpty(orginalKennung) && !string.IsNullOrEmpty(tableName))
             {
-                using (BelteRel.Common.Classic.OBVALIXUtilAdapter obvaLixUtil = new Common.Classic.OBVALIXUtilAdapter())
+                using (BelteRel.Common.Classic.OBVALIXUtilAdapter obvaLixUtil = new BelteRel.Common.Classic.OBVALIXUtilAdapter())
                 {
                     // MakeKennung converts the search term into the stored KENNUNG form, so the
                     // equality test can find an exact identifier.

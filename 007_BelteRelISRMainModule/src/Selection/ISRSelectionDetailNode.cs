@@ -6,13 +6,10 @@ using BelteRel.Common.Nodes;
 
 using BelteRel.DataObjects;
 
-using BelteRel.ISR.Common.Candidates;
 using BelteRel.ISR.MainModule.DataSet;
-using BelteRel.ISR.MainModule.DataSet.Candidates;
 using BelteRel.ISR.MainModule.DataSet.Estates;
 using BelteRel.ISR.MainModule.DataSet.FieldTypes;
 using BelteRel.ISR.MainModule.DataSet.Inquiries;
-using BelteRel.ISR.MainModule.Extensions;
 using BelteRel.ISR.MainModule.Selection.Internal;
 using System.Drawing;
 using BelteRel.ISR.MainModule.Properties;

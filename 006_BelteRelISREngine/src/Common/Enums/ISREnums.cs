@@ -40,13 +40,68 @@ namespace BelteRel.ISR.Common.Enums
 
     /// <summary>
     /// The host's selection types (SelectionType): 1 inquiries for an estate, 2 estates for an
-    /// inquiry, 5 the complete comparison.
+    /// inquiry, 4 a contact without inquiry, 5 the complete comparison (no DSN given). The names
+    /// from 10 on have no host code.
     /// </summary>
     public enum ISRSelectionKind
     {
         Unknown = 0,
+        No = Unknown,
         EstateOnly = 1,
+        Estate = EstateOnly,
         InquiryOnly = 2,
-        AllEstatesAndInquiries = 5
+        Inquiry = InquiryOnly,
+        Address = 4,
+        AllEstatesAndInquiries = 5,
+        NoSelection = AllEstatesAndInquiries,
+        MultiEstate = 10,
+        Default,
+        Contact,
+        Contacts,
+        Request,
+        SearchClient,
+        Property,
+        Construction,
+        EstateByInquiry,
+        EstateEstate,
+        EstateStock,
+        EstateToInquiry,
+        Estate_Type_A,
+        Estate_Type_B,
+        Estate_Type_C,
+        ISRSelectionKindInquiry,
+        InqDetail,
+        InqTable,
+        Internet_ALL,
+        Internet_KAUF,
+        Internet_MIETE,
+        New_Estates,
+        ZweifelObjekt
+    }
+
+    /// <summary>
+    /// The host's views (CurrentView) 0-3; Standard, Control and ControlFlying place tooltips.
+    /// </summary>
+    public enum ISRViewKind
+    {
+        Table = 0,
+        Details = 1,
+        Mosaic = 2,
+        Map = 3,
+        Standard,
+        Control,
+        ControlFlying
+    }
+
+    /// <summary>
+    /// The two panes of the matching window: the main (client) area and the left area.
+    /// </summary>
+    public enum ISRAreaControlType
+    {
+        MainArea,
+        LeftArea,
+        ClientArea = MainArea,
+        Client = MainArea,
+        ftMain = LeftArea
     }
 }

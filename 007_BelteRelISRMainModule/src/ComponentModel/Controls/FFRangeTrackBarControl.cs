@@ -432,7 +432,7 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls
 
         private void InitializeComponent()
         {
-            components = new Container();
+            components = new System.ComponentModel.Container();
         }
     }
 }

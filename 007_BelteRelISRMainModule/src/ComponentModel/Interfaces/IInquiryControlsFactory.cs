@@ -4,14 +4,7 @@ using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
 using System.Windows.Forms;
 using BelteRel.Common.ComponentModel.Base;
-using BelteRel.Common.ComponentModel.Interfaces;
-using BelteRel.ISR.Common.ComponentModel.Base;
-using BelteRel.ISR.Common.ComponentModel.Interfaces;
-using BelteRel.ISR.Common.Controls;
-using BelteRel.ISR.Common.Definitions.Base;
-using BelteRel.ISR.Common.Definitions.Interfaces;
 using BelteRel.ISR.Common.Enums;
-using BelteRel.ISR.MainModule.ComponentModel.Attributes;
 using BelteRel.ISR.MainModule.ComponentModel.Enums;
 using BelteRel.ISR.MainModule.DataSet.Inquiries;
 

@@ -1,15 +1,10 @@
 using System.ComponentModel.Design.Serialization;
-using BelteRel.ISR.Language;
-using BelteRel.ISR.MainModule.ComponentModel.Attributes;
 using BelteRel.ISR.MainModule.DataSet;
 using BelteRel.ISR.MainModule.DataSet.Addresses;
 using BelteRel.ISR.MainModule.DataSet.Enums;
 using BelteRel.ISR.MainModule.DataSet.FieldTypes;
 using BelteRel.ISR.MainModule.DataSet.Generic;
 using BelteRel.ISR.MainModule.DataSet.Inquiries;
-using BelteRel.ISR.MainModule.Definitions;
-using BelteRel.ISR.MainModule.ExceptionHandling;
-using BelteRel.ISR.MainModule.LookUps.Places;
 using BelteRel.ISR.MainModule.Properties;
 using BelteRel.ISR.MainModule.DataSet.Interfaces;
 using BelteRel.ISR.MainModule.Structs;

@@ -1,8 +1,6 @@
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors;
-using BelteRel.ISR.Language;
-using BelteRel.ISR.MainModule.ComponentModel.Attributes;
 using BelteRel.ISR.MainModule.DataSet.Inquiries;
 using System;
 using System.ComponentModel;

@@ -1,12 +1,5 @@
 using DevExpress.Utils.Menu;
 using BelteRel.Common.ComponentModel.Base;
-using BelteRel.Common.ComponentModel.Interfaces;
-using BelteRel.ISR.Common.ComponentModel.Base;
-using BelteRel.ISR.Common.ComponentModel.Interfaces;
-using BelteRel.ISR.Common.Controls;
-using BelteRel.ISR.Common.Definitions.Base;
-using BelteRel.ISR.Common.Definitions.Interfaces;
-using BelteRel.ISR.MainModule.ComponentModel.Attributes;
 using BelteRel.ISR.MainModule.DataSet;
 using BelteRel.ISR.MainModule.DataSet.FieldTypes;
 using BelteRel.ISR.MainModule.DataSet.Inquiries;

@@ -4,6 +4,7 @@ using System.Linq;
 using BelteRel.Common.ComponentModel.Base;
 using BelteRel.ISR.MainModule.ComponentModel.Controls;
 using BelteRel.ISR.MainModule.ComponentModel.Controls.Base;
+using BelteRel.ISR.MainModule.DataSet;
 namespace BelteRel.ISR.MainModule.ComponentModel.Internal
 {
     /// <summary>

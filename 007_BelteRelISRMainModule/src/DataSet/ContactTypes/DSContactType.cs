@@ -1,4 +1,5 @@
 using BelteRel.ISR.MainModule.DataSet.Generic;
+using BelteRel.DAL;
 using BelteRel.DAL.Dao;
 using BelteRel.DataObjects.Enum;
 using System;

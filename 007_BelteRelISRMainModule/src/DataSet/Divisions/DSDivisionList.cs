@@ -1,5 +1,4 @@
 using BelteRel.Common.Data;
-using BelteRel.Common.Types;
 using BelteRel.Common.Tools;
 using BelteRel.DAL.Dao;
 using BelteRel.ISR.MainModule.DataSet.Divisions;

@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using DevExpress.XtraTreeList.Nodes;
 using BelteRel.Common;
 using BelteRel.Common.Enums;
-using BelteRel.Common.Attributes;
 using BelteRel.Common.Nodes;
 using BelteRel.Common.Nodes.Interfaces;
 using BelteRel.DAL;

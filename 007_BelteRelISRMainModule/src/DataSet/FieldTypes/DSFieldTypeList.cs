@@ -33,8 +33,11 @@ namespace BelteRel.ISR.MainModule.DataSet.FieldTypes
 					DSFieldTypeOption objEntryOption;
 					BelteRel.DAL.Dao.IFieldTypeDao objFieldTypeDao = DataSet.DaoFactory.GetFieldTypeDao();
 					foreach (FieldType objFieldType in objFieldTypeDao.GetFilteredFieldTypes(true, false, false, false, false, false, false, false, false)) {
-						objEntry = (DSFieldType)FFNode.CreateNode(GetDataNodeType(), objFieldType.DSN);
-						AddChild(objEntry);
+						objEntry = (DSFieldType)GetDataNode(objFieldType.DSN, false, false);
+						if (objEntry == null) {
+							objEntry = (DSFieldType)FFNode.CreateNode(GetDataNodeType(), objFieldType.DSN);
+							AddChild(objEntry);
+						}
 						objEntry.LoadFromDataObject(objFieldType);
 					}
 					BelteRel.DAL.Dao.IFieldTypeOptionDao objFieldTypeOptionDao = DataSet.DaoFactory.GetFieldTypeOptionDao();

@@ -8,7 +8,6 @@ using BelteRel.DAL.Dao;
 using BelteRel.DataObjects.CRM;
 using BelteRel.ISR.MainModule.DataSet.Generic;
 using BelteRel.ISR.MainModule.DataSet.PropertyAssists;
-using BelteRel.ISR.Rule.OP;
 
 namespace BelteRel.ISR.MainModule.DataSet.FieldTypes
 {
@@ -34,6 +33,11 @@ namespace BelteRel.ISR.MainModule.DataSet.FieldTypes
 			_dtaObjDescription = dtaObj.Description;
 			Short = dtaObj.Short;
 			Value = dtaObj.Value;
+		}
+
+		protected internal override void SaveToDataObject(BelteRel.DataObjects.CRM.FieldTypeOption dtaObj)
+		{
+			throw new NotSupportedException();
 		}
 
 		public string Description

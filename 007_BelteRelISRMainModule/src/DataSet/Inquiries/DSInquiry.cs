@@ -58,7 +58,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Inquiries {
             // The node listens to its own update state and to root selection changes so the estate
             // type caption stays current.
             UpdateStateChanged += new EventHandler<FFUpdateStateEventArgs>(DSInquiry_UpdateStateChanged);
-            Root().SelectionChanged += new EventHandler<Event.Args.ISRSelectionChangedEventArgs>(DSInquiry_SelectionChanged);
+            Root().SelectionChanged += new EventHandler<MainModule.Event.Args.ISRSelectionChangedEventArgs>(DSInquiry_SelectionChanged);
 
             // Defaults are added only when the list is empty, so a node that already holds
             // characteristics does not get duplicates.
@@ -67,7 +67,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Inquiries {
             }
         }
 
-        private void DSInquiry_SelectionChanged(object sender, Event.Args.ISRSelectionChangedEventArgs e) {
+        private void DSInquiry_SelectionChanged(object sender, MainModule.Event.Args.ISRSelectionChangedEventArgs e) {
             updateEstateTypeInfos();
         }
 
@@ -167,7 +167,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Inquiries {
             try {
                 var ichDao = DataSet.DaoFactory.GetInquiryCharacteristicDao();
                 var detDao = DataSet.DaoFactory.GetInquiryDetDao();
-                var details = detDao.GetAllDetailsById(InquiryDSN);
+                var details = detDao.GetAllDetailsById(InquiryDSN, Guid.Empty);
                 // Details already in the tree are reloaded in place and only unknown ones are
                 // created. Details that exist in the tree but no longer in storage are left
                 // untouched.
@@ -196,7 +196,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Inquiries {
             var ichDao = DataSet.DaoFactory.GetInquiryCharacteristicDao();
             var ta = DataSet.DaoFactory.BeginTransaction();
             try {
-                var details = detDao.GetAllDetailsById(NodeID);
+                var details = detDao.GetAllDetailsById(NodeID, Guid.Empty);
                 foreach (var det in details) {
                     var dsDet = GetNode<DSInquiryDet>(det.DSN);
                     if (dsDet == null) {

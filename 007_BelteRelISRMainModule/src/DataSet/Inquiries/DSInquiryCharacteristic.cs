@@ -30,7 +30,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Inquiries
         /// <summary>
         /// Resolved when the object is built, so the root node must already exist by then.
         /// </summary>
-        private ISRRootNode _root = Common.Nodes.FFNode.GetNode<ISRRootNode>(ISRRootNode.RootNodeId);
+        private ISRRootNode _root = BelteRel.Common.Nodes.FFNode.GetNode<ISRRootNode>(ISRRootNode.RootNodeId);
         /// <summary>
         /// A fresh DSN stands until LoadFromDataObject replaces it with the stored one.
         /// </summary>

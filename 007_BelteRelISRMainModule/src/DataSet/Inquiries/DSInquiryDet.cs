@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using BelteRel.Common.Nodes;
-using BelteRel.Common.Nodes.Attributes;
 using BelteRel.Common.Nodes.Enums;
 using BelteRel.DAL;
 using BelteRel.DAL.Dao;

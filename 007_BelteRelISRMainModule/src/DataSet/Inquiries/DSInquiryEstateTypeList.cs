@@ -33,7 +33,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Inquiries
                 // the tooltip.
                 if (item.FieldTypeOptionDSN != Guid.Empty)
                 {
-                    ett = Common.Nodes.FFNode.GetNode<DSFieldTypeOption>(item.FieldTypeOptionDSN);
+                    ett = BelteRel.Common.Nodes.FFNode.GetNode<DSFieldTypeOption>(item.FieldTypeOptionDSN);
                     if (ett != null)
                         estateTypes.AppendLine(ett.Description);
                 }
@@ -101,7 +101,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Inquiries
 
         private void dsInquiryEstateTypeList_UpdateStateChanged(object sender, FFUpdateStateEventArgs e)
         {
-            if (CurrentUpdateState == Common.Enums.FFUpdateState.Free)
+            if (CurrentUpdateState == BelteRel.Common.Enums.FFUpdateState.Free)
                 if (_invalidate)
                     _invalidate = false;
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using BelteRel.Common.Nodes.Attributes;
 using BelteRel.Common.Nodes.Interfaces;
 using BelteRel.DataObjects;
 using BelteRel.DataObjects.Enum;

@@ -1,7 +1,6 @@
 using BelteRel.Common.ComponentModel.Base;
 using BelteRel.Common.Enums;
 using BelteRel.ISR.Engine;
-using BelteRel.ISR.MainModule.Codes;
 using BelteRel.ISR.MainModule.DataSet.FieldTypes;
 using BelteRel.ISR.MainModule.DataSet.Inquiries;
 using System;

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
+using BelteRel.Common.Classic;
 using BelteRel.Common.ComponentModel;
 using BelteRel.Common.ComponentModel.Base;
 using BelteRel.Common.Nodes;
-using BelteRel.ISR.Common.Attributes;
 using BelteRel.ISR.MainModule.DataSet.FieldTypes;
 using BelteRel.ISR.MainModule.DataSet.Inquiries;
 using BelteRel.ISR.MainModule.DataSet.Interfaces;
@@ -91,7 +91,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Internal
         private void updateInquiryDetOptions(DSInquiryDet inquiryDet, Engine.ISRSelektionOptions options)
         {
             ISRRootNode root = inquiryDet.Root();
-            ISRFFApplication application = root.FFApplication;
+            FFApplicationAdapter application = root.FFApplication;
             parseAndFillInquiryDet(inquiryDet);
 
             Engine.ISRInquiryDetOptionValue iov = new Engine.ISRInquiryDetOptionValue();
@@ -120,7 +120,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Internal
         private void parseAndFillInquiryDet(DSInquiryDet inquiryDet)
         {
             ISRRootNode root = inquiryDet.Root();
-            ISRFFApplication application = root.FFApplication;
+            FFApplicationAdapter application = root.FFApplication;
 
             string vonStr = inquiryDet.FromInput;
             string bisStr = inquiryDet.ToInput;
@@ -128,7 +128,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Internal
             double vonNum = inquiryDet.FromNumber;
             double bisNum = inquiryDet.ToNumber;
 
-            using (Engine.ParseEingabe parser = new Engine.ParseEingabe(root, inquiryDet.Input, inquiryDet.FieldType.Type, vonNum, bisNum, vonStr, bisStr))
+            using (Engine.ParseEingabe parser = new Engine.ParseEingabe(root, inquiryDet.Input, (BelteRel.ISR.Common.Enums.ISRFeldartType)inquiryDet.FieldType.Type, vonNum, bisNum, vonStr, bisStr))
             {
                 parser.ParseAndFill();
 

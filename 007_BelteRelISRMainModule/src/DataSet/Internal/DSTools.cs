@@ -1,17 +1,9 @@
 using BelteRel.Common.ComponentModel;
 using BelteRel.Common.ComponentModel.Base;
 using BelteRel.Common.Data;
-using BelteRel.Common.Misc;
 using BelteRel.Common.Nodes;
 using BelteRel.Common.Nodes.Interfaces;
-using BelteRel.ISR.Engine.Helper;
-using BelteRel.ISR.MainModule.DataSet.Contacts;
 using BelteRel.ISR.MainModule.DataSet.Interfaces;
-using BelteRel.ISR.MainModule.EstateListExport;
-using BelteRel.ISR.MainModule.Export;
-using BelteRel.ISR.MainModule.frmOptions;
-using BelteRel.ISR.MainModule.Print;
-using BelteRel.ISR.MainModule.ToolBar;
 using System;
 using System.Data.SqlClient;
 

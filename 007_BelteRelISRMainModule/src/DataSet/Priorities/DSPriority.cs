@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 
-using BelteRel.Common.Collections;
 using BelteRel.Common.Data;
 using BelteRel.Common.Nodes;
 using BelteRel.DataObjects;

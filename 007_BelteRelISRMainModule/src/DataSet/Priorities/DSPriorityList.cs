@@ -3,8 +3,6 @@ using System.Data.SqlClient;
 
 using BelteRel.Common.Nodes;
 using BelteRel.DataObjects;
-using BelteRel.ISR.MainModule.DataSet.Contacts;
-using BelteRel.ISR.MainModule.DataSet.Tasks;
 using BelteRel.DAL.Dao;
 using BelteRel.Common.Data;
 

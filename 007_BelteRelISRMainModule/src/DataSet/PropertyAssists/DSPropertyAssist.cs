@@ -11,11 +11,9 @@ using BelteRel.Common.Enums;
 using BelteRel.Common.Nodes;
 using BelteRel.DataObjects.CRM;
 using BelteRel.DataObjects.Enum;
-using BelteRel.DataObjects.FieldTypes.Generic;
 using BelteRel.DAL;
 using BelteRel.DAL.Dao;
 using BelteRel.ISR.MainModule.DataSet.Generic;
-using BelteRel.ISR.MainModule.Windows;
 
 namespace BelteRel.ISR.MainModule.DataSet.PropertyAssists
 {

@@ -7,7 +7,6 @@ using BelteRel.DAL;
 using BelteRel.DAL.Dao;
 using BelteRel.ISR.MainModule.DataSet.Generic;
 using BelteRel.ISR.MainModule.DataSet.FieldTypes;
-using BelteRel.ISR.MainModule.DataSet.CRM.Field;
 
 namespace BelteRel.ISR.MainModule.DataSet.PropertyAssists
 {

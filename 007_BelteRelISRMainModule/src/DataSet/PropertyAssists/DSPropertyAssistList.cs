@@ -8,7 +8,6 @@ using BelteRel.DataObjects.Enum;
 using BelteRel.DAL;
 using BelteRel.DAL.Dao;
 using BelteRel.ISR.MainModule.DataSet.Generic;
-using BelteRel.ISR.MainModule.DataSet.Types;
 
 namespace BelteRel.ISR.MainModule.DataSet.PropertyAssists
 {

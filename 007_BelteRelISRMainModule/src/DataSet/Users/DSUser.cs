@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using BelteRel.ISR.MainModule.DataSet.Characteristics;
 using BelteRel.ISR.MainModule.DataSet.Generic;
+using BelteRel.DAL;
 using BelteRel.DAL.Dao;
 using BelteRel.DataObjects.CRM;
 using System;

@@ -4,8 +4,6 @@ using BelteRel.Common.ComponentModel;
 using BelteRel.Common.Nodes;
 using BelteRel.ISR.MainModule.DataSet.Characteristics;
 using BelteRel.ISR.MainModule.DataSet.Interfaces;
-using BelteRel.ISR.MainModule.DataSet.Tasks;
-using BelteRel.ISR.MainModule.Managements;
 
 namespace BelteRel.ISR.MainModule.DataSet.Users
 {

@@ -1,10 +1,6 @@
 using BelteRel.Common;
 using BelteRel.Common.ComponentModel;
 using BelteRel.Common.RangeManagement.Interfaces;
-using BelteRel.ISR.Common.DataObjects;
-using BelteRel.ISR.Engine.DataAccess;
-using BelteRel.ISR.Engine.DataAccess.DataObjects;
-using BelteRel.ISR.MainModule.Panes;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;

@@ -10,7 +10,6 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls.Base
 
     using DevExpress.XtraEditors;
 
-    using BelteRel.ISR.Common.Nodes;
     using BelteRel.ISR.MainModule.ComponentModel.Interfaces;
     using BelteRel.ISR.MainModule.DataSet.Inquiries;
     using DevExpress.Utils.Menu;
@@ -252,7 +251,7 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls.Base
         /// Both arguments are required and throw ArgumentNullException when null, before any field
         /// is changed.
         /// </summary>
-        void IPositionControl.Init(DSInquiryDet inquiryDet, IDXMenuManager menuManager)
+        public void Init(DSInquiryDet inquiryDet, IDXMenuManager menuManager)
         {
             if (inquiryDet == null)
                 throw new ArgumentNullException("inquiryDet");

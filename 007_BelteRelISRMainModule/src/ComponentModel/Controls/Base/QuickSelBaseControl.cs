@@ -10,12 +10,8 @@ using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Customization;
 using BelteRel.Common.Nodes;
 using BelteRel.DataObjects.Enum;
-using BelteRel.DataObjects.Process;
-using BelteRel.ISR.Common.StandardShare;
-using BelteRel.ISR.Engine.Process.Nodes;
 using BelteRel.ISR.MainModule.ComponentModel.Interfaces;
 using BelteRel.ISR.MainModule.DataSet.Inquiries;
-using BelteRel.ISR.MainModule.DataSet.MaintainingData;
 using BelteRel.ISR.MainModule.Properties;
 using DevExpress.XtraBars;
 

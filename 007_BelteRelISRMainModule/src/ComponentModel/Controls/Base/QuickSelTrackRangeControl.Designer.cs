@@ -64,7 +64,7 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls.Base
             this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
             this.panel1 = new System.Windows.Forms.Panel();
             this.lbInquiryDetValue = new DevExpress.XtraEditors.LabelControl();
-            this.rtbValue = new BelteRel.ISR.MainModule.ComponentModel.Controls.Base.FFRangeTrackBarControl();
+            this.rtbValue = new BelteRel.ISR.MainModule.ComponentModel.Controls.FFRangeTrackBarControl();
             this.lbValue = new DevExpress.XtraEditors.LabelControl();
             this.txtToValue = new DevExpress.XtraEditors.TextEdit();
             this.txtFromValue = new DevExpress.XtraEditors.TextEdit();
@@ -639,7 +639,7 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls.Base
             }
 
             FFParseData tParsedData;
-            using (BelteRel.ISR.Engine.ParseEingabe tParseEinagbe = new BelteRel.ISR.Engine.ParseEingabe(Root, tParseText, InquiryDet.FieldType.Type))
+            using (BelteRel.ISR.Engine.ParseEingabe tParseEinagbe = new BelteRel.ISR.Engine.ParseEingabe(Root, tParseText, (BelteRel.ISR.Common.Enums.ISRFeldartType)InquiryDet.FieldType.Type))
                 tParsedData = tParseEinagbe.ParseInput();
 
             if ((tParsedData.FromNumber >= 0) && (tParsedData.ToNumber >= tParsedData.FromNumber))
