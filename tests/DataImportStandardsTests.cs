@@ -54,21 +54,10 @@ namespace BelteRel.Tests
             string database = name + Tag;
             if (Made.Add(database))
             {
-                SourceExecute(database, File.ReadAllText(Path.Combine(Data, name, "Quelle.sql")));
-                if (name == "Ixbeno") SourceExecute(database, "UPDATE KON_KONTAKTE SET Dokumente = @p0", Path.Combine(Data, name, "Anlage.txt").Replace('/', '\\'));
+                ExecuteIn(database, File.ReadAllText(Path.Combine(Data, name, "Quelle.sql")));
+                if (name == "Ixbeno") ExecuteIn(database, "UPDATE KON_KONTAKTE SET Dokumente = @p0", Path.Combine(Data, name, "Anlage.txt").Replace('/', '\\'));
             }
             return database;
-        }
-
-        private static void SourceExecute(string database, string sql, params object[] values)
-        {
-            using (var connection = new SqlConnection(new SqlConnectionStringBuilder(ConnectionString) { InitialCatalog = database }.ConnectionString))
-            {
-                connection.Open();
-                var command = new SqlCommand(sql, connection);
-                for (int i = 0; i < values.Length; i++) command.Parameters.AddWithValue("p" + i, values[i]);
-                command.ExecuteNonQuery();
-            }
         }
 
         /// <summary>A new folder for the tool (its LogFile.txt) and the settings.</summary>
@@ -164,7 +153,7 @@ namespace BelteRel.Tests
             string kennung = ((string)estate["Kennung"]).Trim();
             Assert.Equal("Foto\n", File.ReadAllText(Path.Combine(HostRoot, "Pic.OBJ", kennung, kennung + "-Lang1#Ansicht.jpg")));
 
-            SourceExecute(Source("Ixbeno"), "UPDATE STA_ADR_STD SET ORT = 'Ulm-Söflingen' WHERE ID_NR = 'A0000001'");
+            ExecuteIn(Source("Ixbeno"), "UPDATE STA_ADR_STD SET ORT = 'Ulm-Söflingen' WHERE ID_NR = 'A0000001'");
             var counts = new[] { "AD", "ANF", "OBJ", "AKT", "BLOB", "ADMKM", "MKM", "FLDART", "FLDARTOP", "X_Ixbeno_IDMapping" }.Select(Count).ToArray();
             RunIxbeno(file);
 
@@ -199,7 +188,7 @@ namespace BelteRel.Tests
             Assert.Equal(("Besichtigung", "Besichtigung mit Herrn Schmid", schmid["DSN"], estate["DSN"]), (Name("Aktivitätenarten", viewing["Art_Dsn"]), viewing["Notiz"], viewing["Ad_Dsn"], viewing["Obj_Dsn"]));
             Assert.Equal(("Dokument", "Expose.txt", "Expose.txt"), (Name("Aktivitätenarten", document["Art_Dsn"]), document["Stichwort2"], Rows("SELECT strSourceFilename FROM BLOB WHERE uidLINK_DSN = @p0", document["DSN"]).Single()[0]));
 
-            SourceExecute(Source("Makler2000"), "UPDATE ADRESSEN SET Ort = 'München-Au' WHERE AdrNr = 101");
+            ExecuteIn(Source("Makler2000"), "UPDATE ADRESSEN SET Ort = 'München-Au' WHERE AdrNr = 101");
             var counts = new[] { "AD", "ANF", "OBJ", "X_M2000_IDMapping" }.Select(Count).ToArray();
             RunMakler2000(file);
 

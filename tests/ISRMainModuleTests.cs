@@ -35,7 +35,7 @@ namespace BelteRel.Tests
         }
 
         /// <summary>A root as ISRMainControl's FFInit makes one, after emptying the node registry.</summary>
-        private static ISRRootNode NewRoot()
+        internal static ISRRootNode NewRoot()
         {
             // The settings read the division of whichever user is logged in.
             TestDatabase.Execute("UPDATE BEN SET ABTEILUNGS_NR = 0 WHERE ABTEILUNGS_NR IS NULL");

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using BelteRel.ISR.MainModule;
 using BelteRel.ISR.MainModule.ComponentModel.Controls;
@@ -15,7 +14,7 @@ using Xunit;
 namespace BelteRel.Tests
 {
     /// <summary>
-    /// 007's dialogs under Xvfb on an ISRRootNode of the host stand-in's root folder, answered with Dialogs.
+    /// 007's dialogs under Xvfb on an ISRRootNode as ISRMainModuleTests makes one (with its STD settings), answered with Dialogs.
     /// </summary>
     public class ISRMainModuleUiTests
     {
@@ -24,10 +23,6 @@ namespace BelteRel.Tests
 
         static ISRMainModuleUiTests()
         {
-            _ = TestDatabase.HostRoot;
-            TestDatabase.Execute("INSERT INTO STD (DSN) SELECT @p0 WHERE NOT EXISTS (SELECT * FROM STD)", Guid.NewGuid());
-            TestDatabase.Execute("UPDATE STD SET LISTE_AB = 1, KURZ_AB = 100, LANG_AB = 150, KURZEXPOSESBUCHEN = 0, PRIORITAET = @p0, Abteilungen = @p1 WHERE LISTE_AB IS NULL",
-                "Normal\t1\r\nHoch\t0", "Verkauf,1");
             TestDatabase.Execute("INSERT INTO FLDART (DSN, TYP, AKTIV, SELEKTION, SELEKTIONSRELEVANT) SELECT @p0, 0, 1, 1, 1 WHERE NOT EXISTS (SELECT * FROM FLDART WHERE DSN = @p0)", Geo);
         }
 
@@ -44,10 +39,8 @@ namespace BelteRel.Tests
             var inquiry = TestDatabase.Insert("ANF", "AD_DSN, EART, AKTIV, FARCHIV", TestDatabase.Insert("AD", "Name", "Kunde"), 1, true, 0);
             TestDatabase.Insert("ANFDET", "ANF_DSN, FLDART_DSN, FLDARTOP_DSN, EINGABE, GEWICHTUNG", inquiry, Geo, hesse, "Hessen", 5);
 
-            // The settings read the division of whichever user the host has logged in.
-            TestDatabase.Execute("UPDATE BEN SET ABTEILUNGS_NR = 0 WHERE ABTEILUNGS_NR IS NULL");
-            var root = new ISRRootNode(null, new SynchronizationContext(), TestDatabase.HostRoot);
-            typeof(ISRRootNode).GetProperty("CurrentInquiryDsn").SetValue(root, inquiry);
+            var root = ISRMainModuleTests.NewRoot();
+            root.CurrentInquiryDsn = inquiry;
             root.AutoCalculateSelectionKind();
             root.PrepareSelection();
             var form = new ISRGeoForm(root.SelectionInquiry, "chen" + tag);

@@ -53,9 +53,12 @@ namespace BelteRel.Tests
         }
 
         /// <summary>Runs the SQL with the values as @p0, @p1 ...</summary>
-        public static void Execute(string sql, params object[] values)
+        public static void Execute(string sql, params object[] values) => ExecuteIn(null, sql, values);
+
+        /// <summary>Runs the SQL in that database of the server (null: the CRM's), with the values as @p0, @p1 ...</summary>
+        public static void ExecuteIn(string database, string sql, params object[] values)
         {
-            using (var connection = new SqlConnection(ConnectionString))
+            using (var connection = new SqlConnection(database == null ? ConnectionString : new SqlConnectionStringBuilder(ConnectionString) { InitialCatalog = database }.ConnectionString))
             {
                 connection.Open();
                 var command = new SqlCommand(sql, connection);
