@@ -14,7 +14,6 @@ namespace BelteRel.ISR.MainModule.Controls.Internal
     {
         private readonly ISRRootNode _root;
         private readonly InquirySaveType _saveType;
-        private readonly InquiryLeftArea _leftArea;
 
         public InquirySaveController(ISRRootNode root, InquirySaveType saveType, InquiryLeftArea leftArea)
         {
@@ -22,7 +21,6 @@ namespace BelteRel.ISR.MainModule.Controls.Internal
                 throw new ArgumentNullException("root");
             _root = root;
             _saveType = saveType;
-            _leftArea = leftArea;
         }
 
         /// <summary>

@@ -25,21 +25,6 @@ namespace BelteRel.ISR.MainModule.DataSet.Addresses
             _characteristicDSN = characteristic.NodeID;
         }
 
-        public DSAddress Address
-        {
-            get { return _root.DataSet.Addresses.GetDataNode(_addressDSN); }
-        }
-
-        public DSCharacteristic Characteristic
-        {
-            get { return _root.DataSet.Characteristics.GetDataNode(_characteristicDSN); }
-        }
-
-        public Guid DSN
-        {
-            get { return _dsn; }
-        }
-
         public void Save()
         {
             var dao = _root.DataSet.DaoFactory.GetAddressCharacteristicDao();
