@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace BelteRel.Tests
@@ -17,8 +18,11 @@ namespace BelteRel.Tests
         public static void Answer(Action job, Action<Form> answer)
         {
             Application.DoEvents();
+            // Mono raises Idle on every thread's message loop (007's progress window has its own); answer on the job's only.
+            Thread thread = Thread.CurrentThread;
             EventHandler idle = (s, e) =>
             {
+                if (Thread.CurrentThread != thread) return;
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.DialogResult == DialogResult.None).ToList()) answer(form);
             };
             Application.Idle += idle;

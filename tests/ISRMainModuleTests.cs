@@ -34,11 +34,13 @@ namespace BelteRel.Tests
                 + "WÄHRUNG = 'EUR', PRIORITAET = @p0, Abteilungen = @p1", "Normal\t1\r\nHoch\t0", "Verkauf,1");
         }
 
+        /// <summary>The STD settings above; the settings read the division of whichever user is logged in.</summary>
+        internal static void UseSettings() => TestDatabase.Execute("UPDATE BEN SET ABTEILUNGS_NR = 0 WHERE ABTEILUNGS_NR IS NULL");
+
         /// <summary>A root as ISRMainControl's FFInit makes one, after emptying the node registry.</summary>
         internal static ISRRootNode NewRoot()
         {
-            // The settings read the division of whichever user is logged in.
-            TestDatabase.Execute("UPDATE BEN SET ABTEILUNGS_NR = 0 WHERE ABTEILUNGS_NR IS NULL");
+            UseSettings();
             NodesRegistry.Reset();
             return new ISRRootNode(null, new SynchronizationContext(), TestDatabase.HostRoot);
         }

@@ -63,7 +63,7 @@ namespace BelteRel.Tests
             Assert.DoesNotContain(root.SelectionInquiry.Childs(), det => det.FieldTypeDSN == Geo);
         }
 
-        private static IEnumerable<TreeListNode> Nodes(TreeListNodes nodes) => nodes.SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
+        internal static IEnumerable<TreeListNode> Nodes(TreeListNodes nodes) => nodes.SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
 
         private static string Caption(TreeList tree, TreeListNode node)
         {

@@ -42,7 +42,7 @@ namespace BelteRel.Tests
         /// its message boxes. Each box is answered Yes or OK, a settings dialog gets the next password of
         /// the list; where the program would end after a box, the run stops there.
         /// </summary>
-        private static (string output, List<string> messages) Run(string arg, string stopAt = null, params string[] passwords)
+        internal static (string output, List<string> messages) Run(string arg, string stopAt = null, params string[] passwords)
         {
             var messages = new List<string>();
             var edits = new Queue<string>(passwords);

@@ -15,7 +15,7 @@ namespace BelteRel.Tests
     public class UserOcxBridgeTests : IDisposable
     {
         /// <summary>A pane control: it keeps each event it gets with its arguments and answers the host through them.</summary>
-        private class PaneControl : FFUserOcx
+        internal class PaneControl : FFUserOcx
         {
             public readonly List<(string Name, EventArgs Args)> Raised = new List<(string, EventArgs)>();
             public HModusType ModusAtEvent;

@@ -1,8 +1,12 @@
 // Stand-in for the host application as 007's ISR pane and 003's adapters reach it: BelteRel.Application
 // lets a late-bound caller read a method without parameters as a property, as the host's COM object does
 // (OleApplication.CurrentUserRS, OleApplication.Folder), and checks the logged-in user's access to a record;
-// FFDeveloper.Application shows an address in its pane; clacastdc10.cDBUtil makes the identifier of a new record.
+// FFDeveloper.Application shows an address in its pane; clacastdc10.cDBUtil makes the identifier of a new record;
+// a pane holds the .NET control that the host loaded into it (F_ISR: 007's ISRMainControl) and hands it commands;
+// the developer object shows an estate in pane F_OBJ (OBJ_ShowDSN, the ISR pane's jump to a hit);
+// a pane gives the DSNs of its list (007's manual selection from F_AD / F_OBJ).
 using System;
+using System.Collections.Generic;
 using System.Dynamic;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -37,6 +41,9 @@ namespace BelteRelHost
             return false;
         }
 
+        /// <summary>A setting of the logged-in user: the user's rows of the database-held ini (DbIni type 1).</summary>
+        public string CurrentUser_GetValue(string section, string key, string defaultValue) => new DbIni().GetStr(section, key, defaultValue, 1);
+
         public bool CurrentUser_is_berechtigt2(string ownerDsn, string acl, object authorizationType) => CurrentUser_is_berechtigt2(ownerDsn, acl, authorizationType, "");
     }
 
@@ -47,6 +54,25 @@ namespace BelteRelHost
         {
             Host.Pane("F_AD").FindDsn(dsn);
             Host.Pane("F_AD").Show();
+        }
+    }
+
+    public partial class PaneControl
+    {
+        /// <summary>The .NET control loaded into the pane; null: none.</summary>
+        public object NetControl { get; set; }
+
+        public void ExecuteCommandWithParam(string command, string parameter) => ((dynamic)NetControl).ExecuteCommandWithParam(command, parameter);
+        public string ExecuteCommandWithResult(string command, string parameter) => ((dynamic)NetControl).ExecuteCommandWithResult(command, parameter);
+    }
+
+    public partial class Developer
+    {
+        /// <summary>The estate pane finds and shows the estate.</summary>
+        public void OBJ_ShowDSN(string dsn)
+        {
+            Host.Pane("F_OBJ").FindDsn(dsn);
+            Host.Pane("F_OBJ").Show();
         }
     }
 
@@ -71,6 +97,23 @@ namespace BelteRelHost
                 if (match.Success) highest = Math.Max(highest, int.Parse(match.Groups[1].Value));
             }
             return kennung.Substring(0, digits.Index) + (highest + 1).ToString(new string('0', digits.Length)) + kennung.Substring(digits.Index + digits.Length);
+        }
+    }
+
+    public partial class Pane
+    {
+        /// <summary>
+        /// The DSNs of the list's rows (their first cell), joined by '|'. The rows here carry no marks, so the
+        /// criteria ONLYMARKT (1) gives every row as ALL (0) does.
+        /// </summary>
+        public string GetLisMainDsnPipeList(object criteria)
+        {
+            PaneList list = Controls("LIS_MAIN");
+            var dsns = new List<string>();
+            list.Col = 1;
+            for (list.Row = 1; list.Row <= list.MaxRows; list.Row++)
+                if (list.Text != "") dsns.Add(list.Text);
+            return string.Join("|", dsns);
         }
     }
 }

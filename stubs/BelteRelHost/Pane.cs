@@ -59,10 +59,10 @@ namespace BelteRelHost
         }
     }
 
-    /// <summary>The control a pane hosts; no .NET control is hosted yet.</summary>
+    /// <summary>The control a pane hosts: a .NET control (NetControl) or none.</summary>
     public partial class PaneControl
     {
-        public bool IsNetControl => false;
+        public bool IsNetControl => NetControl != null;
         /// <summary>The control's window, which tells the same.</summary>
         public PaneControl fen => this;
     }

@@ -412,7 +412,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>Track bar with two thumbs; EditValue is the TrackBarRange between them.</summary>
-    public class RangeTrackBarControl : Control
+    public class RangeTrackBarControl : Control, System.ComponentModel.ISupportInitialize
     {
         private const int ThumbWidth = 10;
         private TrackBarRange _range;
@@ -432,6 +432,9 @@ namespace DevExpress.XtraEditors
         }
 
         public RepositoryItemRangeTrackBar Properties { get; }
+
+        void System.ComponentModel.ISupportInitialize.BeginInit() { }
+        void System.ComponentModel.ISupportInitialize.EndInit() { }
 
         /// <summary>A TrackBarRange, kept inside Minimum..Maximum.</summary>
         public object EditValue

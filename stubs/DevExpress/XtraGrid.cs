@@ -692,6 +692,17 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>Writes an edited cell value to the row and raises the column editor's EditValueChanged.</summary>
         private void PushValue(int rowHandle, int columnIndex, object value)
         {
+            // An EditValueChanged handler that closes the editor ends the same edit again: the value is posted once.
+            if (_pushing) return;
+            _pushing = true;
+            try { PostValue(rowHandle, columnIndex, value); }
+            finally { _pushing = false; }
+        }
+
+        private bool _pushing;
+
+        private void PostValue(int rowHandle, int columnIndex, object value)
+        {
             var column = (GridColumn)Grid.Columns[columnIndex].Tag;
             object row = GetRow(rowHandle);
             if (row == null) return;

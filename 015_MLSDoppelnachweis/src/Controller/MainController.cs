@@ -336,8 +336,8 @@ namespace MLSDoppelnachweis.Controller
                 if (data.Length == 3)
                 {
                     string lisMainEntryDsn = data[0];
-                    string objDsn = data[1];
-                    string adDsn = data[2];
+                    string adDsn = data[1];
+                    string objDsn = data[2];
 
                     if (this.PruefeNachweis(objDsn, adDsn))
                     {

@@ -41,7 +41,9 @@ namespace BelteRel.ISR.Common.Enums
     /// <summary>
     /// The host's selection types (SelectionType): 1 inquiries for an estate, 2 estates for an
     /// inquiry, 4 a contact without inquiry, 5 the complete comparison (no DSN given). The names
-    /// from 10 on have no host code.
+    /// from 10 on have no host code. Manual selection adds contacts to an estate's prospects
+    /// (Contacts, Request) and estates to an inquiry's or a contact's hits (Internet_*, Estate_Type_*,
+    /// EstateEstate, EstateStock).
     /// </summary>
     public enum ISRSelectionKind
     {
@@ -57,26 +59,27 @@ namespace BelteRel.ISR.Common.Enums
         MultiEstate = 10,
         Default,
         Contact,
-        Contacts,
-        Request,
         SearchClient,
         Property,
         Construction,
         EstateByInquiry,
-        EstateEstate,
-        EstateStock,
         EstateToInquiry,
-        Estate_Type_A,
-        Estate_Type_B,
         Estate_Type_C,
         ISRSelectionKindInquiry,
-        InqDetail,
-        InqTable,
-        Internet_ALL,
-        Internet_KAUF,
         Internet_MIETE,
         New_Estates,
-        ZweifelObjekt
+        ZweifelObjekt,
+        Contacts = Estate,
+        Request = Estate,
+        Internet_ALL = Inquiry,
+        Estate_Type_A = Inquiry,
+        EstateEstate = Inquiry,
+        Internet_KAUF = Address,
+        Estate_Type_B = Address,
+        EstateStock = Address,
+        // 007 checks an inquiry for a stored address under these names.
+        InqDetail = Inquiry,
+        InqTable = Inquiry
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
@@ -20,6 +21,13 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls
         public HeaderInfoTextControl()
         {
             InitializeComponent();
+            // The bound values follow the source's PropertyChanged; Mono's Binding follows only "<Property>Changed" events.
+            DataBindings.CollectionChanged += (sender, e) =>
+            {
+                var binding = e.Element as Binding;
+                if (e.Action == CollectionChangeAction.Add && binding?.DataSource is INotifyPropertyChanged source)
+                    source.PropertyChanged += (s, a) => { if (a.PropertyName == binding.BindingMemberInfo.BindingField) binding.ReadValue(); };
+            };
         }
 
         public string TitleSingle

@@ -41,6 +41,8 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls.GeoPostCode
             {
                 foreach (GpcGeoNode node in childs)
                 {
+                    // The root has no parent id either, so it is among its own children.
+                    if (node == parent) continue;
                     // The child is added before recursing, so it appears ahead of its own
                     // descendants.
                     if (results.IndexOf(node) == -1)
