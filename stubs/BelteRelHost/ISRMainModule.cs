@@ -55,6 +55,13 @@ namespace BelteRelHost
             Host.Pane("F_AD").FindDsn(dsn);
             Host.Pane("F_AD").Show();
         }
+
+        /// <summary>The estate pane finds and shows the estate.</summary>
+        public void OBJ_ShowDSN(string dsn)
+        {
+            Host.Pane("F_OBJ").FindDsn(dsn);
+            Host.Pane("F_OBJ").Show();
+        }
     }
 
     public partial class PaneControl
@@ -64,16 +71,6 @@ namespace BelteRelHost
 
         public void ExecuteCommandWithParam(string command, string parameter) => ((dynamic)NetControl).ExecuteCommandWithParam(command, parameter);
         public string ExecuteCommandWithResult(string command, string parameter) => ((dynamic)NetControl).ExecuteCommandWithResult(command, parameter);
-    }
-
-    public partial class Developer
-    {
-        /// <summary>The estate pane finds and shows the estate.</summary>
-        public void OBJ_ShowDSN(string dsn)
-        {
-            Host.Pane("F_OBJ").FindDsn(dsn);
-            Host.Pane("F_OBJ").Show();
-        }
     }
 
     [ProgId("clacastdc10.cDBUtil")]
