@@ -53,8 +53,8 @@ namespace ISRMainModuleExample
                 if (control.BeforeExecuteCommand("ISR", command))
                     return;
                 for (int row = 0; row < control.GetMaxRows; row++)
-                    if (control.GetDocumentType(row) != "")
-                        Console.WriteLine(command + ": " + control.GetAdDSN(row) + " " + control.GetObjDSN(row) + " " + control.GetDocumentType(row));
+                    if (control.GetDocumentType(row) is string document && document != "")
+                        Console.WriteLine(command + ": " + control.GetAdDSN(row) + " " + control.GetObjDSN(row) + " " + document);
             }
             else
                 pane.ExecuteCommandWithParam(command, parameter);
