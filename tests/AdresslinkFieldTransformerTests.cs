@@ -40,7 +40,7 @@ namespace BelteRel.Tests
 
         /// <summary>
         /// Starts the program (InitTool) under Xvfb; when its main form is up, act runs on the controller and
-        /// the forms close. Message boxes are answered OK and listed; the save dialog saves as saveAs.
+        /// the forms close. Message boxes are answered OK and listed; the save dialog saves as saveAs, or is cancelled without it.
         /// </summary>
         private static (string output, List<string> messages) Run(Action<MainController> act, string saveAs = null)
         {
@@ -54,7 +54,7 @@ namespace BelteRel.Tests
                 if (name != null)
                 {
                     name.Text = saveAs;
-                    ((Button)form.AcceptButton).PerformClick();
+                    ((Button)(saveAs == null ? form.CancelButton : form.AcceptButton)).PerformClick();
                     return;
                 }
                 messages.Add(Dialogs.MessageText(form));
@@ -170,13 +170,22 @@ namespace BelteRel.Tests
         [Fact]
         public void WithoutANoteMappingTheErrorsAreOfferedForSaving()
         {
-            Seed("Niemand");
-            TestDatabase.Execute("DELETE FROM CustomMapping WHERE Name = 'note'");
             string saveAs = Path.Combine(TestDatabase.HostRoot, "Fehler.xls");
+            File.WriteAllText(saveAs, "alt");
+            Func<string, (string output, List<string> messages)> convert = name =>
+            {
+                Seed("Niemand");
+                TestDatabase.Execute("DELETE FROM CustomMapping WHERE Name = 'note'");
+                return Run(c => { c.MainForm.bConvert.PerformClick(); c.Progress.bStartConvert.PerformClick(); }, name);
+            };
 
-            var run = Run(c => { c.MainForm.bConvert.PerformClick(); c.Progress.bStartConvert.PerformClick(); }, saveAs);
+            convert(null);
+            Assert.True(File.Exists(Path.Combine(Path.GetTempPath(), "FoundErrors.xls")));
+            var run = convert(saveAs);
 
-            Assert.StartsWith("Bei Ihrer Umwandlung sind Fehler aufgetreten.", run.messages.Single());
+            Assert.StartsWith("Bei Ihrer Umwandlung sind Fehler aufgetreten.", run.messages[0]);
+            // The save dialog asks before it overwrites the earlier file.
+            Assert.Contains("Fehler.xls\" already exists", run.messages[1]);
             Assert.Contains("Niemand", File.ReadAllText(saveAs));
             Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "FoundErrors.xls")));
             Assert.DoesNotContain("F_AKT", run.output);

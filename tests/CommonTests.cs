@@ -335,7 +335,8 @@ namespace BelteRel.Tests
             Assert.Equal(("Auswahl.BelteRelContainer", 6, "OBJ"), (row["strSourceFilename"], row["lngTyp"], row["strLinkTable"]));
             string xml = Encoding.UTF8.GetString((byte[])row["Blob"]);
             Assert.StartsWith("<xml xmlns:s='uuid:BDC6E3F0-6DA3-11d1-A2A3-00AA00C14882'", xml);
-            Assert.Contains("<z:row PANENAME='F_OBJ' DSN='{1}'/>", xml);
+            Assert.Equal(xml.Length, row["lngSize"]);
+            Assert.Contains("\r\n<z:row PANENAME='F_OBJ' DSN='{1}'/>", xml);
             Assert.Contains("<z:row PANENAME='F_OBJ' DSN='{2}'/>", xml);
         }
 

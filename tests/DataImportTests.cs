@@ -231,6 +231,12 @@ namespace BelteRel.Tests
             Assert.False(form.Visible);
             var notInteractive = Assert.Throws<System.Reflection.TargetInvocationException>(() => entry.Invoke(null, new object[] { new string[0] }));
             Assert.StartsWith("Der Datenimporter wurde nicht Interaktiv initialisiert.", notInteractive.InnerException.Message);
+            // With no user logged in to the host the program ends after the host's wait (60 s).
+            var user = typeof(BelteRelHost.Application).Assembly.GetType("BelteRelHost.Host").GetField("User", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            object loggedIn = user.GetValue(null);
+            user.SetValue(null, "");
+            try { entry.Invoke(null, new object[] { new[] { "Interactive=1" } }); }
+            finally { user.SetValue(null, loggedIn); }
         }
     }
 }

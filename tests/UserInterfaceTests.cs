@@ -231,7 +231,8 @@ namespace BelteRel.Tests
             string pictures = Path.Combine(Path.GetTempPath(), "Cockpit" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(pictures);
             var pages = new[] { new CockpitPage(), new CockpitPage() };
-            pages[0].Controls.Add(new GaugeBox { SQL = "SELECT COUNT(*) FROM OBJ" });
+            var gauge = new GaugeBox { SQL = "SELECT COUNT(*) FROM OBJ" };
+            pages[0].Controls.Add(gauge);
             var controller = new CockpitController();
             var cockpit = new CockpitMain();
             var stop = new Timer { Interval = 3500, Enabled = true };
@@ -240,6 +241,8 @@ namespace BelteRel.Tests
             controller.Run(cockpit, new CockpitLayout { PageList = { pages[0], pages[1] }, DataLoadTime = 1, ShowTimePage = 1, PicturePath = pictures, SavePic = true });
 
             Assert.True(controller.LastUpdate > start.AddSeconds(1));
+            var needle = ((Infragistics.UltraGauge.Resources.RadialGauge)gauge.Controls[0].Controls.OfType<Infragistics.Win.UltraWinGauge.UltraGauge>().Single().Gauges[0]).Scales[0].Markers[0];
+            Assert.Equal(TestDatabase.Rows("SELECT COUNT(*) FROM OBJ")[0][0], needle.Value);
             // Under Mono the image is saved under the path as given, so the backslash before the name stays in the file name.
             Assert.All(pages, page => Assert.Single(Directory.GetFiles(Path.GetTempPath(), Path.GetFileName(pictures) + "*" + page.PagePicName)));
         }

@@ -16,7 +16,7 @@ namespace BelteRel.Solution.Classic.DataImport
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            Core.InitDeveloper();
+            if (!Core.InitDeveloper()) return;
             var controller = new Controller(args);
             // Die vom Formular erstellte Importdatei wird danach importiert.
             controller.Event_DataEditingFinished += controller.StartImport;

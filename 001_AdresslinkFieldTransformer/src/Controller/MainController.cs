@@ -636,14 +636,12 @@ GROUP  BY objdet.eingabe,
                     SaveFileDialog sFD = new SaveFileDialog();
                     sFD.Filter = "Excel Datei (*.xls)|*.xls";
                     sFD.FileName = "FoundError.xls";
-                    // The dialog result is ignored, so the copy uses the chosen name even when the
-                    // dialog is cancelled.
-                    sFD.ShowDialog();
-                    string sNConfig = sFD.FileName;
-                    // File.Copy throws if the target already exists, because there is no overwrite
-                    // flag.
-                    File.Copy(sExcelFileErrors, sNConfig);
-                    File.Delete(sExcelFileErrors);
+                    if (sFD.ShowDialog() == DialogResult.OK)
+                    {
+                        string sNConfig = sFD.FileName;
+                        File.Copy(sExcelFileErrors, sNConfig, true);
+                        File.Delete(sExcelFileErrors);
+                    }
                 }
             }
         }

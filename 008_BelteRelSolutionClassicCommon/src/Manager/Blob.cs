@@ -217,7 +217,7 @@ namespace BelteRel.Solution.Classic.Common.Manager
                 // Each dsn goes through SqlText, so its own quotes are doubled for the SQL
                 // literal. IDs from Panes.DSNs already come quoted, for example 'X' becomes ''X'',
                 // which is a quoted attribute once stored.
-                strRows = strRows + "''<z:row PANENAME=''F_" + MainTableContainer + "'' DSN=" + SqlText(dsn) + "/>\r\n";
+                strRows = strRows + "<z:row PANENAME=''F_" + MainTableContainer + "'' DSN=" + SqlText(dsn) + "/>\r\n";
             }
 
             strSql += "INSERT blob (";
@@ -236,9 +236,9 @@ namespace BelteRel.Solution.Classic.Common.Manager
             strSql += "Values(";
             strSql = strSql + "'" + SqlText(FilenameContainer) + ".BelteRelContainer',";
             strSql = strSql + "'" + Core.oFFUtil.NewGUID() + "',";
-            // The fixed 50 and type 6 mark the row as a container. Type 6 rows are later exported
-            // without an extension.
-            strSql += "50,";
+            // lngSize is the length of the stored XML, where each doubled quote is one. Type 6 marks
+            // the row as a container; type 6 rows are later exported without an extension.
+            strSql = strSql + (strHeader + strRows + strFooter).Replace("''", "'").Length + ",";
             strSql += "6,";
             strSql += "'',";
             strSql = strSql + "'" + MainTableContainer + "',";

@@ -2,6 +2,7 @@ using BelteRel.Solution.Classic.UserInterface.Forms.Cockpit;
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
+using Infragistics.UltraGauge.Resources;
 using BelteRel.Solution.Classic.Common.Database;
 
 namespace BelteRel.Solution.Classic.UserInterface.Controls.Cockpit
@@ -41,6 +42,8 @@ namespace BelteRel.Solution.Classic.UserInterface.Controls.Cockpit
                 // Fill opens a closed connection and closes it again afterwards. An open
                 // connection stays open.
                 adapter.Fill(dataTable);
+                ((RadialGauge)ultraGauge1.Gauges[0]).Scales[0].Markers[0].Value = dataTable.Rows[0][0];
+                ultraGauge1.Invalidate();
             }
         }
     }
