@@ -44,6 +44,14 @@ namespace BelteRel.Tests
             return (grid, grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == caption).Index, row);
         }
 
+        /// <summary>Clicks the grid with the mouse on the cell (row -1: the column header).</summary>
+        private static void ClickAt(DataGridView grid, int column, int row)
+        {
+            Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+            Cursor.Position = grid.PointToScreen(new Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+            Raise(grid, "OnClick", EventArgs.Empty);
+        }
+
         [Fact]
         public void AnAddressAloneGetsANewInquiryWhoseEstatesTheFindButtonShows()
         {
@@ -76,6 +84,7 @@ namespace BelteRel.Tests
                 Assert.IsType<InquiryClientMosaicArea>(Main(control));
                 pane.ExecuteCommandWithParam("ISR_VIEW_DETAILS", "");
                 Assert.IsType<InquiryClientDetailArea>(Main(control));
+                Assert.Equal(control.GetMaxRows + " Immobilien gefunden", Headers(Main(control))[1]);
 
                 control.CurrentViewKind = (int)CurrentView.List;
 
@@ -111,6 +120,8 @@ namespace BelteRel.Tests
         public void HitsMarkedForOffersCountInTheHeaderAndReachTheHostThroughTheRowApiAndSelectionApiList()
         {
             var (address, inquiry, estate) = InquiryAndEstates("Ernst");
+            // A third hit, so that ticking all differs from ticking two.
+            TestDatabase.Insert("OBJ", "PRIORITÄT, EART, AKTIV, FARCHIV", 0, 1, 1, 0);
             Open(address, inquiry, Guid.Empty, (control, pane) =>
             {
                 pane.ExecuteCommandWithParam("ISR_VIEW_MOSAIC", "");
@@ -120,6 +131,8 @@ namespace BelteRel.Tests
                 // A click makes the cell the current one first.
                 grid.CurrentCell = grid[anbieten, row == 0 ? 1 : 0];
                 Raise(grid, "OnCellContentClick", new DataGridViewCellEventArgs(anbieten, row == 0 ? 1 : 0));
+                // The click on the cell reaches the grid's Click too, which toggles all only on the column header.
+                ClickAt(grid, anbieten, row == 0 ? 1 : 0);
 
                 Assert.Equal(new[] { "2 ausgewählt", control.GetMaxRows + " Immobilien gefunden" }, Headers(Main(control)));
                 Assert.False(control.BeforeExecuteCommand("ISR", "ISR_OFFER_SEND"));
@@ -129,6 +142,8 @@ namespace BelteRel.Tests
                 var list = Core.oFF.Panes("F_ISR").FFSelectionApiList;
                 Assert.Equal((control.GetMaxRows, SelectionType.SelectionInquiry, inquiry, false), (list.Count, list.SelectionType, list.CurrentInquiryDsn, list.BookActOnShortOffer));
                 Assert.True(list.ContainsByEstateDSN(estate));
+                ClickAt(grid, anbieten, -1);
+                Assert.Equal(control.GetMaxRows + " ausgewählt", Headers(Main(control))[0]);
             });
         }
 

@@ -60,6 +60,7 @@ namespace BelteRel.Tests
                 var left = control.GetArea(ISRAreaControlType.LeftArea);
                 var quickSel = Field<XtraScrollableControl>(left, "sccQuickSelControls").Controls.OfType<QuickSelTrackRangeControl>().Single();
                 var det = ((IQuickSelControl)quickSel).InquiryDet;
+                Assert.Equal("Kaufpreis in " + control.Root.Settings.Currency, Field<LabelControl>(quickSel, "lbTitle").Text);
                 Field<TrackBarControl>(Field<WeightingControl>(quickSel, "_dropDownControl"), "tbcLoading").EditValue = (int)ISRWeightType.Ja;
                 Assert.Equal((int)ISRWeightType.Ja, det.Quantifier);
 
@@ -114,9 +115,11 @@ namespace BelteRel.Tests
         [Fact]
         public void APlaceChosenInTheGeoDialogAndAPostCodeRangeTypedWithEnterBecomeTheInquirysPositions()
         {
-            var (address, inquiry, _) = ISRPaneTests.InquiryAndEstates("Ort");
+            var (address, inquiry, estate) = ISRPaneTests.InquiryAndEstates("Ort");
             string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
             var place = TestDatabase.Insert("FLDARTOP", "FLDART_DSN, BEZEICHNUNG, WERT", Geo, "Ort" + tag, "O" + tag + "+");
+            var there = TestDatabase.Insert("OBJ", "PRIORITÄT, EART, AKTIV, FARCHIV", 0, 1, 1, 0);
+            TestDatabase.Insert("OBJDET", "OBJ_DSN, FLDART_DSN, FLDARTOP_DSN, EINGABE, GEWICHTUNG", there, Geo, place, "Ort" + tag, 5);
             ISRPaneTests.Open(address, inquiry, Guid.Empty, (control, pane) =>
             {
                 var left = control.GetArea(ISRAreaControlType.LeftArea);
@@ -137,6 +140,12 @@ namespace BelteRel.Tests
                 Application.DoEvents();
                 var geo = Assert.IsType<GeoPositionControl>(positions.Controls.Cast<Control>().Single());
                 Assert.Equal(place, control.Root.SelectionInquiry.Childs().Single(d => d.FieldTypeDSN == Geo).FieldTypeOptionDSN);
+                pane.ExecuteCommandWithParam("ExecuteSelection;True", "");
+                // The chosen place is searched: the estate there rates above the one elsewhere.
+                var rating = control.Root.Selection.SelektionNodes.ToDictionary(n => n.EstateDSN, n => n.TotalRating);
+                Assert.True(rating[there] > rating[estate]);
+                pane.ExecuteCommandWithParam("ISR_INQUIRY_SAVE_OVERRIDE", "");
+                Assert.Equal(place, Assert.Single(TestDatabase.Rows("SELECT FLDARTOP_DSN FROM ANFDET WHERE ANF_DSN = @p0 AND FLDART_DSN = @p1", inquiry, Geo))[0]);
 
                 Raise(Field<PanelControl>(geo, "pncRemove"), "OnClick", EventArgs.Empty);
                 Assert.DoesNotContain(control.Root.SelectionInquiry.Childs(), d => d.FieldTypeDSN == Geo);
@@ -179,6 +188,8 @@ namespace BelteRel.Tests
             string output = ISRPaneTests.Open(Guid.Empty, inquiry, Guid.Empty, (control, pane) =>
             {
                 Assert.True(Dialogs.Answer(() => control.BeforeExecuteCommand("ISR", "ISR_OFFER_SEND"), form => { box = Dialogs.MessageText(form); form.Close(); }));
+                // The hits offer to the new contact.
+                Assert.Equal(new[] { control.Root.CurrentAddressDsn }, Enumerable.Range(0, control.GetMaxRows).Select(row => new Guid(control.GetAdDSN(row))).Distinct());
                 pane.ExecuteCommandWithParam("ISR_INQUIRY_SAVE_NEW_INQUIRY", "");
                 copy = control.Root.CurrentInquiryDsn;
             });

@@ -288,6 +288,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public GridHitTest HitTest { get; }
         public int RowHandle { get; }
         public GridColumn Column { get; }
+        public bool InColumn => HitTest == GridHitTest.Column;
         public bool InRowCell => HitTest == GridHitTest.RowCell;
         public bool InRow => HitTest == GridHitTest.RowCell || HitTest == GridHitTest.RowIndicator || HitTest == GridHitTest.Row;
     }

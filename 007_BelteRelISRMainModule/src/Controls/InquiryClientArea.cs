@@ -336,9 +336,9 @@ namespace BelteRel.ISR.MainModule.Controls
 
 		private void gcMain_Click(object sender, EventArgs e)
 		{
-			Point pt = PointToClient(Control.MousePosition);
+			Point pt = gcMain.PointToClient(Control.MousePosition);
 			GridHitInfo info = this.gvMain.CalcHitInfo(pt);
-			if (info.Column == colAnbieten)
+			if (info.InColumn && info.Column == colAnbieten)
 			{
 				// Toggling many nodes inside one Selection update keeps the offer counter and grid
 				// from refreshing once per node.

@@ -38,6 +38,8 @@ namespace BelteRel.ISR.MainModule.Controls
             // "ausgewählt".
             hfcOffer.TitleSingle = Root.TranslateString(hfcOffer.TitleSingle);
             hfcOffer.TitleMultiple = Root.TranslateString(hfcOffer.TitleMultiple);
+            hfcFind.DataBindings.Add("Value", Root.Selection, "SelectionNodesCount");
+            hfcOffer.DataBindings.Add("Value", Root.Selection, "SelectionDoOfferCount");
         }
 
         #endregion

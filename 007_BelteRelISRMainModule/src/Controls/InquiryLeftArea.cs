@@ -1003,6 +1003,8 @@ namespace BelteRel.ISR.MainModule.Controls
                 cntGeoZipInfo.EditClicked += new EventHandler<EventArgs>(this.cntGeoInfo_EditClicked);
                 cntGeoZipInfo.SetWeightingDropDownButtonMenuManager(barManager);        // Quick-Sel
                 DSInquiryDet inquiryDet = FFRegistry.Get<IDSInquiryTools>().GetDet(_inquiry, selGeoPositions[i], true);
+                inquiryDet.Input = selGeoPositions[i].Description.Trim();
+                inquiryDet.FromInput = inquiryDet.ToInput = inquiryDet.Input.ToUpper();
                 (cntGeoZipInfo as PositionBaseControl).Init(inquiryDet, barManager);     // Quick-Sel
                 cntGeoZipInfo.EditValue = selGeoPositions[i];                                   
 

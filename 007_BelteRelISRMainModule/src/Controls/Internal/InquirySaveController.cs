@@ -73,6 +73,8 @@ namespace BelteRel.ISR.MainModule.Controls.Internal
             if (newAddress != null)
             {
                 _root.CurrentAddressDsn = newAddress.NodeID;
+                foreach (var hit in _root.Selection.Childs())
+                    hit.AddressDSN = newAddress.NodeID;
                 _root.OfferingEnabled = true;
                 // The user completes the new contact in the host's address pane.
                 _root.FFApplication.ADShowAndEditDSN(newAddress.NodeID);

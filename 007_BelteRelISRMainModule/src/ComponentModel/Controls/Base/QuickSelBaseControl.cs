@@ -126,8 +126,8 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls.Base
 
         protected virtual void SetTitle(string value)
         {
-            // For a numeric field named "Price" with currency "EUR" this gives "Price in EUR".
-            if (InquiryDet.FieldType.Type == FieldTypeType.Number)
+            // For a currency field named "Price" with currency "EUR" this gives "Price in EUR".
+            if (InquiryDet.FieldType.Type == FieldTypeType.Currency)
             {
                 lbTitle.Text = InquiryDet.FieldType.Name + " in " + Root.Settings.Currency;
             }
