@@ -62,7 +62,7 @@ namespace BelteRel.Tests
         private static string Dsn(Guid dsn) => dsn.ToString("B").ToUpper();
         private static string New(string table, string columns, params object[] values) => Dsn(Insert(table, columns, values));
         private static string Kennung() => "T" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        private static string[] Column(string sql) => Connectivity.GetDataTable(sql).Rows.Cast<DataRow>().Select(row => row[0].ToString()).ToArray();
+        private static string[] Column(string sql, params object[] values) => Rows(sql, values).Select(row => row[0].ToString()).ToArray();
 
         [Fact]
         public void ApplicationSessionReadsTheDatabaseSettingsOfTheRootFolder()
@@ -194,7 +194,7 @@ namespace BelteRel.Tests
 
             DetailTable.Save(Typs.MainTable.OBJ, obj, "", FldArtIdentifier.Kürzel, FieldTypes[0] + User, null, "Villa", "", true);
             Assert.Equal("Villa", Detail(obj, 0));
-            Assert.Equal("Bitte ändern", Connectivity.GetDataRowFieldValue("WERT", "SELECT WERT FROM FLDARTOP WHERE BEZEICHNUNG = 'Villa' AND FLDART_DSN = '" + FieldTypeDsns[0] + "'"));
+            Assert.Equal("Bitte ändern", Rows("SELECT WERT FROM FLDARTOP WHERE BEZEICHNUNG = 'Villa' AND FLDART_DSN = @p0", FieldTypeDsns[0])[0][0]);
         }
 
         [Fact]
@@ -259,7 +259,7 @@ namespace BelteRel.Tests
         {
             Developer();
             string akt = New("AKT", "Kennung", "K 1");
-            string[] Linked() => Column("SELECT Merkmal FROM AKTMKM INNER JOIN MKM ON MKM.DSN = AKTMKM.MKM_DSN WHERE LINK_DSN = '" + akt + "' ORDER BY Merkmal");
+            string[] Linked() => Column("SELECT Merkmal FROM AKTMKM INNER JOIN MKM ON MKM.DSN = AKTMKM.MKM_DSN WHERE LINK_DSN = @p0 ORDER BY Merkmal", akt);
 
             Merkmale.Add(Typs.MainTable.AKT, akt, Dsn(Important));
             Merkmale.Add(Typs.MainTable.AKT, akt, Dsn(Important));
@@ -281,7 +281,7 @@ namespace BelteRel.Tests
 
             Assert.True(Benutzer.CurrentUserIsAdmin);
             Assert.Equal(Dsn(Own), Benutzer.CurrentUserMKMGet());
-            Assert.Equal(new[] { Important.ToString() }, Column("SELECT MKM_DSN FROM AKTMKM WHERE LINK_DSN = '" + akt + "'"));
+            Assert.Equal(new[] { Important.ToString() }, Column("SELECT MKM_DSN FROM AKTMKM WHERE LINK_DSN = @p0", akt));
             Assert.Equal(new[] { "G" + Dsn(Group), "G{1}R" }, Benutzer.CurrentUserGroups());
             Assert.Equal(Root + @"\Profiles\" + User + @"\GUI.INI", Benutzer.CurrentUserGUIFilename());
         }
@@ -331,7 +331,7 @@ namespace BelteRel.Tests
 
             Blob.SaveContainer(Typs.MainTable.OBJ, "Auswahl", "'{1}','{2}'", akt);
 
-            DataRow row = Connectivity.GetDataRow("SELECT * FROM BLOB WHERE uidLINK_DSN = '" + akt + "'");
+            DataRow row = Rows("SELECT * FROM BLOB WHERE uidLINK_DSN = @p0", akt).Single();
             Assert.Equal(("Auswahl.BelteRelContainer", 6, "OBJ"), (row["strSourceFilename"], row["lngTyp"], row["strLinkTable"]));
             string xml = Encoding.UTF8.GetString((byte[])row["Blob"]);
             Assert.StartsWith("<xml xmlns:s='uuid:BDC6E3F0-6DA3-11d1-A2A3-00AA00C14882'", xml);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Drawing;
 using System.Linq;
 using BelteRel.DAL;
@@ -101,12 +100,7 @@ namespace BelteRel.Tests
             string login = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
             var tag = Guid.NewGuid();
             var user = users.Save(new User { Name = "Anna Muster", LoginName = login, PasswordDecrypted = "GEHEIM42", IsActive = true, StandardCharacteristicDsnList = { tag } });
-            using (var connection = new SqlConnection(TestDatabase.ConnectionString))
-            {
-                connection.Open();
-                var stored = (string)new SqlCommand("SELECT PAßWORT FROM BEN WHERE DSN = '" + user.DSN + "'", connection).ExecuteScalar();
-                Assert.NotEqual("GEHEIM42", stored);
-            }
+            Assert.NotEqual("GEHEIM42", TestDatabase.Rows("SELECT PAßWORT FROM BEN WHERE DSN = @p0", user.DSN)[0][0]);
 
             var loaded = users.GetByLoginName(login);
             Assert.Equal((user.DSN, "Anna Muster", "GEHEIM42", true), (loaded.DSN, loaded.Name, loaded.PasswordDecrypted, loaded.IsActive));

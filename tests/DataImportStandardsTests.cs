@@ -107,7 +107,7 @@ namespace BelteRel.Tests
 
         /// <summary>The CRM record of the table that the id mapping gives the source record (its condition on the mapping, m).</summary>
         private static DataRow Record(string mapping, string kind, string table, string source, params object[] values)
-            => Rows("SELECT t.* FROM " + table + " t INNER JOIN " + mapping + " m ON m.DSN = t.DSN WHERE m.Tabelle = '" + kind + "' AND " + source, values).Single();
+            => Rows("SELECT t.* FROM " + table + " t INNER JOIN " + mapping + " m ON m.DSN = t.DSN WHERE m.Tabelle = @p" + values.Length + " AND " + source, values.Append(kind).ToArray()).Single();
 
         private static string[] Characteristics(string table, object dsn) =>
             Rows("SELECT Merkmal FROM MKM INNER JOIN " + table + "MKM ON " + table + "MKM.MKM_DSN = MKM.DSN WHERE LINK_DSN = @p0 ORDER BY Merkmal", dsn).Select(r => (string)r[0]).ToArray();

@@ -366,7 +366,7 @@ namespace BelteRel.ISR.MainModule {
         
         #region base Node overrides
         /// <summary>
-        /// The root always reports Ready, regardless of the state of its children.
+        /// The root always reports Root, regardless of the state of its children.
         /// </summary>
         protected override NodeStateType GetNodeState() {
             return NodeStateType.Root;

@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -23,6 +24,15 @@ namespace CommonExample
     static class Program
     {
         static string NewDsn() => Guid.NewGuid().ToString("B").ToUpper();
+
+        /// <summary>The first column of the rows the SQL reads, with the values as @p0, @p1 ...</summary>
+        static object[] Read(string sql, params object[] values)
+        {
+            var command = new SqlCommand(sql, Connectivity.GetConnection());
+            command.Parameters.AddRange(values.Select((value, i) => new SqlParameter("@p" + i, value)).ToArray());
+            using (SqlDataReader reader = command.ExecuteReader(CommandBehavior.CloseConnection))
+                return reader.Cast<IDataRecord>().Select(record => record[0]).ToArray();
+        }
 
         static void Main(string[] args)
         {
@@ -49,7 +59,7 @@ namespace CommonExample
             foreach (object[] fieldType in fieldTypes)
                 Connectivity.ExecuteQuery("INSERT INTO FLDART (DSN, Kürzel, TYP, FORMATIERUNG) VALUES (@Dsn, @Name, @Typ, @Format)",
                     new Hashtable { ["Dsn"] = fieldType[0], ["Name"] = fieldType[1], ["Typ"] = fieldType[2], ["Format"] = (int)fieldType[2] == 5 ? "DD.MM.YYYY" : (int)fieldType[2] < 3 ? "#,##0.00" : "" });
-            Connectivity.ExecuteQuery("INSERT INTO FLDARTOP (DSN, FLDART_DSN, BEZEICHNUNG, WERT) VALUES ('" + NewDsn() + "', '" + fieldTypes[0][0] + "', 'Wohnung', '1')");
+            Connectivity.ExecuteQuery("INSERT INTO FLDARTOP (DSN, FLDART_DSN, BEZEICHNUNG, WERT) VALUES (@Dsn, @FieldType, 'Wohnung', '1')", new Hashtable { ["Dsn"] = NewDsn(), ["FieldType"] = fieldTypes[0][0] });
             Console.WriteLine("Application session: user " + login + " in " + Core.GetPath("") + ", database " + Core.GetDBDatabaseName() + " on " + Core.GetDBServerName() + " as " + Core.GetDBUser()
                 + "; " + written + " rows written through Connectivity");
 
@@ -89,7 +99,7 @@ namespace CommonExample
                 + "; AD " + MainTable.GetLinkCaption(Typs.MainTable.AD, addresses[0]) + " / " + MainTable.GetLinkCaption(Typs.MainTable.AD, addresses[0], true).Replace("\r\n", " | ").Replace("\n", " "));
 
             // Characteristics on OBJ 1, directly and by the address of their user.
-            Func<string> characteristics = () => string.Join(", ", Connectivity.GetDataTable("SELECT Merkmal FROM OBJMKM INNER JOIN MKM ON MKM.DSN = OBJMKM.MKM_DSN WHERE LINK_DSN = '" + obj + "' ORDER BY Merkmal").Rows.Cast<DataRow>().Select(row => row[0]));
+            Func<string> characteristics = () => string.Join(", ", Read("SELECT Merkmal FROM OBJMKM INNER JOIN MKM ON MKM.DSN = OBJMKM.MKM_DSN WHERE LINK_DSN = @p0 ORDER BY Merkmal", obj));
             Merkmale.Add(Typs.MainTable.OBJ, obj, important);
             Merkmale.AddByAD(Typs.MainTable.OBJ, obj, addresses[0]);
             string both = characteristics();
@@ -101,7 +111,7 @@ namespace CommonExample
             // The user: admin flag, own and standard characteristics, groups, GUI ini file.
             Benutzer.CurrentUserMKMAddSTD(Typs.MainTable.AKT, akt);
             Console.WriteLine("User: admin " + Benutzer.CurrentUserIsAdmin + ", own characteristic " + Configuration.GetMkmName(Benutzer.CurrentUserMKMGet().Trim('{', '}')) + ", standard characteristic on AKT 1: "
-                + Connectivity.ExecuteScalar("SELECT COUNT(*) FROM AKTMKM WHERE LINK_DSN = '" + akt + "'") + ", groups " + string.Join(" ", Benutzer.CurrentUserGroups()) + ", GUI ini " + Benutzer.CurrentUserGUIFilename());
+                + Read("SELECT COUNT(*) FROM AKTMKM WHERE LINK_DSN = @p0", akt)[0] + ", groups " + string.Join(" ", Benutzer.CurrentUserGroups()) + ", GUI ini " + Benutzer.CurrentUserGUIFilename());
 
             // Configuration lookups.
             Console.WriteLine("Configuration: field type Kaufpreis " + Configuration.GetFldArtDSN(FldArtIdentifier.Kürzel, "Kaufpreis") + " (by DSN " + Configuration.GetFldArtDSN(FldArtIdentifier.DSN, ((string)fieldTypes[1][0]).Trim('{', '}'))

@@ -44,7 +44,8 @@ namespace ConnectorExample
             Console.WriteLine("vCard " + card + ": " + File.ReadAllLines(card).Length + " lines");
             var import = new vCard(args[5]);
             string address = import.ConvertvCardToAd();
-            Console.WriteLine("vCard " + args[5] + " imported as address " + address + " " + import.Importer.Addresses[0].Name + ": " + Core.oDev.AD_FindByDSN(address).RecordCount + " row in AD");
+            Console.WriteLine(address == "" ? "vCard " + args[5] + ": nothing imported"
+                : "vCard " + args[5] + " imported as address " + address + " " + import.Importer.Addresses[0].Name + ": " + Core.oDev.AD_FindByDSN(address).RecordCount + " row in AD");
         }
     }
 }

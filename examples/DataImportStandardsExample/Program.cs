@@ -63,9 +63,18 @@ namespace DataImportStandardsExample
             }
 
             foreach (var (kind, table) in new[] { ("AD", "AD"), ("ANF", "ANF"), ("OBJ", "OBJ"), ("AKT", "AKT"), ("DOC", "AKT") })
-                Console.WriteLine(kind + ": " + Connectivity.GetDataTable("SELECT COUNT(*) FROM " + mapping + " WHERE Tabelle = '" + kind + "'").Rows[0][0] + " in " + mapping + ", "
-                    + Connectivity.GetDataTable("SELECT COUNT(*) FROM " + table + " WHERE DSN IN (SELECT DSN FROM " + mapping + " WHERE Tabelle = '" + kind + "')").Rows[0][0] + " in " + table
+                Console.WriteLine(kind + ": " + Read("SELECT COUNT(*) FROM " + mapping + " WHERE Tabelle = @p0", kind)[0] + " in " + mapping + ", "
+                    + Read("SELECT COUNT(*) FROM " + table + " WHERE DSN IN (SELECT DSN FROM " + mapping + " WHERE Tabelle = @p0)", kind)[0] + " in " + table
                     + " (of " + Connectivity.GetDataTable("SELECT COUNT(*) FROM " + table).Rows[0][0] + ")");
+        }
+
+        /// <summary>The first column of the rows the SQL reads, with the values as @p0, @p1 ...</summary>
+        static object[] Read(string sql, params object[] values)
+        {
+            var command = new SqlCommand(sql, Connectivity.GetConnection());
+            command.Parameters.AddRange(values.Select((value, i) => new SqlParameter("@p" + i, value)).ToArray());
+            using (SqlDataReader reader = command.ExecuteReader(CommandBehavior.CloseConnection))
+                return reader.Cast<IDataRecord>().Select(record => record[0]).ToArray();
         }
 
         static void PrintError(string message)

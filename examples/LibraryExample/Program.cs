@@ -38,7 +38,7 @@ namespace LibraryExample
             Recordset records = Core.oDevBase.FF_GetRecordset("SELECT * FROM OBJ WHERE DSN = '" + estate + "'");
             tools.ChangeKennungInEstateWithDatei(ref records, "W" + DateTime.Now.ToString("MMddHHmmss").Substring(1));
             Core.oDevBase.FF_UpdateRecordset(records);
-            string code = Core.oDevBase.FF_GetRecordset("SELECT Kennung FROM OBJ WHERE DSN = '" + estate + "'").Fields["Kennung"].Value.ToString().Trim();
+            string code = records.Fields["Kennung"].Value.ToString().Trim();
             string pictures = Core.GetPath(@"\pic.obj\" + code);
             Console.WriteLine("Estate code: " + code + ", folders " + string.Join(", ", new[] { pictures, Core.GetPath(@"\exposes\" + code) }.Where(Directory.Exists)));
 

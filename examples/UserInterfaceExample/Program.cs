@@ -56,7 +56,8 @@ namespace UserInterfaceExample
                     Console.WriteLine("Progress: " + progress.Progress1Value + " of 50, aborted: " + progress.IsUserAbort());
                     break;
                 case "search":
-                    Console.WriteLine("Search F_AD 'a': " + Search.SearchDSN(Typs.Pane.F_AD, args.Length > 1 ? args[1] : "a"));
+                    string term = args.Length > 1 ? args[1] : "a";
+                    Console.WriteLine("Search F_AD '" + term + "': " + Search.SearchDSN(Typs.Pane.F_AD, term));
                     break;
                 case "merkmale":
                     var merkmale = new Merkmale();

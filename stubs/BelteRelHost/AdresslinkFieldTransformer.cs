@@ -39,7 +39,7 @@ namespace BelteRelHost
                 Console.WriteLine("AKT_Blob_Add: file not found: " + fileName);
                 return;
             }
-            Host.SaveBlob(fileName, aktDsn, asLink ? 7 : 6, Guid.NewGuid().ToString("B"), markSend, "AKT");
+            Host.SaveBlob(fileName, aktDsn, asLink ? 7 : 6, Host.NewDsn(), markSend, "AKT");
         }
     }
 }

@@ -125,7 +125,7 @@ namespace BelteRel.DAL.MSSQL
         }
         /// <summary>
         /// Returns runs started on activities of the given estate whose state is anything but
-        /// Finished, limited to rows the user may see.
+        /// Processed, limited to rows the user may see.
         /// </summary>
         public List<BusinessProcessActive> GetAllByEstateAndNotProcessed(Guid estateDsn, Guid currentUserDsn)
         
@@ -160,7 +160,7 @@ namespace BelteRel.DAL.MSSQL
             command.Parameters.Add("EstateDsn", SqlDbType.UniqueIdentifier);
             command.Parameters["EstateDsn"].Value = estateDsn;
             command.Parameters.Add("State", SqlDbType.Int);
-            // Not processed means any state except Finished.
+            // Not processed means any state except Processed.
             command.Parameters["State"].Value = (int)ActiveProcessState.Processed;
             List<BusinessProcessActive> result = new List<BusinessProcessActive>();
             var dataTable = DataManager.FillDataTable(command, _transactionManager);
@@ -248,7 +248,7 @@ namespace BelteRel.DAL.MSSQL
         }
 
         /// <summary>
-        /// Returns runs of one process definition that are not Finished, limited to rows the user
+        /// Returns runs of one process definition that are not Processed, limited to rows the user
         /// may see.
         /// </summary>
         public List<BusinessProcessActive> GetAllByBusinessProcessAndNotProcessed(Guid businessProcessDsn, Guid currentUserDsn)
@@ -291,7 +291,7 @@ namespace BelteRel.DAL.MSSQL
         }
 
         /// <summary>
-        /// Returns runs of one process definition in state StartProcess that have a step with
+        /// Returns runs of one process definition in state Started that have a step with
         /// SentOverdueMessage set and no Done_User_Dsn, limited to rows the user may see.
         /// </summary>
         public List<BusinessProcessActive> GetAllByBusinessProcessAndOverdue(Guid businessProcessDsn, Guid currentUserDsn)
@@ -323,7 +323,7 @@ namespace BelteRel.DAL.MSSQL
             command.Parameters.Add("CurrentUserDsn", SqlDbType.NVarChar);
             command.Parameters["CurrentUserDsn"].Value = currentUserDsn.ToString();
             command.Parameters.Add("State", SqlDbType.Int);
-            // Only runs in StartProcess count as overdue here; runs in other states are excluded
+            // Only runs in Started count as overdue here; runs in other states are excluded
             // even when a step is flagged.
             command.Parameters["State"].Value = (int)ActiveProcessState.Started;
             List<BusinessProcessActive> result = new List<BusinessProcessActive>();

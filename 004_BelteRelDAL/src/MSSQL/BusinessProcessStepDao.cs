@@ -147,7 +147,7 @@ namespace BelteRel.DAL.MSSQL
                         BusinessProcessStepAttachment attachment = new BusinessProcessStepAttachment();
                         attachment.DSN = DataMapper.MapToGuid(path["DSN"]);
                         attachment.AttachmentFileName = DataMapper.MapToString(path["FileName"]);
-                        // Only the ActivityAttachment type goes to Attachments. Every other stored
+                        // Only the Attachment type goes to Attachments. Every other stored
                         // type is treated as a Word template.
                         if (DataMapper.MapToInt(path["Type"]) == (int)BusinessProcessStepAttachmentType.Attachment)
                         {

@@ -297,7 +297,7 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls
                     {
                         DSFieldType fieldType = det.FieldType;
                         // Only active, selectable field types become labels. Excluded are those
-                        // already shown as quick-selects, sections, and the three field types
+                        // already shown as quick-selects and the three field types
                         // configured in the settings.
                         if (fieldType != null && fieldType.Selection &&
                             fieldType.Active && !det.QuickSelEnabled &&
