@@ -4,12 +4,12 @@
 using System;
 using System.Collections;
 using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using BelteRel.Solution.Classic.Common;
 using BelteRel.Solution.Classic.Common.Database;
+using static Examples.Sql;
 using BelteRel.Solution.Classic.Common.DatabaseTables;
 using MainTable = BelteRel.Solution.Classic.Common.DatabaseTables.MainTable;
 using BelteRel.Solution.Classic.Common.Manager;
@@ -24,15 +24,6 @@ namespace CommonExample
     static class Program
     {
         static string NewDsn() => Guid.NewGuid().ToString("B").ToUpper();
-
-        /// <summary>The first column of the rows the SQL reads, with the values as @p0, @p1 ...</summary>
-        static object[] Read(string sql, params object[] values)
-        {
-            var command = new SqlCommand(sql, Connectivity.GetConnection());
-            command.Parameters.AddRange(values.Select((value, i) => new SqlParameter("@p" + i, value)).ToArray());
-            using (SqlDataReader reader = command.ExecuteReader(CommandBehavior.CloseConnection))
-                return reader.Cast<IDataRecord>().Select(record => record[0]).ToArray();
-        }
 
         static void Main(string[] args)
         {

@@ -17,6 +17,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using BelteRel.Solution.Classic.Common;
 using BelteRel.Solution.Classic.Common.Database;
+using static Examples.Sql;
 using Ixbeno = BelteRel.Solution.Classic.DataImport.Standards.Ixbeno;
 using Makler2000 = BelteRel.Solution.Classic.DataImport.Standards.Makler2000;
 
@@ -66,15 +67,6 @@ namespace DataImportStandardsExample
                 Console.WriteLine(kind + ": " + Read("SELECT COUNT(*) FROM " + mapping + " WHERE Tabelle = @p0", kind)[0] + " in " + mapping + ", "
                     + Read("SELECT COUNT(*) FROM " + table + " WHERE DSN IN (SELECT DSN FROM " + mapping + " WHERE Tabelle = @p0)", kind)[0] + " in " + table
                     + " (of " + Connectivity.GetDataTable("SELECT COUNT(*) FROM " + table).Rows[0][0] + ")");
-        }
-
-        /// <summary>The first column of the rows the SQL reads, with the values as @p0, @p1 ...</summary>
-        static object[] Read(string sql, params object[] values)
-        {
-            var command = new SqlCommand(sql, Connectivity.GetConnection());
-            command.Parameters.AddRange(values.Select((value, i) => new SqlParameter("@p" + i, value)).ToArray());
-            using (SqlDataReader reader = command.ExecuteReader(CommandBehavior.CloseConnection))
-                return reader.Cast<IDataRecord>().Select(record => record[0]).ToArray();
         }
 
         static void PrintError(string message)
