@@ -33,8 +33,8 @@ namespace BelteRel.Tests
     public class ISRPaneClientTests
     {
         private static T Find<T>(object area) => All((Control)area).OfType<T>().First();
-        private static Control Main(ISRMainControl control) => (Control)control.GetArea(ISRAreaControlType.MainArea);
-        private static string[] Headers(Control area) => All(area).OfType<HeaderInfoTextControl>().Select(h => h.Controls[0].Text).ToArray();
+        internal static Control Main(ISRMainControl control) => (Control)control.GetArea(ISRAreaControlType.MainArea);
+        internal static string[] Headers(Control area) => All(area).OfType<HeaderInfoTextControl>().Select(h => h.Controls[0].Text).ToArray();
 
         /// <summary>The table's cell of the estate's row in the column with this caption: (grid, column, row).</summary>
         private static (DataGridView grid, int column, int row) Cell(ISRMainControl control, Guid estate, string caption)
@@ -45,7 +45,7 @@ namespace BelteRel.Tests
         }
 
         /// <summary>Clicks the grid with the mouse on the cell (row -1: the column header).</summary>
-        private static void ClickAt(DataGridView grid, int column, int row)
+        internal static void ClickAt(DataGridView grid, int column, int row)
         {
             Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
             Cursor.Position = grid.PointToScreen(new Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));

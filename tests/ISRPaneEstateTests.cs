@@ -25,15 +25,30 @@ namespace BelteRel.Tests
         public void TheHostOpensThePaneOnAnEstateAndFindsItsProspects()
         {
             var (address, _, estate) = Prospect("Berg");
+            // A second prospect, so that ticking one differs from ticking all.
+            Prospect("Adler");
             TestDatabase.Execute("UPDATE OBJ SET Kennung = 'B-1', Intern = 'Villa' WHERE DSN = @p0", estate);
             string entries = null, caption = null;
             string output = ISRPaneTests.Open(Guid.Empty, Guid.Empty, estate, (control, pane) =>
             {
                 Assert.Equal((short)SelectionType.SelectionEstate, control.SelectionKind());
-                caption = Assert.IsType<EstateLeftArea>(control.GetArea(ISRAreaControlType.LeftArea)).Controls.Find("lbEstateCaption", true).Single().Text;
+                var left = Assert.IsType<EstateLeftArea>(control.GetArea(ISRAreaControlType.LeftArea));
+                caption = left.Controls.Find("lbEstateCaption", true).Single().Text;
+                // The estate has no provider: its line stays hidden.
+                Assert.False(left.Controls.Find("pncProvider", true).Single().Visible);
                 Assert.IsType<EstateClientArea>(control.GetArea(ISRAreaControlType.MainArea));
                 pane.ExecuteCommandWithParam("ExecuteSelection;True", "");
                 entries = pane.ExecuteCommandWithResult("Get_Lis_Main_Entries_AD_OBJ", "");
+
+                var grid = ISRPaneTests.All(ISRPaneClientTests.Main(control)).OfType<DataGridView>().First();
+                int anbieten = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Anbieten").Index;
+                grid.CurrentCell = grid[anbieten, 0];
+                ISRPaneTests.Raise(grid, "OnCellContentClick", new DataGridViewCellEventArgs(anbieten, 0));
+                ISRPaneClientTests.ClickAt(grid, anbieten, 0);
+                Assert.Contains("1 ausgewählt", ISRPaneClientTests.Headers(ISRPaneClientTests.Main(control)));
+                Assert.Equal(new[] { new Guid(control.GetAdDSN(0)) }, control.Root.Selection.SelektionNodes.Where(n => n.DoOffer).Select(n => n.AddressDSN));
+                ISRPaneClientTests.ClickAt(grid, anbieten, -1);
+                Assert.Contains(control.GetMaxRows + " ausgewählt", ISRPaneClientTests.Headers(ISRPaneClientTests.Main(control)));
             });
             Assert.Contains("Caption: Passende Interessenten für Immobilie B-1 finden", output);
             Assert.Equal("B-1 - Villa", caption);

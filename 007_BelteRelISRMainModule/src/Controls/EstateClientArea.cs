@@ -114,10 +114,10 @@ namespace BelteRel.ISR.MainModule.Controls
 
         private void gcMain_Click(object sender, EventArgs e)
         {
-            Point MousePos = this.PointToClient(Control.MousePosition);
+            Point MousePos = gcMain.PointToClient(Control.MousePosition);
             DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo _HitInfo;
             _HitInfo = gvMain.CalcHitInfo(MousePos);
-            if (_HitInfo.Column == colAnbieten)
+            if (_HitInfo.InColumn && _HitInfo.Column == colAnbieten)
             {
                 // BeginUpdate raises UpdateStateChanged, which freezes the grid and both header
                 // counters until EndUpdate; the finally block keeps them from staying frozen if a

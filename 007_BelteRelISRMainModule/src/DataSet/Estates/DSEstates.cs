@@ -57,7 +57,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Estates
         }
 
         /// <summary>
-        /// The contact caption is the name of the first address; with no address node it is empty
+        /// The contact caption is the name of the first address; without an address or its name it is empty
         /// and ProspectCaptionExists becomes false.
         /// </summary>
         private void refreshProspectCaption()
@@ -65,7 +65,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Estates
             DSAddress lAddress = this.Address1;
             if (lAddress != null)
             {
-                this.ProspectCaption = lAddress.Name;
+                this.ProspectCaption = lAddress.Name ?? String.Empty;
             }
             else
             {
