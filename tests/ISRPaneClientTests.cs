@@ -32,7 +32,7 @@ namespace BelteRel.Tests
     /// </summary>
     public class ISRPaneClientTests
     {
-        private static T Find<T>(object area) => All((Control)area).OfType<T>().First();
+        internal static T Find<T>(object area) => All((Control)area).OfType<T>().First();
         internal static Control Main(ISRMainControl control) => (Control)control.GetArea(ISRAreaControlType.MainArea);
         internal static string[] Headers(Control area) => All(area).OfType<HeaderInfoTextControl>().Select(h => h.Controls[0].Text).ToArray();
 
@@ -44,9 +44,14 @@ namespace BelteRel.Tests
             return (grid, grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == caption).Index, row);
         }
 
-        /// <summary>Clicks the grid with the mouse on the cell (row -1: the column header).</summary>
+        /// <summary>Clicks the grid with the mouse on the cell (row -1: the column header): a cell becomes the current one and takes the click, then the grid's Click follows.</summary>
         internal static void ClickAt(DataGridView grid, int column, int row)
         {
+            if (row >= 0)
+            {
+                grid.CurrentCell = grid[column, row];
+                Raise(grid, "OnCellContentClick", new DataGridViewCellEventArgs(column, row));
+            }
             Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
             Cursor.Position = grid.PointToScreen(new Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
             Raise(grid, "OnClick", EventArgs.Empty);
@@ -128,9 +133,6 @@ namespace BelteRel.Tests
                 Find<CheckEdit>(All(Main(control)).OfType<MosaicViewItemControl>().Single(m => m.DataSource.EstateDSN == estate)).Checked = true;
                 control.CurrentViewKind = (int)CurrentView.List;
                 var (grid, anbieten, row) = Cell(control, estate, "Anbieten");
-                // A click makes the cell the current one first.
-                grid.CurrentCell = grid[anbieten, row == 0 ? 1 : 0];
-                Raise(grid, "OnCellContentClick", new DataGridViewCellEventArgs(anbieten, row == 0 ? 1 : 0));
                 // The click on the cell reaches the grid's Click too, which toggles all only on the column header.
                 ClickAt(grid, anbieten, row == 0 ? 1 : 0);
 

@@ -40,10 +40,8 @@ namespace BelteRel.Tests
                 pane.ExecuteCommandWithParam("ExecuteSelection;True", "");
                 entries = pane.ExecuteCommandWithResult("Get_Lis_Main_Entries_AD_OBJ", "");
 
-                var grid = ISRPaneTests.All(ISRPaneClientTests.Main(control)).OfType<DataGridView>().First();
+                var grid = ISRPaneClientTests.Find<DataGridView>(ISRPaneClientTests.Main(control));
                 int anbieten = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Anbieten").Index;
-                grid.CurrentCell = grid[anbieten, 0];
-                ISRPaneTests.Raise(grid, "OnCellContentClick", new DataGridViewCellEventArgs(anbieten, 0));
                 ISRPaneClientTests.ClickAt(grid, anbieten, 0);
                 Assert.Contains("1 ausgewählt", ISRPaneClientTests.Headers(ISRPaneClientTests.Main(control)));
                 Assert.Equal(new[] { new Guid(control.GetAdDSN(0)) }, control.Root.Selection.SelektionNodes.Where(n => n.DoOffer).Select(n => n.AddressDSN));
