@@ -560,7 +560,7 @@ namespace BelteRel.Common.Nodes
 
         void INode.DeleteChilds()
         {
-            DataManager.DeleteChilds(NodeID);
+            DeleteChilds();
         }
 
         void INode.SetNodeID(Guid id)
