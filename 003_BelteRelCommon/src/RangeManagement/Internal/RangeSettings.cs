@@ -61,13 +61,17 @@ namespace BelteRel.Common.RangeManagement.Internal
                 object maxVal = null;
                 foreach (IRangeSetting setting in _settings)
                 {
+                    if (setting.Range.Maximum == null)
+                    {
+                        return null;
+                    }
                     if (maxVal != null)
                     {
                         if (maxVal.GetType() != setting.Range.Minimum.GetType())
                         {
                             throw new Exception("RangeSetting.Minimum Typen nicht vergleichbar");
                         }
-                        // A null maximum, meaning unlimited, makes this comparison throw.
+                        // A null maximum, meaning unlimited, is returned before this comparison.
                         if ((setting.Range.Maximum as IComparable).CompareTo(maxVal) == 1)
                         {
                             maxVal = setting.Range.Maximum;
