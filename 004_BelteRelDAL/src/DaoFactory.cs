@@ -9,45 +9,44 @@ namespace BelteRel.DAL
 {
     /// <summary>
     /// Hands out one data-access object per kind, created lazily on first request and kept in
-    /// static fields, so every factory in the process shares the same cached instances.
+    /// instance fields, so each factory caches its own instances.
     /// </summary>
     public class DaoFactory
     {
         /// <summary>
-        /// All cache fields are static while the transaction manager is per instance; a cached
-        /// object keeps the transaction manager of the factory that created it until the next
-        /// factory is constructed.
+        /// All cache fields are per instance, like the transaction manager; a cached object
+        /// keeps the transaction manager of the factory that created it.
         /// </summary>
-        private static ISqlQuery _SqlQuery;
-        private static IActivityDao _ActivityDao;
-        private static IActivityTypeDao _ActivityTypeDao;
-        private static IAddressDao _AddressDao;
-        private static ICharacteristicDao _CharacteristicDao;
-        private static IBusinessProcessDao _ProcessDao;
-        private static IUserDao _UserDao;
-        private static IUserGroupDao _UserGroupDao;
-        private static IBusinessProcessActiveDao _BusinessProcessActiveDao;
-        private static IBusinessProcessStepActiveDao _BusinessProcessStepActiveDao;
-        private static IBlobDao _BlobDao;
-        private static IFieldTypeDao _FieldTypeDao;
-        private static IFieldTypeOptionDao _FieldTypeOptionDao;
-        private static IActivityDetDao _ActivityDetDao;
-        private static IEstateDao _EstateDao;
-        private static IEstateDetDao _EstateDetDao;
-        private static IContractDetDao _ContractDetDao;
-        private static IDocumentDetDao _DocumentDetDao;
-        private static IProjectDao _ProjectDao;
-        private static IProjectDetDao _ProjectDetDao;
-        private static IBasicSettingDao _BasicSettingDao;
-        private static IIniDao _IniDao;
-        private static IInquiryDao _InquiryDao;
-        private static IInquiryDetDao _InquiryDetDao;
-        private static IPropertyAssistDao _PropertyAssistDao;
-        private static IPropertyAssistDetDao _PropertyAssistDetDao;
-        private static IContactTypeDao _ContactTypeDao;
-        private static IInquiryCharacteristicDao _InquiryCharacteristicDao;
-        private static IGenericCharacteristicDao<AddressCharacteristic> _AddressCharacteristicDao;
-        private static IGenericCharacteristicDao<ActivityCharacteristic> _activityCharacteristicDao;
+        private ISqlQuery _SqlQuery;
+        private IActivityDao _ActivityDao;
+        private IActivityTypeDao _ActivityTypeDao;
+        private IAddressDao _AddressDao;
+        private ICharacteristicDao _CharacteristicDao;
+        private IBusinessProcessDao _ProcessDao;
+        private IUserDao _UserDao;
+        private IUserGroupDao _UserGroupDao;
+        private IBusinessProcessActiveDao _BusinessProcessActiveDao;
+        private IBusinessProcessStepActiveDao _BusinessProcessStepActiveDao;
+        private IBlobDao _BlobDao;
+        private IFieldTypeDao _FieldTypeDao;
+        private IFieldTypeOptionDao _FieldTypeOptionDao;
+        private IActivityDetDao _ActivityDetDao;
+        private IEstateDao _EstateDao;
+        private IEstateDetDao _EstateDetDao;
+        private IContractDetDao _ContractDetDao;
+        private IDocumentDetDao _DocumentDetDao;
+        private IProjectDao _ProjectDao;
+        private IProjectDetDao _ProjectDetDao;
+        private IBasicSettingDao _BasicSettingDao;
+        private IIniDao _IniDao;
+        private IInquiryDao _InquiryDao;
+        private IInquiryDetDao _InquiryDetDao;
+        private IPropertyAssistDao _PropertyAssistDao;
+        private IPropertyAssistDetDao _PropertyAssistDetDao;
+        private IContactTypeDao _ContactTypeDao;
+        private IInquiryCharacteristicDao _InquiryCharacteristicDao;
+        private IGenericCharacteristicDao<AddressCharacteristic> _AddressCharacteristicDao;
+        private IGenericCharacteristicDao<ActivityCharacteristic> _activityCharacteristicDao;
         /// <summary>
         /// Passed to every data-access object this factory creates; begin, commit and rollback all
         /// go through it, so work done by those objects shares its transactions.
@@ -55,8 +54,7 @@ namespace BelteRel.DAL
         protected readonly TransactionManager _TransactionManager;
 
         /// <summary>
-        /// Clears the shared caches before creating the new transaction manager, so objects bound
-        /// to an earlier factory's transaction manager are not handed out again.
+        /// Clears this factory's caches before creating its transaction manager.
         /// </summary>
         public DaoFactory(string belteRelPath)
         {
@@ -76,10 +74,9 @@ namespace BelteRel.DAL
         }
 
         /// <summary>
-        /// Must list every cache field; a field left out here would keep returning an object bound
-        /// to a previous factory's transaction manager.
+        /// Must list every cache field.
         /// </summary>
-        private static void ResetDaos()
+        private void ResetDaos()
         {
             _SqlQuery = null;
             _ActivityDao = null;
