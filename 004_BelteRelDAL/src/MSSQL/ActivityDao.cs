@@ -80,10 +80,11 @@ namespace BelteRel.DAL.MSSQL
         internal override void MapToDatabase(Activity dataObject, DataRow row)
         {
             // Audit fields are stamped here on every save, before the row is written. Modified
-            // always becomes now; modifier, creation time and owner are only filled when still
-            // empty, so an existing record keeps its original owner and creation time.
+            // always becomes now and the modifier the current user; creation time and owner are
+            // only filled when still empty, so an existing record keeps its original owner and
+            // creation time.
             dataObject.Modified = DateTime.Now;
-            if (dataObject.Modifier_DSN == Guid.Empty)
+            if (dataObject.Modifier_DSN != _transactionManager.CurrentUserDSN)
                 dataObject.Modifier_DSN = _transactionManager.CurrentUserDSN;
             if (dataObject.Owned.Equals(DateTime.MinValue))
                 dataObject.Owned = DateTime.Now;
