@@ -297,10 +297,10 @@ namespace BelteRel.DAL.MSSQL
         public List<BusinessProcessActive> GetAllByBusinessProcessAndOverdue(Guid businessProcessDsn, Guid currentUserDsn)
         {
             StringBuilder sb = new StringBuilder();
-            sb.Append("SELECT BusinessProcessActive.* From AKT");
+            sb.Append("SELECT DISTINCT BusinessProcessActive.* From AKT");
             sb.Append(" INNER JOIN BusinessProcessActive ON Akt.dsn=BusinessProcessActive.Start_Activity_DSN");
-            // The join yields one row per matching step, so a run with several overdue open steps
-            // appears once for each of them.
+            // The join yields one row per matching step, so DISTINCT keeps a run with several
+            // overdue open steps to a single row.
             sb.Append(" INNER JOIN BusinessProcessStepActive ON BusinessProcessActive.dsn=BusinessProcessStepActive.BusinessProcessActive_Dsn ");
             sb.Append(" WHERE BusinessProcessActive.State = @State");
             sb.Append(" AND BusinessProcessActive.BusinessProcess_DSN = @BusinessProcessDsn");
