@@ -97,9 +97,10 @@ namespace BelteRel.DAL.MSSQL.ObvaLix
 			{
 				// Nr schon vergeben
 				string strVorh = DataMapper.MapToString(dt1.Rows[0]["Kennung"]);
-				// The row counts only when it really begins with the prefix followed by a space.
-				// Otherwise it belongs to a lower prefix and numbering starts at 1.
-				if (strVorh.StartsWith(pattern.ToUpper() + " "))
+				// The row counts only when it begins with the prefix, in any case (an empty prefix: a
+				// space), followed by padding spaces and digits only. Otherwise it belongs to a lower
+				// prefix and numbering starts at 1.
+				if (strVorh.ToUpper().StartsWith(pattern.ToUpper() + (pattern.Length > 0 ? "" : " ")) && strVorh.Substring(pattern.Length).Trim().All(Char.IsDigit))
 				{
 					// Non-digits become '0' so Int32.Parse gets only digits. The prefix letters
 					// also turn into zeros, and digits in the prefix are read as part of the
