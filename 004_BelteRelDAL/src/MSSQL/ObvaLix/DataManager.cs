@@ -22,13 +22,15 @@ namespace BelteRel.DAL.MSSQL.ObvaLix
         private static DataTable GetDataTable(string tableName, TransactionManager transactionManager)
         {
             DataTable dt = null;
-            _TableStructureCache.TryGetValue(tableName.ToUpper(), out dt);
+            lock (_TableStructureCache)
+                _TableStructureCache.TryGetValue(tableName.ToUpper(), out dt);
             if (dt == null)
             {
                 string fldSQL = "SELECT * FROM " + QuoteTableName(tableName) + " WHERE 1=2";
                 System.Data.SqlClient.SqlCommand command = new SqlCommand(fldSQL);
                 dt = FillDataTable(command, transactionManager);
-                _TableStructureCache.Add(tableName.ToUpper(), dt);
+                lock (_TableStructureCache)
+                    _TableStructureCache[tableName.ToUpper()] = dt;
 
             }
             return dt;
