@@ -159,7 +159,11 @@ namespace BelteRel.ISR.Engine
                 PrioMax = this.PrioMax,
                 PrioMin = this.PrioMin,
                 EngineMode = this.EngineMode,
-                ZweifelObjekt = this.ZweifelObjekt
+                ZweifelObjekt = this.ZweifelObjekt,
+                EART = this.EART,
+                PropertyAssistDsn = this.PropertyAssistDsn,
+                FixedObjektPreis = this.FixedObjektPreis,
+                Archiv = this.Archiv
             };
         }
 
