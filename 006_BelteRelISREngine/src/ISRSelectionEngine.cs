@@ -1326,7 +1326,8 @@ namespace BelteRel.ISR.Engine
             var data = _workingData;
             calculateSelektionKind(options);
             
-            using (var dbCon = allocateConnection())
+            var dbCon = allocateConnection();
+            try
             {
                 // Temp tables replace ANF/ANFDET for inquiry-driven runs, so the selection query
                 // reads the option-built inquiry instead of the stored one. The table names were
@@ -1355,6 +1356,10 @@ namespace BelteRel.ISR.Engine
                     // failed query on this connection.
                     dropTempTables(dbCon);
                 }
+            }
+            finally
+            {
+                releaseConnection(dbCon);
             }
 
             // Reset runs on the previous data before it is replaced. If no refresh happened, data
