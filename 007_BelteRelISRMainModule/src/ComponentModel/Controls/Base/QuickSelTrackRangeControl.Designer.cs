@@ -497,7 +497,7 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls.Base
                     tto = InquiryDet.FormatValue(Convert.ToDouble(range.Maximum),true,false);
                 }
                                 
-                if ((range.Minimum.Equals(0.0)) && (range.MaximumIsSet))
+                if ((range.Minimum == null || range.Minimum.Equals(0.0)) && (range.MaximumIsSet))
                 {
                     tfrom = "";
 
