@@ -326,9 +326,6 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls
             if (_orgValue == null)
                 return;
 
-            var tbr = (TrackBarRange)EditValue;
-            var tempDataRage = convertToDataRange(tbr);
-            notifyInnerRangeChange(tempDataRage);
             updateIsEditValueChangedProperty();
         }
 
