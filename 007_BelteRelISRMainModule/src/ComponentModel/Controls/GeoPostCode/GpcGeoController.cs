@@ -230,7 +230,7 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls.GeoPostCode {
             _geoList.ResetFilterHitStates();
 
             //clear filtered list :
-            _filteredList.Clear();
+            _filteredList = new List<GpcGeoNode>();
 
             //always add the root node at first position :
             _filteredList.Add(_geoList.GeoRoot);
@@ -280,7 +280,7 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls.GeoPostCode {
 
                     //if the node was hit and the node is not checked, flag it as a special filterhit node, 
                     // this will be shown bold in the ui :
-                    if (node.Checked == false && filter != null && node.Caption.ToLower().Contains(filter.ToString().ToLower()))
+                    if (node.Checked == false && filter != null && stringContains(node.Caption, strFilter))
                         node.FilterHit = true;
 
                 }
@@ -496,11 +496,11 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls.GeoPostCode {
                 _treeList.DataSource = _geoList;
                 _treeList.Nodes.FirstNode.Expanded = true;
 
-                //tell them we are done :
-                notifyInWorkFinished();
-
                 //were done, free!
                 _inWork = false;
+
+                //tell them we are done :
+                notifyInWorkFinished();
             }
         }
 

@@ -32,7 +32,7 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls.GeoPostCode
                 results.Add(parent);
 
             GpcGeoNode[] childs = null;
-            if (string.IsNullOrEmpty(extFilter) || parent.Caption.ToLower().Contains(extFilter.ToLower()))
+            if (string.IsNullOrEmpty(extFilter) || (parent.Caption ?? "").ToLower().Contains(extFilter.ToLower()))
                 childs = this.AsParallel().Where(s => s.ParentId == parent.Id).Select(a => a).ToArray();
             else
                 childs = this.AsParallel().Where(s => s.ParentId == parent.Id).Select(a => a).ToArray();
