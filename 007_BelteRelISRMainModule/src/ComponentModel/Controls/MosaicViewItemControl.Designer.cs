@@ -192,6 +192,9 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls
                     if (_dataSource != null)
                     {
                         _dataSource.PropertyChanged -= new PropertyChangedEventHandler(_dataSource_PropertyChanged);
+                        pncAbilityImage.DataBindings.Clear();
+                        ceDoOffer.DataBindings.Clear();
+                        lblProspect.DataBindings.Clear();
                     }
                     _dataSource = value;
                     if (_dataSource != null)
