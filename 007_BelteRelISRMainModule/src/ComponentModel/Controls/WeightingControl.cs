@@ -231,6 +231,11 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls {
                 MustFeature = true;
             }
 
+            tbcLoading.EditValueChanged -= tbcLoading_EditValueChanged;
+            tbcLoading.EditValue = (int)_currentWeight.WeightType;
+            tbcLoading.EditValueChanged += tbcLoading_EditValueChanged;
+            lbLoading.Text = _currentWeight.Caption;
+
             updateUI();
         }
 
