@@ -101,7 +101,9 @@ namespace BelteRel.ISR.MainModule.Controls
                 {
                     // Scaled to fit within 140x140, then the editor is grown to the image size
                     // plus a 10 pixel margin, e.g. a 140x105 result gives a 150x115 editor.
-                    img = ImageTools.CreateScaledImage(Image.FromFile(Root.SelectionEstate.ShortPicFileName), 140, 140);
+                    Image srcImg = Image.FromFile(Root.SelectionEstate.ShortPicFileName);
+                    img = ImageTools.CreateScaledImage(srcImg, 140, 140);
+                    if (!ReferenceEquals(img, srcImg)) srcImg.Dispose();
                     this.pceMainImage.Size = new Size(img.Width + 10, img.Height + 10);
                     this.pceMainImage.Image = img;
                     return;
@@ -138,8 +140,8 @@ namespace BelteRel.ISR.MainModule.Controls
         private void eventClick_JumpToAdress1(object sender, EventArgs e)
         {
             FFApplicationAdapter ffApp = Root.FFApplication;
-            // Unlike the picture and title, this reads SelectionEstate without a null check.
-            if (ffApp != null) ffApp.ADShowDSN(Root.SelectionEstate.Address1DSN);
+            // Like the picture, this does nothing when no property is selected.
+            if (ffApp != null && Root.SelectionEstate != null) ffApp.ADShowDSN(Root.SelectionEstate.Address1DSN);
         }
 
         #endregion
