@@ -73,7 +73,18 @@ namespace BelteRel.ISR.MainModule.Controls
             {
                 // Every tile picture is scaled to fit the 135 x 110 target used by the mosaic
                 // tiles.
-                retValue = ImageTools.CreateMinScaledImage(Image.FromFile(pFileName), 135d, 110d);
+                Image source = Image.FromFile(pFileName);
+                try
+                {
+                    retValue = ImageTools.CreateMinScaledImage(source, 135d, 110d);
+                }
+                finally
+                {
+                    if (!ReferenceEquals(retValue, source))
+                    {
+                        source.Dispose();
+                    }
+                }
             }
 
             return retValue;
@@ -158,7 +169,9 @@ namespace BelteRel.ISR.MainModule.Controls
                 case ISRSelectionKind.Contact:
                     if (pNode.AddressNode != null)
                     {
-                        image = CreateScaledImage(Root.FFApplication.getContactPicture(pNode.AddressNode.AddressDSN));
+                        Image contactPicture = Root.FFApplication.getContactPicture(pNode.AddressNode.AddressDSN);
+                        image = CreateScaledImage(contactPicture);
+                        if (contactPicture != null) contactPicture.Dispose();
 
                         if (image == null)
                         {
@@ -180,7 +193,7 @@ namespace BelteRel.ISR.MainModule.Controls
                         if (String.IsNullOrEmpty(pNode.EstateNode.ShortPicFileName))
                             image = Resources.no_estate_picture_mosaic;
                         else
-                            image = CreateScaledImage(Image.FromFile(pNode.EstateNode.ShortPicFileName));
+                            image = CreateScaledImage(pNode.EstateNode.ShortPicFileName);
                     }
                     else
                     {
