@@ -338,7 +338,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Addresses
             dtaObj.DSN = NodeID;
             dtaObj.Name = Name;
             dtaObj.LastName = LastName;
-            // FirstName is not copied into the data object.
+            dtaObj.FirstName = FirstName;
             dtaObj.Company = Company;
             dtaObj.Identifier = Identifier;
             dtaObj.ACL = ACL;
