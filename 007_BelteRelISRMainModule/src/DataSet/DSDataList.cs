@@ -82,6 +82,8 @@ namespace BelteRel.ISR.MainModule.DataSet
                             // failed read reaches both rollback and commit.
                             DataSet.DaoFactory.CommitTransaction(transactionId);
                         }
+                        if (pkDataObject == null)
+                            return null;
                         // Only records with a real DSN get a node ID and a read-rights check; a
                         // node that fails the check is removed and null is returned.
                         if (pkDataObject.DSN != Guid.Empty)
