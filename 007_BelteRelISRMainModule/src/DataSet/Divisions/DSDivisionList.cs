@@ -66,10 +66,12 @@ namespace BelteRel.ISR.MainModule.DataSet.Divisions
             {
                try
                {
-                  // Only the first row of std is read; if the column is null, the Split below
-                  // throws.
-                  dr.Read();
-                  abteilungen = dr.Get("Abteilungen", (string)null);
+                  // Only the first row of std is read; a missing row or null column gives an
+                  // empty list.
+                  if (dr.Read())
+                  {
+                     abteilungen = dr.Get("Abteilungen", (string)null) ?? string.Empty;
+                  }
                }
                finally
                {

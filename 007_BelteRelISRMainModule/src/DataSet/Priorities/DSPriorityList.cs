@@ -84,9 +84,11 @@ namespace BelteRel.ISR.MainModule.DataSet.Priorities
                 {
                     try
                     {                    
-                        // Only the first row of STD is read.
-                        dr.Read();
-                        priorities = dr.Get<string>("PRIORITAET");
+                        // Only the first row of STD is read; a missing row or null column gives an empty list.
+                        if (dr.Read())
+                        {
+                            priorities = dr.Get<string>("PRIORITAET") ?? string.Empty;
+                        }
                     }
                     finally
                     {
