@@ -119,6 +119,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Estates
             this.BeginUpdate();
             try
             {
+                this.EstateDetDSN = dtaObj.DSN;
                 this.FieldTypeDSN = dtaObj.FieldTypeDsn;
                 this.FieldTypeOptionDSN = dtaObj.FieldTypeOptionDsn;
                 this.FromInput = dtaObj.FromInput;
