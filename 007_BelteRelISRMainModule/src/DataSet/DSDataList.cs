@@ -70,17 +70,12 @@ namespace BelteRel.ISR.MainModule.DataSet
                                 pkDataObject = tmpDao.GetById(dataNodeDsn);
                             else
                                 pkDataObject = (IPrimaryKey)Activator.CreateInstance(tmpType);
+                            DataSet.DaoFactory.CommitTransaction(transactionId);
                         }
-                        catch (Exception ex)
+                        catch (Exception)
                         {
                             DataSet.DaoFactory.RollbackTransaction(transactionId);
-                            throw ex;
-                        }
-                        finally
-                        {
-                            // The finally block also runs after the rollback in the catch, so a
-                            // failed read reaches both rollback and commit.
-                            DataSet.DaoFactory.CommitTransaction(transactionId);
+                            throw;
                         }
                         if (pkDataObject == null)
                             return null;

@@ -326,15 +326,12 @@ namespace BelteRel.ISR.MainModule.DataSet.Estates
                     }
                     lDSEstateDet.LoadFromDataObject(lEstateDet);
                 }
+                this.DataSet.DaoFactory.CommitTransaction(transId);
             }
-            catch (Exception exc)
+            catch (Exception)
             {
                 this.DataSet.DaoFactory.RollbackTransaction(transId);
-                throw exc;
-            }
-            finally
-            {
-                this.DataSet.DaoFactory.CommitTransaction(transId);
+                throw;
             }
 
             // The captions read the detail children, so they must run after the loop above has
@@ -398,7 +395,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Estates
             {
                 // Compared via the field type node, so a detail whose field type is not in the
                 // data set yields a null FieldType here.
-                if (a.FieldType.NodeID == PriceGuid)
+                if (a.FieldType != null && a.FieldType.NodeID == PriceGuid)
                 {
                     s = a.Input.ToString();
                     break;

@@ -211,11 +211,10 @@ namespace BelteRel.ISR.MainModule.DataSet.Inquiries {
                 // than reloaded.
                 _inquiryCharacteristicList.Clear();
                 addDefaultInquiryCharacteristics();
-            } catch (Exception ex) {
-                DataSet.DaoFactory.RollbackTransaction(ta);
-                throw (ex);
-            } finally {
                 DataSet.DaoFactory.CommitTransaction(ta);
+            } catch (Exception) {
+                DataSet.DaoFactory.RollbackTransaction(ta);
+                throw;
             }
         }
 
