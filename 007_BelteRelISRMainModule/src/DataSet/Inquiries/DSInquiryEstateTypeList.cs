@@ -103,7 +103,10 @@ namespace BelteRel.ISR.MainModule.DataSet.Inquiries
         {
             if (CurrentUpdateState == BelteRel.Common.Enums.FFUpdateState.Free)
                 if (_invalidate)
+                {
                     _invalidate = false;
+                    updateToolTipText();
+                }
         }
 
         private void dsInquiryEstateTypeList_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
@@ -111,6 +114,10 @@ namespace BelteRel.ISR.MainModule.DataSet.Inquiries
             if (e.PropertyName == "ChildsCount")
             {
                 updateEstateTypesInfoCaptions();
+                if (CurrentUpdateState == BelteRel.Common.Enums.FFUpdateState.Free)
+                    updateToolTipText();
+                else
+                    _invalidate = true;
             }
         }
         #endregion
