@@ -358,7 +358,7 @@ namespace BelteRel.ISR.MainModule.DataSet.Internal
                 ftItem = fldOp[0].Parent();
             }
 
-            foreach (DSFieldTypeOption ftoItem in fldOp)
+            foreach (DSFieldTypeOption ftoItem in (fldOp ?? new DSFieldTypeOption[0]))
             {
                 DSInquiryDet det = inquiry.Childs().FirstOrDefault(a => (ftItem.NodeID == a.FieldTypeDSN && ftoItem.NodeID == a.FieldTypeOptionDSN));
 
