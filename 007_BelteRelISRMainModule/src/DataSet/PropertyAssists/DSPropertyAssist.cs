@@ -64,6 +64,8 @@ namespace BelteRel.ISR.MainModule.DataSet.PropertyAssists
 
 			this.EART = (TradeType)dtaObj.EART;
 
+			this.Estate = dtaObj.ShowWindowEstate;
+
 			this.Inquiry = dtaObj.ShowWindowInquiry;
 
 			this.Details = dtaObj.ShowWindowDetails;
