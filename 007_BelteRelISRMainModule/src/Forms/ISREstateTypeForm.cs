@@ -398,8 +398,11 @@ namespace BelteRel.ISR.MainModule.Forms
                         }
                     }
 
-                    // The walk starts at the data record of the first top-level row.
-                    this.AddCheckedFieldTypeOptionsToInquiry((FieldTypeOptionNode) this.treeFieldTypeOptions.GetDataRecordByNode(this.treeFieldTypeOptions.Nodes.FirstNode));
+                    // The walk starts at the data record of each top-level row.
+                    foreach (TreeListNode topNode in this.treeFieldTypeOptions.Nodes)
+                    {
+                        this.AddCheckedFieldTypeOptionsToInquiry((FieldTypeOptionNode) this.treeFieldTypeOptions.GetDataRecordByNode(topNode));
+                    }
                 }
             }
             finally
