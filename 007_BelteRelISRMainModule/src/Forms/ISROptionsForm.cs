@@ -51,9 +51,10 @@ namespace BelteRel.ISR.MainModule.Forms
       _root.Settings.BookActivityOnShortOffer = this.chkShortExposeAccounting.Checked;
       // The editor mask allows only 100 or up to two digits, so a non-empty value is in the range
       // 0 to 100.
-      _root.Settings.ShortOfferFrom = Convert.ToInt32(txtShortOfferFrom.Text);
-      _root.Settings.LongOfferFrom = Convert.ToInt32(txtLongOfferFrom.Text);
-      _root.Settings.InListFrom = Convert.ToInt32(txtInListFrom.Text);
+      // An empty field keeps the stored value.
+      if (txtShortOfferFrom.Text.Length > 0) _root.Settings.ShortOfferFrom = Convert.ToInt32(txtShortOfferFrom.Text);
+      if (txtLongOfferFrom.Text.Length > 0) _root.Settings.LongOfferFrom = Convert.ToInt32(txtLongOfferFrom.Text);
+      if (txtInListFrom.Text.Length > 0) _root.Settings.InListFrom = Convert.ToInt32(txtInListFrom.Text);
       _root.Settings.ActiveEstates = this.chkOnly.Checked;
       // This is also written for inquiries, where the checkbox is hidden; it then carries back the
       // value loaded in FillControls.
@@ -67,13 +68,13 @@ namespace BelteRel.ISR.MainModule.Forms
           // not a priority object. FillPriorityFrom and FillPriorityTill index Priorities.Childs()
           // by this number, so the round trip holds only while FillPriority keeps the Childs()
           // order.
-          _root.Settings.InquiryMinPriority = this.cboPrioFrom.ItemIndex;
-          _root.Settings.InquiryMaxPriority = this.cboPrioTill.ItemIndex;
+          if (this.cboPrioFrom.ItemIndex >= 0) _root.Settings.InquiryMinPriority = this.cboPrioFrom.ItemIndex;
+          if (this.cboPrioTill.ItemIndex >= 0) _root.Settings.InquiryMaxPriority = this.cboPrioTill.ItemIndex;
           break;
         default: 
           _root.Settings.DivisionEstate = (DSDivision) this.lueDivision.EditValue;
-          _root.Settings.EstateMinPriority = this.cboPrioFrom.ItemIndex;
-          _root.Settings.EstateMaxPriority = this.cboPrioTill.ItemIndex;
+          if (this.cboPrioFrom.ItemIndex >= 0) _root.Settings.EstateMinPriority = this.cboPrioFrom.ItemIndex;
+          if (this.cboPrioTill.ItemIndex >= 0) _root.Settings.EstateMaxPriority = this.cboPrioTill.ItemIndex;
 
           break;
       }
