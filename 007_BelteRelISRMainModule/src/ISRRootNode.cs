@@ -62,6 +62,7 @@ namespace BelteRel.ISR.MainModule {
             if (uiSyncContext == null) {
                 throw new ArgumentNullException("uiSyncContext");
             }
+            this.UISyncContext = uiSyncContext;
             
             // BelteRel Application Adapter binding
             if( ffApp != null) {
