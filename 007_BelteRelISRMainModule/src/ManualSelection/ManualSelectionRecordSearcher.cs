@@ -196,7 +196,7 @@ namespace BelteRel.ISR.MainModule.ManualSelection
                     // There is a search pattern given
                     command.CommandText += " WHERE (KENNUNG = @KENNUNG OR FIRMA LIKE '%' + @SEARCHTERM + '%' OR NAME LIKE '%' + @SEARCHTERM + '%' OR STRAßE LIKE '%' + @SEARCHTERM + '%' OR ORT LIKE '%' + @SEARCHTERM + '%' OR SUCHNAME LIKE '%' + @SEARCHTERM + '%' OR LAND_PLZ LIKE '%' + @SEARCHTERM + '%' OR STICHWORT LIKE + @SEARCHTERM + '%')";
                     command.Parameters.AddWithValue("@SEARCHTERM", SearchTerm);
-                    command.Parameters.AddWithValue("@KENNUNG", MakeComparableKennung(SearchTerm, "OBJ"));
+                    command.Parameters.AddWithValue("@KENNUNG", MakeComparableKennung(SearchTerm, "AD"));
                 }
                 if (!ShowAlsoArchived)
                 {
