@@ -242,10 +242,11 @@ namespace BelteRel.ISR.MainModule.Settings
         {
             string str;
             bool flag1 = false;
+            SqlConnection connection1 = null;
             try
             {
                 this._mostWantedPropertyAssists = new List<Guid>();
-                SqlConnection connection1 = this.Root().AllocateConnection();
+                connection1 = this.Root().AllocateConnection();
                 str = "MostWantedPropertyAssistAnf%";
                 SqlCommand command1 = new SqlCommand("select Value AS [PreferenceValue] from PREFERENCE where NAME LIKE @p1");
                 command1.Connection = connection1;
@@ -262,13 +263,22 @@ namespace BelteRel.ISR.MainModule.Settings
                     // open on the first connection, so the second query cannot share it.
                     command.Connection = this.Root().AllocateConnection();
                     command.Parameters.AddWithValue("p1", guid1);
-                    int num1 = (int) command.ExecuteScalar();
+                    int num1;
+                    try
+                    {
+                        num1 = (int) command.ExecuteScalar();
+                    }
+                    finally
+                    {
+                        command.Connection.Dispose();
+                    }
                     if (num1 > 0)
                     {
                         flag1 = true;
                         this._mostWantedPropertyAssists.Add(new Guid(guid1));
                     }
                 }
+                f1.Close();
                 // The flag is set only by a value confirmed in EMSK. Zero matching preference rows
                 // and rows that all point to missing EMSK records both end here and fall back to
                 // the defaults.
@@ -282,6 +292,13 @@ namespace BelteRel.ISR.MainModule.Settings
             {
                 this._mostWantedPropertyAssists.Add(this._DefaultPropAssistMostWantedANF1);
                 this._mostWantedPropertyAssists.Add(this._DefaultPropAssistMostWantedANF2);
+            }
+            finally
+            {
+                if (connection1 != null)
+                {
+                    connection1.Dispose();
+                }
             }
         }
 
@@ -331,6 +348,7 @@ namespace BelteRel.ISR.MainModule.Settings
                 finally
                 {
                     reader.Close();
+                    connection.Dispose();
                 }
             }
         }
