@@ -74,7 +74,7 @@ namespace BelteRel.Solution.Classic.Common.Database
                 case DataTypeEnum.adUnsignedTinyInt:
                     return Type.GetType("System.Byte");
                 case DataTypeEnum.adChar:
-                    return Type.GetType("System.Char");
+                    return Type.GetType("System.String");
                 case DataTypeEnum.adDate:
                     return Type.GetType("System.DateTime");
                 case DataTypeEnum.adDBTimeStamp:
@@ -415,7 +415,17 @@ namespace BelteRel.Solution.Classic.Common.Database
         /// <param name="strSQLQuery">Eine SQL-Abfrage, welche Datensätze zuläßt die gefüllt werden.</param> 
         public static SqlDataReader GetDataReader(string strSQLQuery)
         {
-            return GetDataReader(strSQLQuery, Database.Connectivity.GetConnection());
+            SqlConnection connection = Database.Connectivity.GetConnection();
+            SqlCommand command = new SqlCommand(strSQLQuery, connection);
+            try
+            {
+                return command.ExecuteReader(CommandBehavior.CloseConnection);
+            }
+            catch (Exception)
+            {
+                connection.Close();
+                throw;
+            }
         }
 
         /// <summary>
@@ -557,7 +567,14 @@ namespace BelteRel.Solution.Classic.Common.Database
             oCmd.Connection = oConn;
             oCmd.CommandText = "SELECT * FROM [" + Tabel + "]";
             oDB.SelectCommand = oCmd;
-            oDB.Fill(oDS);
+            try
+            {
+                oDB.Fill(oDS);
+            }
+            finally
+            {
+                oConn.Close();
+            }
 
             return oDS;
         }
@@ -804,7 +821,14 @@ namespace BelteRel.Solution.Classic.Common.Database
 
             SqlDataAdapter sqApt = new SqlDataAdapter(sql, sqlCon);
             SqlCommandBuilder cmdBuilder = new SqlCommandBuilder(sqApt);
-            sqApt.Update(dt);
+            try
+            {
+                sqApt.Update(dt);
+            }
+            finally
+            {
+                sqlCon.Close();
+            }
         }
         #endregion
     }
