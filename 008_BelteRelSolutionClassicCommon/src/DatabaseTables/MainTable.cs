@@ -66,7 +66,7 @@ namespace BelteRel.Solution.Classic.Common.DatabaseTables
             {
                 string sMsg;
                 // Only DBE_E_NOTABLE produces a message, naming the field and table that were
-                // passed in. Every other COM error ends the call without any notice.
+                // passed in. Every other COM error is passed on to the caller.
                 switch (ex.ErrorCode)
                 {
                     case DBE_E_NOTABLE:
@@ -82,7 +82,7 @@ namespace BelteRel.Solution.Classic.Common.DatabaseTables
                         MessageBox.Show(sMsg, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                         break;
                     default:
-                        break;
+                        throw;
                 }
             }
         }
