@@ -84,14 +84,15 @@ namespace BelteRel.Solution.Classic.Common.Manager
                 oForm.Bounds = new System.Drawing.Rectangle(int.Parse(result[0]), int.Parse(result[1]), int.Parse(result[2]), int.Parse(result[3]));
                 // Pulls a window that lies off the desktop back to 0, then shrinks it to the
                 // desktop size.
-                if (oForm.Left > oForm.DesktopBounds.Width)
+                var screenArea = Screen.FromControl(oForm).WorkingArea;
+                if (oForm.Left > screenArea.Right)
                     oForm.Left = 0;
-                if (oForm.Top > oForm.DesktopBounds.Height)
+                if (oForm.Top > screenArea.Bottom)
                     oForm.Top = 0;
-                if (oForm.Width > oForm.DesktopBounds.Width)
-                    oForm.Width = oForm.DesktopBounds.Width;
-                if (oForm.Height > oForm.DesktopBounds.Height)
-                    oForm.Height = oForm.DesktopBounds.Height;
+                if (oForm.Width > screenArea.Width)
+                    oForm.Width = screenArea.Width;
+                if (oForm.Height > screenArea.Height)
+                    oForm.Height = screenArea.Height;
                 retValue = true;
             }
             catch
