@@ -446,9 +446,10 @@ namespace BelteRel.Solution.Classic.Common.Model.Collections
             }
 
             string tmp = string.Empty;
-            // Unlike the other overload, this one calls MoveFirst without checking for an empty
-            // recordset and walks RecordCount rows.
-            Vorwahlen.MoveFirst();
+            // Unlike the other overload, this one walks RecordCount rows; MoveFirst is skipped on
+            // an empty recordset.
+            if (!(Vorwahlen.BOF && Vorwahlen.EOF))
+                Vorwahlen.MoveFirst();
             for (int i = 1; i <= Vorwahlen.RecordCount; i++)
             {
                 tmp = Vorwahlen.Fields["Vorwahl"].Value.ToString().Replace("(", "").Replace(")", "");
