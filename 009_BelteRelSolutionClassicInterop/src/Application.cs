@@ -140,7 +140,7 @@ namespace BelteRel.Solution.Classic.Interop
 			this.m_oBlob = null;
 			this.m_oBase = null;
 			this.m_oTools = null;
-			this.m_oFFAddIn = null;
+			this.m_oFFAddIn = new FFAddIn(this);
 			this.m_InitType = Application.enumInitType.itNone;
 			return false;
 		}
