@@ -776,13 +776,13 @@ namespace BelteRel.Solution.Classic.Interop
         }
 
         /// <summary>
-        /// This calls the late-bound member AKT_Detail_Get, the same member the method above calls,
-        /// so it returns the same value as AKT_Detail_Get.
+        /// This calls the late-bound member AKT_Detail_GetOptionDsn, so it returns the option DSN
+        /// of the field rather than its stored value.
         /// </summary>
         public string AKT_Detail_GetOptionDsn(string strAktDsn, string strFldartDsn)
         {
             var obj = Get_oDev();
-            var name = "AKT_Detail_Get";
+            var name = "AKT_Detail_GetOptionDsn";
             var param = new object[2];
             param[0] = strAktDsn;
             param[1] = strFldartDsn;
