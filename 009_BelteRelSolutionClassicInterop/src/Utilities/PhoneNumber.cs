@@ -79,11 +79,14 @@ namespace BelteRel.Solution.Classic.Interop.Utilities
     }
 
     public PhoneNumber(string strNumberString) {
-        string[] splitPhone = strNumberString.Split(new char[] {
-            '\t',
-            '-',
-            '/'
-        });
+        string[] splitPhone = strNumberString.Split('\t');
+        if (splitPhone.Length == 1) {
+            splitPhone = strNumberString.Split(new char[] {
+                '\t',
+                '-',
+                '/'
+            });
+        }
         int iStart;
         // A four-part split with an empty first part means the entry began with a separator, so
         // fields are read from index 1 on. This applies only to exactly four parts.
@@ -104,8 +107,8 @@ namespace BelteRel.Solution.Classic.Interop.Utilities
         }
 				
         if (splitPhone.Length >= 2) {
-            // Dashes and slashes are split on too, so in "030/123-45" only "123" reaches the
-            // number and "45" becomes the description.
+            // Without a tab, dashes and slashes separate the fields, so in "030/123-45" only "123"
+            // reaches the number and "45" becomes the description.
             Number = PhoneNumbers.ExtractNumber(splitPhone[iStart + 1]);
         }
         else {
@@ -192,7 +195,7 @@ namespace BelteRel.Solution.Classic.Interop.Utilities
         return sReturnValue;
     }
 		
-    public string ToString() {
+    public override string ToString() {
         string strReturn = "";
         if (((Prefix != null) && Prefix != "")) {
             strReturn = (strReturn + (Prefix + " "));

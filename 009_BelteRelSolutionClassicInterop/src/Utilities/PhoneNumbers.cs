@@ -309,9 +309,11 @@ namespace BelteRel.Solution.Classic.Interop.Utilities
         /// <param name="index">the index of this number in the belterel string</param>
         public void AddNumber(string numberString, PhoneType index)
         {
-            // Tab, hyphen and slash all split fields, so "0711/1234-Fax" gives prefix, number and
-            // description.
-            string[] tmp = numberString.Split('\t', '-', '/');
+            // Tabs split fields; without a tab, hyphen and slash do, so "0711/1234-Fax" gives prefix,
+            // number and description.
+            string[] tmp = numberString.Split('\t');
+            if (tmp.Length == 1)
+                tmp = numberString.Split('\t', '-', '/');
 
             int row;
 
