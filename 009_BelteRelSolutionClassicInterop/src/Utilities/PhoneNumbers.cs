@@ -45,12 +45,15 @@ namespace BelteRel.Solution.Classic.Interop.Utilities
                 // insert empty items 
                 _items = new PhoneNumber[0];
                 // process string
-                String[] phones = belterelNumberString.Replace("\r", "").Split('\n');
+                string phoneText = belterelNumberString.Replace("\r", "");
+                if (phoneText.EndsWith("\n"))
+                    phoneText = phoneText.Substring(0, phoneText.Length - 1);
+                String[] phones = phoneText.Split('\n');
                 // Eight is the number of PhoneType values; with more lines the array gets one
-                // spare slot beyond the line count. Casting an index above seven to PhoneType is
+                // slot per line. Casting an index above seven to PhoneType is
                 // allowed and simply yields an unnamed value.
                 if (phones.Length > 8)
-                    _items = new PhoneNumber[phones.Length + 1];
+                    _items = new PhoneNumber[phones.Length];
                 else
                     _items = new PhoneNumber[8];
                 
