@@ -23,6 +23,7 @@ namespace BelteRel.Solution.Classic.Library.Tools
 
             // daten holen
             Recordset rstAd = BelteRel.Solution.Classic.Common.Core.oDev.AD_FindByDSN(adDsn);
+            if (rstAd.EOF) return tmpClientName;
             // maintains all the names seperated by the now string
             tmpClientName = rstAd.Fields["IDX_Name"].Value.ToString() +" "+
                 rstAd.Fields["IDX_Firma"].Value.ToString() + 
