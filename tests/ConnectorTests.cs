@@ -78,13 +78,17 @@ namespace BelteRel.Tests
             string file = new iCal().CreateIcalFromAkt(dsn, "a@example.com,b@example.com");
 
             var text = File.ReadAllText(file, System.Text.Encoding.Default);
-            Assert.Contains("ATTENDEE;ROLE=REQ-PARTICIPANT;RSVP=TRUE:MAILTO:b@example.com\r\nORGANIZER:MAILTO:makler@example.com\r\nDTSTART:20260305T090700Z\r\nDTEND:20260305T100000Z\r\n", text);
+            Assert.Contains("ATTENDEE;ROLE=REQ-PARTICIPANT;RSVP=TRUE:MAILTO:b@example.com\r\nORGANIZER:MAILTO:makler@example.com\r\nDTSTART:" + Utc(9, 7) + "\r\nDTEND:" + Utc(10, 0) + "\r\n", text);
             var read = new iCal { FileStreamRead = text };
             Assert.Equal(iCal.Method.Request, read.GetTypeFromStreamRead());
             Assert.Equal(dsn, read.GetUIDFromStreamRead());
             Assert.Equal("Seestraße 1", read.GetTextFromStream("LOCATION:", text));
             Assert.Equal("", new iCal().CreateIcalFromAkt(""));
+            var withoutReminder = TestDatabase.Insert("AKT", "Subject, Datum, Datum_bis", "Anruf", new DateTime(2026, 3, 5, 9, 7, 0), new DateTime(2026, 3, 5, 10, 0, 0));
+            Assert.Contains("DTSTART:" + Utc(9, 7), File.ReadAllText(new iCal().CreateIcalFromAkt(withoutReminder.ToString("B").ToUpper(), "a@example.com"), System.Text.Encoding.Default));
         }
+
+        private static string Utc(int hour, int minute) => new DateTime(2026, 3, 5, hour, minute, 0).ToUniversalTime().ToString("yyyyMMdd'T'HHmmss'Z'");
 
         [Fact]
         public void AnInvitationIsReadLineByLine()

@@ -173,7 +173,8 @@ namespace BelteRel.Solution.Classic.Connectors
 
             string triggerStream = string.Empty;
             DateTime datum = DateTime.Parse(rs.Fields["Datum"].Value.ToString());
-            DateTime vorlage = DateTime.Parse(rs.Fields["Vorlage"].Value.ToString());
+            DateTime vorlage;
+            DateTime.TryParse(Convert.ToString(rs.Fields["Vorlage"].Value), out vorlage);
             TimeSpan diff = datum.Subtract(vorlage);
             // ISO 8601 duration: the alarm fires 30 minutes before DTSTART, whatever Datum and
             // Vorlage contain.
@@ -290,8 +291,8 @@ namespace BelteRel.Solution.Classic.Connectors
         }
 
         /// <summary>
-        /// Formats as year, month, day, "T", hour, minute, second, "Z". Right("00"+n, 2) pads each
-        /// part to two digits. Example: 5 March 2021 9:07:00 gives "20210305T090700Z". Unparseable
+        /// Formats the UTC time as year, month, day, "T", hour, minute, second, "Z". Right("00"+n, 2) pads each
+        /// part to two digits. Example: 5 March 2021 9:07:00 UTC gives "20210305T090700Z". Unparseable
         /// input returns empty.
         /// </summary>
         internal string convertDateTimeToIcal(string date) 
@@ -302,6 +303,7 @@ namespace BelteRel.Solution.Classic.Connectors
             if( ! result)
                 return string.Empty;
 
+            parsedDate = parsedDate.ToUniversalTime();
             string ret;
             ret = parsedDate.Year.ToString() 
                 + Strings.Right("00" + parsedDate.Month.ToString(), 2)
