@@ -374,6 +374,9 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix.Data
             res = res.Replace('.', '_');
             res = res.Replace('|', '_');
             res = res.Replace('?', '_');
+            res = res.Replace('/', '_');
+            res = res.Replace('*', '_');
+            res = res.Replace('"', '_');
             return res;
         }
 
