@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using System.IO;
+using System.Linq;
 using BelteRel.Solution.Classic.DataImport.PrileLix.ModelData;
 using BelteRel.Solution.Classic.DataImport.PrileLix.Model;
 using BelteRel.DAL.MSSQL.ObvaLix;
@@ -336,8 +337,8 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix.Data {
         /// <summary>
         /// Everything from the first '#' is cut from the pattern. The highest code up to pattern +
         /// ":" is read; ':' sorts just after the digits, so codes with that prefix and a number are
-        /// included. If it starts with the prefix and a blank, its digits plus one give the next
-        /// number, otherwise 1.
+        /// included. If it starts with the prefix in any case (an empty prefix: a blank) and only blanks
+        /// and digits follow, its digits plus one give the next number, otherwise 1.
         /// </summary>
         public static void GetNextKennungFromDb(string tableName, ref string pattern, ref int zahl) {
             int i;
@@ -354,7 +355,7 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix.Data {
             zahl = 1;
             if (data.Rows.Count > 0) {
                 string patternNew = FFUtil.k(data.Rows[0]["Kennung"]);
-                if (patternNew.StartsWith(pattern.ToUpper() + " ")) {
+                if (patternNew.ToUpper().StartsWith(pattern.ToUpper() + (pattern.Length > 0 ? "" : " ")) && patternNew.Substring(pattern.Length).Trim().All(char.IsDigit)) {
                     patternNew = FFUtil.NurZahlen2(patternNew, "0");
                     zahl = int.Parse(patternNew);
                     zahl++;
