@@ -65,7 +65,7 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix.Data {
             // AD details hang off a separate Details table with a category; other tables use the
             // per-table XXXDet table, and XXX is later replaced with the table name.
             if (_tableName.ToUpper() == "AD")
-                query = "SELECT FldArt.Kürzel, FldArt.Typ, DetailsDet.Eingabe, DetailsDet.von_Num, DetailsDet.bis_Num, FldArtOp.Bezeichnung, Emsk.Name as DetailsCategory " +
+                query = "SELECT FldArt.Kürzel, FldArt.Typ, DetailsDet.Eingabe, DetailsDet.von_Num, DetailsDet.bis_Num, DetailsDet.Link_Dsn, FldArtOp.Bezeichnung, Emsk.Name as DetailsCategory " +
                         "FROM Ad " +
                         "INNER JOIN Details ON Ad.Dsn=Details.Ad_Dsn " +
                         "INNER JOIN Emsk ON Emsk.Dsn=Details.Emsk_Dsn " +
@@ -74,7 +74,7 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix.Data {
                         "LEFT JOIN FldArtOp ON FldArtOp.Dsn=DetailsDet.FldArtOp_Dsn " +
                         "WHERE Ad.Dsn = @dsn §OnlyForBrochure§ ORDER BY DetailsCategory, Kürzel";
             else
-                query = "SELECT FldArt.Kürzel, FldArt.Typ, XXXDet.Eingabe, XXXDet.von_Num, XXXDet.bis_Num, §GEWICHTUNG§ FldArtOp.Bezeichnung, NULL AS DetailsCategory " +
+                query = "SELECT FldArt.Kürzel, FldArt.Typ, XXXDet.Eingabe, XXXDet.von_Num, XXXDet.bis_Num, XXXDet.Link_Dsn, §GEWICHTUNG§ FldArtOp.Bezeichnung, NULL AS DetailsCategory " +
                         "FROM XXX " +
                         "INNER JOIN XXXDet ON XXXDet.XXX_Dsn=XXX.Dsn " +
                         "INNER JOIN FldArt ON FldArt.Dsn=XXXDet.FldArt_Dsn " +
