@@ -56,7 +56,7 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix
 
             T item = null;
 
-            FileStream stream = new FileStream(xmlFileName, FileMode.Open);
+            FileStream stream = new FileStream(xmlFileName, FileMode.Open, FileAccess.Read, FileShare.Read);
             try
             {
                 item = GenericXmlFile<T>.LoadXml(stream);
