@@ -37,7 +37,7 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix.Model
         }
 
         /// <summary>
-        /// Only name, value, length, must and quantifier are copied here.
+        /// Name, value, range, length, must and quantifier are copied here.
         /// </summary>
         public Detail Add(String name, String value, double von_Num, double bis_Num, string von_Str, string bis_Str, int maxLength, string must, string quantifier)
         {
@@ -47,6 +47,10 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix.Model
             d.MaxLength = maxLength;
             d.Must = must;
             d.Quantifier = quantifier;
+            d.Von_Num = von_Num;
+            d.Bis_Num = bis_Num;
+            d.Von_Str = von_Str;
+            d.Bis_Str = bis_Str;
             this.Add(d);
 
             return d;
@@ -62,6 +66,10 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix.Model
             d.Quantifier = quantifier;
             d.FLDART_DSN = FLDART_DSN;
             d.FLDARTOP_DSN = FLDARTOP_DSN;
+            d.Von_Num = von_Num;
+            d.Bis_Num = bis_Num;
+            d.Von_Str = von_Str;
+            d.Bis_Str = bis_Str;
             this.Add(d);
 
             return d;
