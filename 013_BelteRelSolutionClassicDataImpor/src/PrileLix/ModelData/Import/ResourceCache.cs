@@ -116,13 +116,12 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix.ModelData.Import
             if (string.IsNullOrEmpty(dsn)) {
                 return null;
             }
-            // Only stored values upper-case equal to this match, since the values are not
-            // upper-cased.
+            // Stored values are not upper-cased, so both sides are upper-cased for the comparison.
             string upDsn = dsn.ToUpper();
             // Linear scan; the returned name is the upper-cased key.
             foreach (String name in _aktartDsnDict.Keys) {
                 String aktDsn = _aktartDsnDict[name];
-                if (upDsn == aktDsn) {
+                if (aktDsn != null && upDsn == aktDsn.ToUpper()) {
                     return name;
                 }
             }
