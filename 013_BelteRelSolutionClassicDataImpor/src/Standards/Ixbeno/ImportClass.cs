@@ -331,7 +331,7 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno
                 }
             }
 
-            return sSqlQuery + sWherePeriod;
+            return sSqlQuery + (sWherePeriod.ToUpper().Trim() == "WHERE" ? string.Empty : sWherePeriod);
         }
         #endregion
 
