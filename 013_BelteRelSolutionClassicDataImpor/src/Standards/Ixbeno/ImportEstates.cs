@@ -156,7 +156,7 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno
             objSQL += "AND STA_OBJ_STD.ID_Nr = STA_OBJ_SPEZ.Id_Nr " + "\r\n";
             objSQL += "AND STA_OBJ_STD.LFDNR = STA_OBJ_SPEZ.LFDNR " + "\r\n";
 
-            objSQL += "LEFT OUTER JOIN STA_OBJ_KUNDE " + "\r\n";
+            objSQL += "LEFT OUTER JOIN (SELECT DISTINCT Gruppe, Id_Nr, LFDNR FROM STA_OBJ_KUNDE) AS STA_OBJ_KUNDE " + "\r\n";
             objSQL += "on STA_OBJ_STD.Gruppe = STA_OBJ_KUNDE.Gruppe " + "\r\n";
             objSQL += "AND STA_OBJ_STD.ID_Nr = STA_OBJ_KUNDE.Id_Nr " + "\r\n";
             objSQL += "AND STA_OBJ_STD.LFDNR = STA_OBJ_KUNDE.LFDNR " + "\r\n";
@@ -212,9 +212,10 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Ixbeno
                 newObj.Id.Extern = newObj.Id.Dsn;
 
                 // The keyword is the group plus the last four characters of LFDNR, e.g. group "W"
-                // and LFDNR "000123" give "W-0123"; an LFDNR shorter than four characters throws
-                // here.
-                newObj.Keyword = row["Gruppe"].ToString().Trim() + "-" + row["LFDNR"].ToString().Substring(row["LFDNR"].ToString().Length-4, 4);
+                // and LFDNR "000123" give "W-0123"; an LFDNR shorter than four characters is used
+                // whole.
+                string lfdnr = row["LFDNR"].ToString();
+                newObj.Keyword = row["Gruppe"].ToString().Trim() + "-" + lfdnr.Substring(Math.Max(0, lfdnr.Length - 4));
 
                 newObj.Id.AddressProspect = ImpConfig.CurrentAddresses.GetItemDSNByIds(row["ID_NR_ADR"].ToString(),
                     row["LFDNR_ADR"].ToString(),
