@@ -215,13 +215,16 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Makler2000
                         if (firstRun)
                         {
                             // Since this is the first, we can just take the value from our source
+                            if (_con.State != ConnectionState.Open)
+                                _con.Open();
+
                             SqlCommand cmd_M2000Add = new SqlCommand();
                             cmd_M2000Add.Connection = _con;
                             cmd_M2000Add.CommandText = "Insert Into [X_M2000_IDMapping] (DSN, Tabelle, " + k + ") Values (NewID(), @Tabelle, " + m + ")";
                             AddParameters(cmd_M2000Add, values);
 
-                            // Unlike the branch below, the connection is not opened here first, so
-                            // it must already be open on entry.
+                            // As in the branch below, the connection is opened here first if it
+                            // is closed.
                             cmd_M2000Add.ExecuteNonQuery();
                         }
                         else
