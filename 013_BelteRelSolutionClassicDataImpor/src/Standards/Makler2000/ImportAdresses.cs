@@ -354,17 +354,16 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Makler2000
 
                             actgb.Date = bdt.ToShortDateString();
                             actgb.DateTo = bdt.ToShortDateString();
-                            // The follow-up uses the day of the birthday minus seven days, the
-                            // birthday month, and the current year. The next year is used unless
-                            // both the birthday's month and day are at or after today's. For
-                            // example, 20.03.1980 gives "13.3." plus the chosen year.
-                            if (bdt.Month >= DateTime.Now.Month && bdt.Day >= DateTime.Now.Day)
+                            // The follow-up is seven days before the birthday in the current
+                            // year. The next year is used when the birthday has already passed
+                            // this year. For example, 20.03.1980 gives "13.3." plus the chosen year.
+                            if (bdt.Month > DateTime.Now.Month || (bdt.Month == DateTime.Now.Month && bdt.Day >= DateTime.Now.Day))
                             {
-                                actgb.Resubmissiondate = bdt.AddDays(-7).Day + "." + bdt.Month + "." + DateTime.Now.Year;
+                                actgb.Resubmissiondate = bdt.AddYears(DateTime.Now.Year - bdt.Year).AddDays(-7).ToString("d.M.yyyy");
                             }
                             else
                             {
-                                actgb.Resubmissiondate = bdt.AddDays(-7).Day + "." + bdt.Month + "." + DateTime.Now.AddYears(1).Year;
+                                actgb.Resubmissiondate = bdt.AddYears(DateTime.Now.Year + 1 - bdt.Year).AddDays(-7).ToString("d.M.yyyy");
                             }
                             actgb.Id.Address = adr.Id.FF;
                             actgb.Done = "0";
