@@ -92,6 +92,8 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Makler2000
                     sFotoFF = ConfCurrentItems.CurrentEstates.GetItemObjDsnByObAdrNr(dr["ObAdrNr"].ToString(), dr["ObFil"].ToString());
                     // The estate DSN is mapped from ObAdrNr/ObFil. Quotes are doubled because it
                     // goes into a DataTable.Select filter literal.
+                    sObjFolderName = string.Empty;
+                    sFFImportFolder = string.Empty;
                     foreach (DataRow drFF in dtFFObj.Select("Dsn = '" + (sFotoFF ?? string.Empty).Replace("'", "''") + "'"))
                     {
                         sObjFolderName = drFF["Datei"].ToString();
@@ -105,6 +107,12 @@ namespace BelteRel.Solution.Classic.DataImport.Standards.Makler2000
                         }
                     }
 
+
+                    if (string.IsNullOrEmpty(sObjFolderName))
+                    {
+                        iCount++;
+                        continue;
+                    }
 
                     //Filecopy.Source --> Filecopy.Target
                     string sDestinationFolder = Core.GetPath("\\Pic.OBJ\\" + sFFImportFolder);
