@@ -138,6 +138,7 @@ namespace BelteRel.Solution.Classic.UserInterface.Forms.Cockpit
         Graphics graph = Graphics.FromImage(picture);
         graph.CopyFromScreen(Form.Left, Form.Top, 0, 0, new Size(Form.Width, Form.Height),
           CopyPixelOperation.SourceCopy);
+        graph.Dispose();
         if (PageShown > -1)
         {
           try
@@ -149,6 +150,7 @@ namespace BelteRel.Solution.Classic.UserInterface.Forms.Cockpit
           {
           }
         }
+        picture.Dispose();
       }
 
       PageLast = PageShown;
@@ -214,9 +216,13 @@ namespace BelteRel.Solution.Classic.UserInterface.Forms.Cockpit
       }
       else if (key.ToUpper() == @"C")
       {
+        bool pageTimerRunning = Form.pageTimer.Enabled;
         Form.pageTimer.Stop();
         SwitchPage();
-        Form.pageTimer.Start();
+        if (pageTimerRunning)
+        {
+          Form.pageTimer.Start();
+        }
       }
       else if ((key.ToUpper() == @"X") || (key.ToUpper() == @"Q"))
       {
