@@ -15,7 +15,7 @@ namespace BelteRel.Solution.Classic.UserInterface.Forms
             if (sSearch == null) return null;
             if (sSearch == "") return null;
 
-            string dsn = SearchDSNFromPane(Pane, sSearch, "", true);
+            string dsn = SearchDSNFromPane(Pane, sSearch, "", true, false);
 
             return dsn.Split('|');
         }
