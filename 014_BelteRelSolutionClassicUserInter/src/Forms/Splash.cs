@@ -14,10 +14,12 @@ namespace BelteRel.Solution.Classic.UserInterface.Forms {
         private static bool _showAnimWaiting;
         public static bool ShowAnimWaiting {
             set {
-                // Needs a splash to be shown already. The stored value is applied again by the
+                // Applied at once when a splash is shown. The stored value is applied again by the
                 // next SplashShow.
-                _oSplash.pictureBox1.Visible = value;
                 _showAnimWaiting = value;
+                if (_oSplash != null) {
+                    _oSplash.pictureBox1.Visible = value;
+                }
             }
             get { return _showAnimWaiting; }
         }
