@@ -91,6 +91,13 @@ namespace BelteRel.Tests
 
             addresses.Delete(loaded);
             Assert.Equal(Guid.Empty, addresses.GetById(address.DSN).DSN);
+
+            // Another factory keeps its objects to itself, so this factory's rollback undoes the save.
+            new DaoFactory(Root).GetAddressDao();
+            int transaction = _factory.BeginTransaction();
+            var rolledBack = _factory.GetAddressDao().Save(new Address { Name = "Zurück" });
+            _factory.RollbackTransaction(transaction);
+            Assert.Equal(Guid.Empty, _factory.GetAddressDao().GetById(rolledBack.DSN).DSN);
         }
 
         [Fact]

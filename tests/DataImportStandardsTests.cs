@@ -165,6 +165,8 @@ namespace BelteRel.Tests
         public void Makler2000ImportWritesEachStepIntoTheCrmAndASecondRunUpdatesTheMappedRecords()
         {
             string file = Settings("Makler2000");
+            // A photo of an estate that is not imported stays out of the folder of the one before it.
+            ExecuteIn(Source("Makler2000"), "INSERT INTO OBILDER VALUES (999, 0, 'fassade.jpg', 'Fremd', 2)");
 
             List<string> messages = RunMakler2000(file);
 
@@ -185,6 +187,7 @@ namespace BelteRel.Tests
             Assert.Equal(("Leopoldstr. 10, 80802 München (W-201)", @"M201-0\M201-0", "Haus Kauf", alpen["DSN"]), (estate["Intern"], estate["Datei"], Name("EMSK", estate["EMSK_DSN"]), estate["AD_ANBIETER_DSN"]));
             Assert.Superset(Set("Baujahr=1905", "Objektart=Wohnung", "Wohnfläche=95"), Details("OBJ", estate["DSN"]));
             Assert.Equal("Foto\n", File.ReadAllText(Path.Combine(HostRoot, "Pic.OBJ", "M201-0", "M201-0-Lang1#Fassade_fassade.jpg")));
+            Assert.Single(Directory.GetFiles(Path.Combine(HostRoot, "Pic.OBJ", "M201-0")));
             Assert.Equal(("Besichtigung", "Besichtigung mit Herrn Schmid", schmid["DSN"], estate["DSN"]), (Name("Aktivitätenarten", viewing["Art_Dsn"]), viewing["Notiz"], viewing["Ad_Dsn"], viewing["Obj_Dsn"]));
             Assert.Equal(("Dokument", "Expose.txt", "Expose.txt"), (Name("Aktivitätenarten", document["Art_Dsn"]), document["Stichwort2"], Rows("SELECT strSourceFilename FROM BLOB WHERE uidLINK_DSN = @p0", document["DSN"]).Single()[0]));
 

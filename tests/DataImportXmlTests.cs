@@ -97,11 +97,16 @@ namespace BelteRel.Tests
             (activity.Id.Address, activity.Id.Estate, activity.Id.Project) = (address.Id.Extern, estate.Id.Extern, project.Id.Extern);
             activity.Characteristics.Add("Wichtig" + Tag);
             var contract = New(new Contract { ContractNumber = "V-17", Notice = "Mietvertrag" });
+            var byTypeId = New(new Activity { Subject = "Anruf" });
+            byTypeId.Id.ActivityTypeId = Viewing.ToString();
+            var (first, second) = (New(new Address { Name = "Kai Zorn" }), New(new Address { Name = "Lea Zorn" }));
+            first.Id.Prefix = second.Id.Prefix = "zq";
             ffImport.Addresses.Add(address);
             ffImport.Projects.Add(project);
             ffImport.Estates.Add(estate);
             ffImport.Enquiries.Add(enquiry);
-            ffImport.Activities.Add(activity);
+            ffImport.Addresses.AddRange(new[] { first, second });
+            ffImport.Activities.AddRange(new[] { activity, byTypeId });
             ffImport.Contracts.Add(contract);
 
             string log = Import(ffImport, "Daten_1");
@@ -119,6 +124,8 @@ namespace BelteRel.Tests
             Assert.Equal("Neubau Süd", Row("PROJEKTE", project.Id.Dsn)["Bezeichnung"]);
             row = Row("AKT", activity.Id.Dsn);
             Assert.Equal(("Besichtigung", Viewing, ad, obj, new Guid(project.Id.Dsn), new DateTime(2024, 5, 2, 10, 0, 0)), (row["Subject"], row["Art_Dsn"], row["AD_DSN"], row["OBJ_DSN"], row["Projekte_Dsn"], row["datum"]));
+            Assert.Equal(Viewing, Row("AKT", byTypeId.Id.Dsn)["Art_Dsn"]);
+            Assert.NotEqual(Row("AD", first.Id.Dsn)["Kennung"], Row("AD", second.Id.Dsn)["Kennung"]);
             row = Row("Verträge", contract.Id.Dsn);
             Assert.Equal(("V-17", "Mietvertrag"), (row["Vertragsnummer"], row["Notiz"]));
             foreach (var (table, dsn) in new[] { ("ADMKM", ad), ("OBJMKM", obj), ("AKTMKM", new Guid(activity.Id.Dsn)) })

@@ -71,6 +71,15 @@ namespace BelteRel.Tests
                 Assert.Equal((200000d, 1E+100), (det.FromNumber, det.ToNumber));
                 Assert.Equal("Aktualisieren", Field<SimpleButton>(left, "btExecute").Text);
                 Assert.Contains(Entries(pane), entry => entry.EndsWith("," + estate));
+
+                // The right third of the weighting image: must, neutral; the left third: must not.
+                var weighting = Field<WeightingControl>(quickSel, "_dropDownControl");
+                var loading = Field<TrackBarControl>(weighting, "tbcLoading");
+                loading.EditValue = 3;
+                Raise(Field<PanelControl>(weighting, "pncOptionalMust"), "OnClick", new MouseEventArgs(MouseButtons.Left, 1, 10000, 0, 0));
+                Assert.Equal(((int)ISRWeightType.Normal, (int)ISRWeightType.Normal, true), ((int)loading.EditValue, det.Quantifier, det.IsMustField));
+                Raise(Field<PanelControl>(weighting, "pncOptionalMust"), "OnClick", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Assert.Equal(((int)ISRWeightType.Never, true), (det.Quantifier, det.IsMustField));
             });
         }
 

@@ -40,6 +40,8 @@ namespace BelteRel.Tests
 
             Assert.Equal("+41(711)\t123456\tBüro\r\n\t\t\r\n+43(1)\t555\tHandy\r\n\r\n\r\n\r\n\r\n\r\n", phones.ToString());
             Assert.Equal("+41(711) 123456 Büro\r\n+43(1) 555 Handy", phones.ToPhoneNoteString());
+            Assert.Equal(8, new PhoneNumbers(phones.ToString(), "CH").Items.Length);
+            Assert.Equal("123456", new PhoneNumbers("0711\t123-456\tBüro", "CH").GetPhoneNumberItem(PhoneNumbers.PhoneType.Office).Number);
         }
 
         [Fact]
