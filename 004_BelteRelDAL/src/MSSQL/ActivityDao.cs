@@ -84,8 +84,7 @@ namespace BelteRel.DAL.MSSQL
             // only filled when still empty, so an existing record keeps its original owner and
             // creation time.
             dataObject.Modified = DateTime.Now;
-            if (dataObject.Modifier_DSN != _transactionManager.CurrentUserDSN)
-                dataObject.Modifier_DSN = _transactionManager.CurrentUserDSN;
+            dataObject.Modifier_DSN = _transactionManager.CurrentUserDSN;
             if (dataObject.Owned.Equals(DateTime.MinValue))
                 dataObject.Owned = DateTime.Now;
             if (dataObject.Owner_DSN == Guid.Empty)

@@ -103,7 +103,7 @@ namespace BelteRel.ISR.MainModule.Controls
                     // plus a 10 pixel margin, e.g. a 140x105 result gives a 150x115 editor.
                     Image srcImg = Image.FromFile(Root.SelectionEstate.ShortPicFileName);
                     img = ImageTools.CreateScaledImage(srcImg, 140, 140);
-                    if (!ReferenceEquals(img, srcImg)) srcImg.Dispose();
+                    srcImg.Dispose();
                     this.pceMainImage.Size = new Size(img.Width + 10, img.Height + 10);
                     this.pceMainImage.Image = img;
                     return;

@@ -80,10 +80,7 @@ namespace BelteRel.ISR.MainModule.Controls
                 }
                 finally
                 {
-                    if (!ReferenceEquals(retValue, source))
-                    {
-                        source.Dispose();
-                    }
+                    source.Dispose();
                 }
             }
 
