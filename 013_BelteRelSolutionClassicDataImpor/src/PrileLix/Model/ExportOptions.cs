@@ -1,187 +1,91 @@
+using System.IO;
+using System.Xml.Serialization;
+using System.Windows.Forms;
+
 using BelteRel.Solution.Classic.DataImport.PrileLix.Data;
 
 namespace BelteRel.Solution.Classic.DataImport.PrileLix.Model
 {
     /// <summary>
-    /// Selects which records are exported via a SQL where clause. The default "1=2" matches
-    /// nothing, so an option is off until a real condition is set.
+    /// Export settings per record kind, serialized as one XML file.
     /// </summary>
-    public class Base1ExportOptions
+    public class ExportOptions : GenericXmlFile<ExportOptions>
     {
-        public string SqlWhere = "1=2";
-        public string IdField = "DSN";
-        public string WithAttachments = "true";
+        /// <summary>
+        /// Setzt die Feldnamen für id-Felder für Kompatibilität mit FF5-Importfunktion "StdImport".
+        /// </summary>
+        public void SetStdIdFields()
+        {
+            // Ids then match the field names StdImport expects: exported by Kennung, matched on
+            // import by Extra or Kollege_Kennung.
+            Address.IdField = "Kennung";
+            Address.Import.IdField = "Extra";
 
-        public bool HasSql
+            Estate.IdField = "Kennung";
+            Estate.Import.IdField = "Kollege_Kennung";
+        }
+
+        /// <summary>
+        /// Contract, File and Archive import options are not carried over.
+        /// </summary>
+        public ImportOptions MakeImportOptions()
+        {
+            ImportOptions imp = new ImportOptions();
+            imp.Activity = Activity.Import;
+            imp.Address = Address.Import;
+            imp.Enquiry = Enquiry.Import;
+            imp.Estate = Estate.Import;
+            imp.Project = Project.Import;
+            return imp;
+        }
+
+        /// <summary>
+        /// Only Activity, Address, Estate and Archive are checked; other kinds never make this
+        /// true.
+        /// </summary>
+        public bool HasAttachments
         {
             get
             {
-                if (string.IsNullOrEmpty(SqlWhere))
+                if (Activity.HasAttachment)
                 {
-                    return false;
+                    return true;
                 }
-                // Blanks are removed first so "1 = 2" also counts as no selection.
-                if (FFUtil.KillBlanks(SqlWhere) == "1=2")
+
+                if (Address.HasAttachment)
                 {
-                    return false;
+                    return true;
                 }
-                return true;
+
+                if (Estate.HasAttachment)
+                {
+                    return true;
+                }
+
+                if (Archive.HasAttachment)
+                {
+                    return true;
+                }
+
+                return false;
             }
         }
 
-        public bool HasAttachment
-        {
-            get
-            {
-                // Attachments are exported only when records are selected at all.
-                if (!HasSql)
-                {
-                    return false;
-                }
+        /// <summary>
+        /// Runtime-only path; not written to the XML.
+        /// </summary>
+        [XmlIgnore]
+        public string Zipfilename = null;
 
-                return FFUtil.StringToBool(WithAttachments);
-            }
-        }
+        public GlobalOptions GlobalOptions = new GlobalOptions();
+
+	    public ActivityExportOptions Activity = new ActivityExportOptions();
+        public AddressExportOptions Address = new AddressExportOptions();
+		public EnquiryExportOptions Enquiry = new EnquiryExportOptions();
+        public EstateExportOptions Estate = new EstateExportOptions();
+        public ProjectExportOptions Project = new ProjectExportOptions();
+		public ContractExportOptions Contract = new ContractExportOptions();
+        public FileExportOptions File = new FileExportOptions();
+        public ArchiveExportOptions Archive = new ArchiveExportOptions();
     }
-
-
-    /// <summary>
-    /// Exportoptions mit WithCharacteristics
-    /// </summary>
-    public class BaseExportOptions : Base1ExportOptions
-    {
-        public string WithCharacteristics = "true";
-
-        public Details DefaultDetails = new Details();
-        public Characteristics DefaultCharacteristics = new Characteristics();
-    }
-
-
-
-
-
-    /// <summary>
-    /// Globale Exportoptionen
-    /// </summary>
-    public class GlobalOptions
-    {
-        public bool OnlyForBrochure = false;
-        public bool SaveXmlInZip = false;
-    }
-
-
-
-
-
-    /// <summary>
-    /// Export Options für Ak["Activity"]
-    /// </summary>
-    public class ActivityExportOptions : BaseExportOptions
-    {
-
-        public ActivityImportOptions Import = new ActivityImportOptions();
-    }
-
-
-    /// <summary>
-    /// Export Options für Ak["Address"]
-    /// </summary>
-    public class AddressExportOptions : BaseExportOptions
-    {
-
-        public AddressImportOptions Import = new AddressImportOptions();
-    }
-
-
-    /// <summary>
-    /// Export Options für Ak["Estate"] (wie auch Ak["Estates"]!)
-    /// </summary>
-    public class EstateExportOptions : BaseExportOptions
-    {
-
-        public EstateImportOptions Import = new EstateImportOptions();
-    }
-
-
-    /// <summary>
-    /// Export Options für Ak["Project"]
-    /// </summary>
-    public class ProjectExportOptions : BaseExportOptions
-    {
-
-        public ProjectImportOptions Import = new ProjectImportOptions();
-
-        public ProjectExportOptions()
-            : base()
-        {
-
-            // Null WithAttachments makes HasAttachment depend on how FFUtil.StringToBool treats
-            // null.
-            WithAttachments = null;
-        }
-    }
-
-
-    /// <summary>
-    /// Export Options für Ak["Enquiry"]
-    /// </summary>
-    public class EnquiryExportOptions : BaseExportOptions
-    {
-
-        public EnquiryImportOptions Import = new EnquiryImportOptions();
-
-        public EnquiryExportOptions()
-            : base()
-        {
-
-            WithAttachments = null;
-        }
-    }
-
-
-    public class FileExportOptions : BaseExportOptions
-    {
-
-        public FileImportOptions Import = new FileImportOptions();
-
-        public FileExportOptions()
-            : base()
-        {
-
-            WithAttachments = null;
-        }
-    }
-
-    /// <summary>
-    /// Export Options für Ak["Contract"]
-    /// </summary>
-    public class ContractExportOptions : BaseExportOptions
-    {
-        public ContractImportOptions Import = new ContractImportOptions();
-
-        public ContractExportOptions()
-            : base()
-        {
-            WithAttachments = null;
-        }
-    }
-
-
-    /// <summary>
-    /// Export Options für Ak["Archive"]
-    /// </summary>
-    public class ArchiveExportOptions : Base1ExportOptions
-    {
-
-        public ArchiveImportOptions Import = new ArchiveImportOptions();
-
-        public ArchiveExportOptions()
-        {
-
-            // Archive keeps attachments on by default, overriding nothing else.
-            WithAttachments = "true";
-        }
-    }
-
-
 }
