@@ -92,15 +92,11 @@ namespace BelteRel.Tests
             var house = option("Haus", "H" + tag + "+");
             var terraced = option("Reihenhaus", "H" + tag + "+R+");
             option("Villa", "H" + tag + "+V+");
-            var assist = TestDatabase.Insert("EMSK", "NAME, EART, AKTIV, INTERESSENT", "Haus" + tag, 2, true, true);
-            TestDatabase.Insert("EMSKDet", "EMSK_DSN, FLDART_DSN, FLDARTOP_FILTER", assist, EstateType, "FLDARTOP.WERT LIKE 'H" + tag + "%'");
-            TestDatabase.Insert("PREFERENCE", "NAME, Value", "MostWantedPropertyAssistAnf" + tag, assist.ToString());
+            var assist = Assist(tag);
             ISRPaneTests.Open(address, inquiry, Guid.Empty, (control, pane) =>
             {
                 var left = control.GetArea(ISRAreaControlType.LeftArea);
-                var items = Field<System.Collections.Generic.List<BarItemLink>>(Field<PopupMenu>(left, "pmenEstateTypes"), "_links")
-                    .Select(link => (BarItem)typeof(BarItemLink).GetProperty("Item", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(link)).ToList();
-                void click(string caption) => typeof(BarItem).GetMethod("OnItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(items.Single(i => i.Caption == caption), null);
+                void click(string caption) => ClickEstateType(left, caption);
                 click("Haus" + tag + " Miete");
                 var dsInquiry = control.Root.SelectionInquiry;
                 Assert.Equal((TradeType.Rent, assist), (dsInquiry.TradeType, dsInquiry.PropertyAssistDSN));
@@ -119,6 +115,47 @@ namespace BelteRel.Tests
                 Assert.Equal(TradeType.Purchase, dsInquiry.TradeType);
                 Assert.Equal(terraced, dsInquiry.Childs().Single(d => d.FieldTypeDSN == EstateType).FieldTypeOptionDSN);
             });
+        }
+
+        [Fact]
+        public void TheExtendedViewStoresTheEstateTypesOfEveryTopLevelRowAsTicked()
+        {
+            var (address, inquiry, _) = ISRPaneTests.InquiryAndEstates("Oberstufe");
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 6);
+            var house = TestDatabase.Insert("FLDARTOP", "FLDART_DSN, BEZEICHNUNG, WERT", EstateType, "Haus" + tag, "H" + tag + "+");
+            TestDatabase.Insert("FLDARTOP", "FLDART_DSN, BEZEICHNUNG, WERT", EstateType, "Bungalow" + tag, "H" + tag + "B");
+            Assist(tag);
+            ISRPaneTests.Open(address, inquiry, Guid.Empty, (control, pane) =>
+            {
+                var left = control.GetArea(ISRAreaControlType.LeftArea);
+                // The drop-down takes both top-level types; in the extended view only the first is ticked.
+                ClickEstateType(left, "Haus" + tag + " Miete");
+                Dialogs.Answer(() => ClickEstateType(left, "Erweiterte Ansicht"), form =>
+                {
+                    var tree = Field<ISRTreeList>(form, "treeFieldTypeOptions");
+                    if (tree.Nodes.Count == 0) return;
+                    typeof(TreeList).GetMethod("ToggleCheck", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { tree.Nodes.FirstNode });
+                    Field<SimpleButton>(form, "btOk").PerformClick();
+                });
+                Assert.Equal(house, control.Root.SelectionInquiry.Childs().Single(d => d.FieldTypeDSN == EstateType).FieldTypeOptionDSN);
+            });
+        }
+
+        /// <summary>An input help for renting, the most wanted, whose estate types are the options with a key from H and the tag on.</summary>
+        private static Guid Assist(string tag)
+        {
+            var assist = TestDatabase.Insert("EMSK", "NAME, EART, AKTIV, INTERESSENT", "Haus" + tag, 2, true, true);
+            TestDatabase.Insert("EMSKDet", "EMSK_DSN, FLDART_DSN, FLDARTOP_FILTER", assist, EstateType, "FLDARTOP.WERT LIKE 'H" + tag + "%'");
+            TestDatabase.Insert("PREFERENCE", "NAME, Value", "MostWantedPropertyAssistAnf" + tag, assist.ToString());
+            return assist;
+        }
+
+        /// <summary>Clicks the item of the left area's estate type menu that has this caption.</summary>
+        private static void ClickEstateType(object left, string caption)
+        {
+            var items = Field<System.Collections.Generic.List<BarItemLink>>(Field<PopupMenu>(left, "pmenEstateTypes"), "_links")
+                .Select(link => (BarItem)typeof(BarItemLink).GetProperty("Item", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(link));
+            typeof(BarItem).GetMethod("OnItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(items.Single(i => i.Caption == caption), null);
         }
 
         [Fact]
