@@ -61,7 +61,9 @@ namespace BelteRel.Tests
                 var quickSel = Field<XtraScrollableControl>(left, "sccQuickSelControls").Controls.OfType<QuickSelTrackRangeControl>().Single();
                 var det = ((IQuickSelControl)quickSel).InquiryDet;
                 Assert.Equal("Kaufpreis in " + control.Root.Settings.Currency, Field<LabelControl>(quickSel, "lbTitle").Text);
-                Field<TrackBarControl>(Field<WeightingControl>(quickSel, "_dropDownControl"), "tbcLoading").EditValue = (int)ISRWeightType.Ja;
+                var weighting = Field<WeightingControl>(quickSel, "_dropDownControl");
+                var loading = Field<TrackBarControl>(weighting, "tbcLoading");
+                loading.EditValue = (int)ISRWeightType.Ja;
                 Assert.Equal((int)ISRWeightType.Ja, det.Quantifier);
 
                 // The upper thumb dragged to the end: no upper limit.
@@ -73,8 +75,6 @@ namespace BelteRel.Tests
                 Assert.Contains(Entries(pane), entry => entry.EndsWith("," + estate));
 
                 // The right third of the weighting image: must, neutral; the left third: must not.
-                var weighting = Field<WeightingControl>(quickSel, "_dropDownControl");
-                var loading = Field<TrackBarControl>(weighting, "tbcLoading");
                 loading.EditValue = 3;
                 Raise(Field<PanelControl>(weighting, "pncOptionalMust"), "OnClick", new MouseEventArgs(MouseButtons.Left, 1, 10000, 0, 0));
                 Assert.Equal(((int)ISRWeightType.Normal, (int)ISRWeightType.Normal, true), ((int)loading.EditValue, det.Quantifier, det.IsMustField));

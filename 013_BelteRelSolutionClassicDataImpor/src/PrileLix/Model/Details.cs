@@ -41,19 +41,7 @@ namespace BelteRel.Solution.Classic.DataImport.PrileLix.Model
         /// </summary>
         public Detail Add(String name, String value, double von_Num, double bis_Num, string von_Str, string bis_Str, int maxLength, string must, string quantifier)
         {
-            Detail d = new Detail();
-            d.Name = name;
-            d.Value = value;
-            d.MaxLength = maxLength;
-            d.Must = must;
-            d.Quantifier = quantifier;
-            d.Von_Num = von_Num;
-            d.Bis_Num = bis_Num;
-            d.Von_Str = von_Str;
-            d.Bis_Str = bis_Str;
-            this.Add(d);
-
-            return d;
+            return this.Add(name, null, value, null, von_Num, bis_Num, von_Str, bis_Str, maxLength, must, quantifier);
         }
 
         public Detail Add(String name, String FLDART_DSN, String value, string FLDARTOP_DSN, double von_Num, double bis_Num, string von_Str, string bis_Str, int maxLength, string must, string quantifier)
