@@ -117,7 +117,9 @@ namespace BelteRel.Tests
         [InlineData(ISRFeldartType.DecimalNumber, "<100", 0, 100, "", "100")]
         [InlineData(ISRFeldartType.DecimalNumber, "100 - 200 T 'Kommentar", 100000, 200000, "100", "200 T")]
         [InlineData(ISRFeldartType.Date, "AB 1.1.2000", 630822816000000000, 653228064000000000, "1.1.2000", "31.12.2070")]
+        [InlineData(ISRFeldartType.DecimalNumber, "", 0, 0, "", "")]
         [InlineData(ISRFeldartType.YesNo, "1", 1, 1, "Ja", "")]
+        [InlineData(ISRFeldartType.YesNo, "", 0, 0, "Nein", "")]
         [InlineData(ISRFeldartType.ListMulti, "a bis c", 0, 0, "A", "C")]
         public void AnInputIsParsedIntoFromAndToValues(ISRFeldartType type, string input, double from, double to, string fromInput, string toInput)
         {
@@ -135,6 +137,13 @@ namespace BelteRel.Tests
             {
                 Thread.CurrentThread.CurrentCulture = culture;
             }
+        }
+
+        [Fact]
+        public void ARelativeDateCountsDaysFromToday()
+        {
+            using (var parser = new ParseEingabe(Root, "+5", ISRFeldartType.Date))
+                Assert.Equal(DateTime.Today.AddDays(5).Ticks, parser.ParseInput().FromNumber);
         }
     }
 }

@@ -250,7 +250,7 @@ namespace BelteRel.ISR.Engine
             // Without a space the first character is taken as the keyword. That lets
             // single-character operators such as ">" or "<" match. Two-character keywords like
             // ">=" only match when a space follows them.
-            pos = pos <= 0 ? 1 : pos;
+            pos = pos <= 0 ? Math.Min(1, value.Length) : pos;
             bool isVonBis = false;
             bool isIntervalso = false;
             switch (value.Substring(0, pos))
@@ -381,7 +381,7 @@ namespace BelteRel.ISR.Engine
                     BisStr = string.Empty;
                     // "1" was mapped to "J" above. A first letter of J, X, V, Y, O or S means yes.
                     // Anything else, including "0", means no.
-                    if ("JXVYOS".Contains(value.Substring(0, 1).ToUpper()))
+                    if (value.Length > 0 && "JXVYOS".Contains(value.Substring(0, 1).ToUpper()))
                     {
                         VonNum = 1;
                         BisNum = 1;
@@ -609,9 +609,10 @@ namespace BelteRel.ISR.Engine
                 //check reltive date value like "+23"
                 if (value.StartsWith("+") || value.StartsWith("-"))
                 {
-                    returnValue = (DateTime.Now.Ticks + GetDoubleValueFromString(value));
+                    returnValue = (DateTime.Today.ToOADate() + GetDoubleValueFromString(value));
                     returnValue = returnValue < 100 ? 100 : returnValue;
                     returnValue = returnValue > 50000 ? 50000 : returnValue;
+                    returnValue = DateTime.FromOADate(returnValue).Ticks;
                 }
                 // check absolute date values
                 else
