@@ -16,7 +16,9 @@ using BelteRel.ISR.MainModule.Selection;
 using BelteRel.Proxy.Shared;
 using BelteRel.Solution.Classic.Common;
 using BelteRel.Solution.Classic.Interop.InterfaceBelteRel.controls;
+using DevExpress.Data;
 using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Columns;
 using GMap.NET.MapProviders;
 using GMap.NET.WindowsForms;
 using WebStandIn;
@@ -45,6 +47,18 @@ namespace BelteRel.Tests
         }
 
         /// <summary>Clicks the grid with the mouse on the cell (row -1: the column header): a cell becomes the current one and takes the click, then the grid's Click follows.</summary>
+        /// <summary>A click on a rating cell leaves the sort by rating (descending) as it is; one on the header turns it.</summary>
+        internal static void AssertOnlyTheHeaderOfEignungTurnsTheSort(ISRMainControl control, string ratingColumn)
+        {
+            var grid = Find<DataGridView>(Main(control));
+            int eignung = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Eignung").Index;
+            var rating = ISRPaneInquiryTests.Field<GridColumn>(Main(control), ratingColumn);
+            ClickAt(grid, eignung, 0);
+            Assert.Equal(ColumnSortOrder.Descending, rating.SortOrder);
+            ClickAt(grid, eignung, -1);
+            Assert.Equal(ColumnSortOrder.Ascending, rating.SortOrder);
+        }
+
         internal static void ClickAt(DataGridView grid, int column, int row)
         {
             if (row >= 0)
@@ -146,6 +160,7 @@ namespace BelteRel.Tests
                 Assert.True(list.ContainsByEstateDSN(estate));
                 ClickAt(grid, anbieten, -1);
                 Assert.Equal(control.GetMaxRows + " ausgewählt", Headers(Main(control))[0]);
+                AssertOnlyTheHeaderOfEignungTurnsTheSort(control, "colInqInvisibleTotalRating");
             });
         }
 

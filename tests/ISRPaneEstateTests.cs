@@ -47,6 +47,7 @@ namespace BelteRel.Tests
                 Assert.Equal(new[] { new Guid(control.GetAdDSN(0)) }, control.Root.Selection.SelektionNodes.Where(n => n.DoOffer).Select(n => n.AddressDSN));
                 ISRPaneClientTests.ClickAt(grid, anbieten, -1);
                 Assert.Contains(control.GetMaxRows + " ausgewählt", ISRPaneClientTests.Headers(ISRPaneClientTests.Main(control)));
+                ISRPaneClientTests.AssertOnlyTheHeaderOfEignungTurnsTheSort(control, "colInvisibleTotalRating");
             });
             Assert.Contains("Caption: Passende Interessenten für Immobilie B-1 finden", output);
             Assert.Equal("B-1 - Villa", caption);

@@ -42,7 +42,7 @@ namespace BelteRel.Tests
                 TestDatabase.Execute("INSERT INTO FLDART (DSN, TYP, AKTIV, SELEKTION, SELEKTIONSRELEVANT) SELECT @p0, @p1, 1, 1, 1 WHERE NOT EXISTS (SELECT * FROM FLDART WHERE DSN = @p0)", dsn, type);
         }
 
-        private static T Field<T>(object owner, string name)
+        internal static T Field<T>(object owner, string name)
         {
             Type type = owner.GetType();
             while (type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance) == null) type = type.BaseType;

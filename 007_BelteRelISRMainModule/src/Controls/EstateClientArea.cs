@@ -154,7 +154,7 @@ namespace BelteRel.ISR.MainModule.Controls
                     Root.Selection.EndUpdate();
                 }
             }
-            else if (_HitInfo.Column == colEignung)
+            else if (_HitInfo.InColumn && _HitInfo.Column == colEignung)
             {
                 gvMain.BeginSort();
                 try

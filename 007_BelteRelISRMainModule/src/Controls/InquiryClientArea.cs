@@ -357,7 +357,7 @@ namespace BelteRel.ISR.MainModule.Controls
 			}
 			// "Eignung" shows an image. Clicking it sorts by the hidden TotalRating column
 			// instead: None or Ascending becomes Descending, and Descending becomes Ascending.
-			if (info.Column == colEignung)
+			if (info.InColumn && info.Column == colEignung)
 			{
 				gvMain.BeginSort();
 				try
