@@ -115,6 +115,8 @@ namespace BelteRel.Tests
                 + "TEL;CELL;VOICE:+49(171)555\r\nTEL;WORK;FAX:0711 99\r\nADR;WORK:;Stuttgart;Seestraße 1;Stuttgart;;70173;D\r\nURL;WORK:www.muster.de\r\nEMAIL;PREF;INTERNET:hm@example.com\r\nEND:VCARD\r\n",
                 File.ReadAllText(file, System.Text.Encoding.Default));
             Assert.EndsWith("Muster Bau Hans Muster.vcf", file);
+            var noFamilyName = TestDatabase.Insert("AD", "Name, IDX_NAME", "Hans Muster", "");
+            Assert.Contains("\r\nN:;Hans Muster;;;\r\n", File.ReadAllText(new vCard(true, noFamilyName.ToString("B")).ConvertAdTovCard(), System.Text.Encoding.Default));
         }
 
         [Fact]
@@ -143,6 +145,7 @@ namespace BelteRel.Tests
             Assert.Equal(("Privatadresse: Gartenweg 2 73728 Esslingen D", "www.muster.de", "Kun"), (address.Notice, address.Homepage, address.Keyword));
             var familyAndGiven = Import("BEGIN:VCARD\nN:Muster;Hans\nEND:VCARD").Importer.Addresses[0];
             Assert.Equal(("Muster", "Hans Muster", null), (familyAndGiven.Lastname, familyAndGiven.Name, familyAndGiven.Salutation));
+            Assert.Equal("Sehr geehrte Frau Muster,", Import("BEGIN:VCARD\nN:Muster;Anna;;Frau\nEND:VCARD").Importer.Addresses[0].LetterSalutation);
             Assert.Equal("Datei ist keine gültige vCard", Import("N:Muster\n").Error);
         }
 

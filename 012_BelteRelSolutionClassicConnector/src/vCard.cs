@@ -157,6 +157,8 @@ namespace BelteRel.Solution.Classic.Connectors
             // IDX_NAME "Muster" give "Hans". It fills the given-name part of N.
             if (rs.Fields["Name"].Value.ToString() == string.Empty)            
                 title = "";
+            else if (rs.Fields["IDX_NAME"].Value.ToString() == string.Empty)
+                title = rs.Fields["Name"].Value.ToString().Trim();
             else
                 title = rs.Fields["Name"].Value.ToString().Replace(rs.Fields["IDX_NAME"].Value.ToString(),"").Trim();
             // The N parts are family;given;additional;prefix. Anrede goes into the prefix, which
@@ -334,7 +336,7 @@ namespace BelteRel.Solution.Classic.Connectors
                             else
                             {
                                 title = text[3];
-                                ad.LetterSalutation = "Sehr geehrter " + title + " " + ad.Lastname + ",";
+                                ad.LetterSalutation = (title == "Frau" ? "Sehr geehrte " : "Sehr geehrter ") + title + " " + ad.Lastname + ",";
                             }
                             ad.Salutation = title;
                             // Example: "N:Muster;Hans;;Doktor" gives the name "Doktor Hans
