@@ -58,9 +58,7 @@ namespace BelteRel.Solution.Classic.Interop
 		public double d(object fval)
 		{
 			object objTest = Get_oUtil();
-			// The host member is called "k" here as well. Only the conversion of the result
-			// differs from the method above.
-			string memberName = "k";
+			string memberName = "d";
 			object[] args = new object[1] { RuntimeHelpers.GetObjectValue(fval) };
 			object[] _fval3 = args;
 			object[] _fval2 = _fval3;
@@ -77,7 +75,7 @@ namespace BelteRel.Solution.Classic.Interop
 		public bool b(object fval)
 		{
 			object objTest = Get_oUtil();
-			string memberName = "k";
+			string memberName = "b";
 			object[] args = new object[1] { RuntimeHelpers.GetObjectValue(fval) };
 			object[] _fval3 = args;
 			object[] _fval = _fval3;

@@ -30,11 +30,7 @@ namespace BelteRel.Solution.Classic.Connectors
 
         #region Methods
 
-        /// <summary>
-        /// This hides the base InitConnection instead of overriding it. A call through a
-        /// BaseConnection reference runs the base version and returns false.
-        /// </summary>
-        public void InitConnection()
+        public override bool InitConnection()
         {
             string con = string.Empty;
             con += "Provider=Microsoft.Jet.OLEDB.4.0;";           
@@ -46,13 +42,13 @@ namespace BelteRel.Solution.Classic.Connectors
             con += ";Extended Properties=Excel 8.0";
             _con = new OleDbConnection(con);
             _con.Open();
+            return _con.State == ConnectionState.Open;
         }
 
         /// <summary>
-        /// Also hides the base method. InitConnection must have run first, since Connection is null
-        /// before that.
+        /// InitConnection must have run first, since Connection is null before that.
         /// </summary>
-        public DataTable GetDataTable(string sql)
+        public override DataTable GetDataTable(string sql)
         {
             OleDbDataAdapter da = new OleDbDataAdapter(sql, this.Connection);
             DataTable table = new DataTable();

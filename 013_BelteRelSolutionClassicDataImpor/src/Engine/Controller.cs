@@ -1301,6 +1301,7 @@ namespace BelteRel.Solution.Classic.DataImport.Engine
             catch (Exception ext)
             {
                 this.LogMessage(ext.Message);
+                _currentDSN = string.Empty;
                 return String.Empty;
             }
             StatusLog("Es wurden: " + dtFound.Rows.Count.ToString() + " Objekt(e) ermittelt.");

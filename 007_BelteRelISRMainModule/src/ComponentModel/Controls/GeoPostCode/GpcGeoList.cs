@@ -53,9 +53,8 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls.GeoPostCode
         }
 
         /// <summary>
-        /// Result order: the node, then its ancestors from nearest parent upward, then descendants
-        /// depth-first. The node ends up included even when includeNode is false, because the
-        /// descendant walk adds it.
+        /// Result order: the node (unless includeNode is false), then its ancestors from nearest
+        /// parent upward, then descendants depth-first.
         /// </summary>
         public GpcGeoNode[] GetParentsAndChilds(GpcGeoNode node, bool includeNode = true, string extFilter = "")
         {
@@ -78,6 +77,7 @@ namespace BelteRel.ISR.MainModule.ComponentModel.Controls.GeoPostCode
 
             // add childs
             recursiveAddChilds(node, results, extFilter);
+            if (!includeNode) results.Remove(node);
 
             return results.ToArray();
         }
