@@ -47,18 +47,6 @@ namespace BelteRel.Tests
         }
 
         /// <summary>Clicks the grid with the mouse on the cell (row -1: the column header): a cell becomes the current one and takes the click, then the grid's Click follows.</summary>
-        /// <summary>A click on a rating cell leaves the sort by rating (descending) as it is; one on the header turns it.</summary>
-        internal static void AssertOnlyTheHeaderOfEignungTurnsTheSort(ISRMainControl control, string ratingColumn)
-        {
-            var grid = Find<DataGridView>(Main(control));
-            int eignung = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Eignung").Index;
-            var rating = ISRPaneInquiryTests.Field<GridColumn>(Main(control), ratingColumn);
-            ClickAt(grid, eignung, 0);
-            Assert.Equal(ColumnSortOrder.Descending, rating.SortOrder);
-            ClickAt(grid, eignung, -1);
-            Assert.Equal(ColumnSortOrder.Ascending, rating.SortOrder);
-        }
-
         internal static void ClickAt(DataGridView grid, int column, int row)
         {
             if (row >= 0)
@@ -69,6 +57,18 @@ namespace BelteRel.Tests
             Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
             Cursor.Position = grid.PointToScreen(new Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
             Raise(grid, "OnClick", EventArgs.Empty);
+        }
+
+        /// <summary>A click on a rating cell leaves the sort by rating (descending) as it is; one on the header turns it.</summary>
+        internal static void AssertOnlyTheHeaderOfEignungTurnsTheSort(ISRMainControl control, string ratingColumn)
+        {
+            var grid = Find<DataGridView>(Main(control));
+            int eignung = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Eignung").Index;
+            var rating = ISRPaneInquiryTests.Field<GridColumn>(Main(control), ratingColumn);
+            ClickAt(grid, eignung, 0);
+            Assert.Equal(ColumnSortOrder.Descending, rating.SortOrder);
+            ClickAt(grid, eignung, -1);
+            Assert.Equal(ColumnSortOrder.Ascending, rating.SortOrder);
         }
 
         [Fact]
