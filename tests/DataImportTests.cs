@@ -126,6 +126,19 @@ namespace BelteRel.Tests
         }
 
         [Fact]
+        public void TheTitleIsMadeOfTheTitleFieldsAndSkipsAMappedColumnThatTheSheetLacks()
+        {
+            ImportSettings settings = Settings("OBJ", ("Fläche", "DI Wohnfläche"), ("Heizung", "DI Heizung"));
+            settings.UpdateTitle = true;
+            settings.TitleFields.Add(new TitleField { Field = "DI Wohnfläche" });
+            settings.TitleFields.Add(new TitleField { Field = "DI Heizung" });
+
+            FFImport import = Import(settings, Sheet("Nr,Fläche", new[] { Id(), "85.5" }));
+
+            Assert.Equal("85.5", import.Estates.Single().Title);
+        }
+
+        [Fact]
         public void SheetRowsBecomeActivitiesOfTheTypeWithTheirDetails()
         {
             string id = Id();

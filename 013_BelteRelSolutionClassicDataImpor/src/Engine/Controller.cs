@@ -1717,7 +1717,7 @@ namespace BelteRel.Solution.Classic.DataImport.Engine
                     alRef.Add(string.Empty);
                     foreach (MappingField mapField in _importSettings.MappingFields)
                     {
-                        if (mapField.DestinationDSN == titleField.FieldDSN)
+                        if (mapField.DestinationDSN == titleField.FieldDSN && row.Table.Columns.Contains(mapField.Source))
                         {
                             alRef[i] = row[mapField.Source].ToString();
                         }
